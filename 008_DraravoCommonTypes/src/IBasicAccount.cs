@@ -1,0 +1,11 @@
+namespace Draravo.CommonTypes
+{
+	/// <summary>
+	/// Smallest account view: identifier and display name.
+	/// </summary>
+	public interface IBasicAccount
+	{
+		          string Id { get; }
+		          string Name { get; }
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Data.Entity.ModelConfiguration;
+using FendafenInterface;
+
+namespace FendafenDatabase
+{
+	/// <summary>
+	/// A ledger transaction repeats the ledger, item and ledger row key together with the amount
+	/// and account.
+	/// </summary>
+	[Table("Fotrans")]
+	[System.Diagnostics.DebuggerDisplay("{Forteckn}.{PostNr}")]
+	public class FOTRANS : IEfExtension<string>, IDefaultSetter, ISkyddadDbId
+	{
+		public void SetDefaults() { }
+
+		[Key, Column(Order = 1)]
+		[FendafenTransferIgnore]
+		[DatabaseGenerated(DatabaseGeneratedOption.None)]
+		public int DbId { get; set; }
+
+		[Key, Column(Order = 2)]
+		public string Forteckn { get; set; }
+
+		[Key, Column(Order = 3)]
+		public string PostNr { get; set; }
+
+		public DateTime Datum { get; set; }
+
+		/// <summary>
+		/// This column order repeats the orders given to Forteckn and PostNr, so the key order is
+		/// not unique across the columns.
+		/// </summary>
+		[Key, Column(Order = 2)]
+		[Period]
+		public int Rekar { get; set; }
+
+		[Key, Column(Order = 3)]
+		public int Serie { get; set; }
+
+		[Key, Column(Order = 4)]
+		public int Vernr { get; set; }
+
+		[Key, Column(Order = 5)]
+		public int Radnr { get; set; }
+
+		public decimal Belopp { get; set; }
+		public string Kontonr { get; set; }
+		public bool Nypost { get; set; }
+
+		[FendafenTransferIgnore]
+		public string DebuggerDisplay { get { return Forteckn + "." + PostNr; } }
+
+		[ForeignKey("DbId")]
+		public virtual Lagringsnyckel Nyckel { get; set; }
+	}
+}

@@ -1,0 +1,13 @@
+namespace Draravo.Repositories.Fendafen
+{
+	public enum PersaldoDim
+	{
+		/// <summary>
+		/// Dimensions a period balance can be split by.
+		/// </summary>
+		IAccount,
+		CostPool,
+		Project,
+		EU
+	}
+}

@@ -1,0 +1,35 @@
+using System.Text;
+
+namespace Draravo.Repositories.Fendafen
+{
+    public static class StringBuilderExtensions
+    {
+        /// <summary>
+        /// Skips zero values. The message is a format string with {0} for the value and {1} for the
+        /// type name.
+        /// </summary>
+        public static void AppendLineIfValueNonZero(this StringBuilder builder, string message, int value, string typeName)
+        {
+            if (value == 0)
+            {
+                return;
+            }
+
+            builder.AppendFormatLine(message, value, typeName);
+        }
+
+        public static void EndCurly(this StringBuilder builder)
+        {
+            builder.AppendLine("}");
+        }
+
+        /// <summary>
+        /// This is AppendFormat followed by a newline, so literal braces in s1 must be doubled.
+        /// </summary>
+        public static void AppendFormatLine(this StringBuilder builder, string s1, params object[] parameters)
+        {
+            builder.AppendFormat(s1, parameters);
+            builder.AppendLine(); ;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Fendafen;
+
+namespace FendafenInterface
+{
+	public interface IBaseTable
+	{
+		xDraravoTable GetBaseTable();
+	}
+}

@@ -1,0 +1,7 @@
+namespace FendafenInterface
+{
+	public interface IDefaultSetter
+	{
+		void SetDefaults();
+	}
+}
