@@ -8,6 +8,7 @@ namespace Draravo.Helpers.JsonNETHelpersNs
 	using System.Web.Mvc;
 	using Newtonsoft.Json;
 	using Newtonsoft.Json.Serialization;
+	using IValueProvider = Newtonsoft.Json.Serialization.IValueProvider;
 
 	public static class JsonNETHelpers
 	{

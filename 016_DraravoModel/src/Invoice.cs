@@ -251,24 +251,4 @@ namespace Draravo.Model
             return dateKont;
         }
     }
-
-    public static class AcountcodingsListExtensions
-    {
-        /// <summary>
-        /// An empty list sums to 0.
-        /// </summary>
-        public static decimal SEKSum(this List<IAccountCoding> accountCodings)
-        {
-            decimal sum = 0;
-            accountCodings.Each(x => sum += x.SEKAmount);
-            return sum;
-        }
-
-        public static decimal CurrencySum(this List<IAccountCoding> accountCodings)
-        {
-            decimal sum = 0;
-            accountCodings.Each(x => sum += x.CurrencyAmount);
-            return sum;
-        }
-    }
 }
