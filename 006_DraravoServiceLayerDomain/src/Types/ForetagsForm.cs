@@ -13,6 +13,8 @@ namespace Draravo.ServiceLayer.Domain.Types
         EkonomiskForening,
         AktieBolag,
         IdeellForening,
-        Stiftelse
+        Stiftelse,
+        TradingCompanyWithVat,
+        Export
     }
 }
