@@ -6,9 +6,7 @@ using System.Collections.Generic;
 using FakeItEasy;
 using Draravo.GUI.GuidenNyttForetag.Utils;
 using Draravo.ServiceLayer.Domain.Interfaces;
-using Draravo.GUI.GuidenNyttForetag.Wizards.CreateNewCompany;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
-using Draravo.GUI.GuidenNyttForetag.Wizards;
 
 namespace Draravo.GUI.GuidenNyttForetag.Tests {
     [TestClass]

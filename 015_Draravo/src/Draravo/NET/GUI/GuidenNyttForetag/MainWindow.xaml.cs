@@ -227,6 +227,7 @@ namespace Draravo.NET.GUI.GuidenNyttForetag
 					// ID may have appeared since page 1 was passed.
 					if (!((Sida1)pages[0]).ValidateCompanyId(wizardData.CompanyId))
 					{
+						isSlutforRunning = false;
 						return false;
 					}
 
@@ -244,11 +245,11 @@ namespace Draravo.NET.GUI.GuidenNyttForetag
 					else
 					{
 						// Only TradingCompanyWithVat and Handelsbolag get the full template. Every
-						// other legal form gets MomsfriNorma.
+						// other legal form gets Normal.
 						var kontoplansInnehall = (wizardData.ForetagsForm == ForetagsForm.TradingCompanyWithVat ||
 							wizardData.ForetagsForm == ForetagsForm.Handelsbolag) ? 
-								KontoplansInnehall.FulltBasEuNorma : 
-								KontoplansInnehall.MomsfriNorma;
+								KontoplansInnehall.Stor : 
+								KontoplansInnehall.Normal;
 
 						kontoplanCreator = new KontoplanCreatorStandard(fatalErrorReporter, fileReader, fileSystem, kontoplansInnehall,
 							wizardData.StandardkontoplanFilepath);

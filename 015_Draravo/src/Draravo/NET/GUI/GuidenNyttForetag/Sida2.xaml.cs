@@ -66,14 +66,14 @@ namespace Draravo.NET.GUI.GuidenNyttForetag
             // is by index.
             var foretagsform = new[]
                                    {
-                                       ForetagsForm.Enskild,
-                                       ForetagsForm.Aktiebolag,
-                                       ForetagsForm.Ekonomisk_Forening,
+                                       ForetagsForm.EnskildFirma,
+                                       ForetagsForm.AktieBolag,
+                                       ForetagsForm.EkonomiskForening,
                                        ForetagsForm.Stiftelse,
-                                       ForetagsForm.Ideell_forening,
+                                       ForetagsForm.IdeellForening,
                                        ForetagsForm.TradingCompanyWithVat,
                                        ForetagsForm.Handelsbolag,
-                                       ForetagsForm.Kommanditbolag,
+                                       ForetagsForm.KommanditBolag,
                                        ForetagsForm.Export
                                    };
             // The ComboBox starts at SelectedIndex 0. A SelectedIndex of -1 would throw here.
