@@ -142,7 +142,9 @@ namespace Draravo.Model
         {
             // Assembly names resolve only against the core library and this model's assembly. An
             // unresolved name raises FormatException.
-            var type = Type.GetType(typeName, ResolveValueAssembly, null);
+            // The type resolver looks a name without assembly up as Type.GetType does (Mono calls it
+            // for such names too, and a null one throws NullReferenceException there).
+            var type = Type.GetType(typeName, ResolveValueAssembly, (assembly, name, ignoreCase) => assembly != null ? assembly.GetType(name, false, ignoreCase) : Type.GetType(name, false, ignoreCase));
             if (type == null)
             {
                 throw new FormatException("Okänd typ " + typeName);
