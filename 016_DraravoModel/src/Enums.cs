@@ -42,7 +42,9 @@ namespace Draravo.Model
         Tillgang = 1,
         Skuld = 2,
         Intäkt = 3,
-        Kostnad = 4
+        Kostnad = 4,
+        ResultatRakning = 5,
+        BalansRakning = 6
     }
 
     public enum KonteringsRegel
