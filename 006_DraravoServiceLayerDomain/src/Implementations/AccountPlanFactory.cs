@@ -90,7 +90,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                                 var type = GetAccountType(kontoplansTyp, accountId, accountOptions);
 
                                 // DK is used when the row has no NS option.
-                                NormalKontering saldo = NormalKontering.DK;
+                                NormalKontering saldo = NormalKontering.Both;
                                 if (accountOptions.ContainsKey("NS"))
                                 {
                                     saldo = GetNormalKonteringFromOptions(accountOptions, "NS");
@@ -187,17 +187,17 @@ namespace Draravo.ServiceLayer.Domain.Implementations
 
                 if (normalkontering.Length > 1 && normalkontering[1] == 'K')
                 {
-                    return NormalKontering.DK;
+                    return NormalKontering.Both;
                 }
                 else
                 {
-                    return NormalKontering.D;
+                    return NormalKontering.Debit;
                 }
 
             }
             else if (normalkontering[0] == 'K')
             {
-                return NormalKontering.K;
+                return NormalKontering.Credit;
             }
             else
             {
@@ -225,7 +225,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                     case 'K':
                         return KontoTyp.Kostnad;                            
                     case 'I':
-                        return KontoTyp.Intakt;
+                        return KontoTyp.Intäkt;
                     default:
                         throw new AccountPlanConfigurationException(string.Format(
                             "{0} is not a recognized account type", accountOptions["Ktyp"]));
@@ -329,7 +329,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                     case '2':
                         return KontoTyp.Skuld;
                     case '3':
-                        return KontoTyp.Intakt;
+                        return KontoTyp.Intäkt;
                     case '4':
                     case '5':
                     case '6':
@@ -344,7 +344,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                             // The '\0' case only matches a char that is actually NUL. A one-digit
                             // id like "8" throws IndexOutOfRangeException before reaching it.
                             case '\0':
-                                return KontoTyp.Intakt;
+                                return KontoTyp.Intäkt;
                             default:
                                 return KontoTyp.Kostnad;
                         }
@@ -362,7 +362,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                     case '2':
                         return KontoTyp.Skuld;
                     case '3':
-                        return KontoTyp.Intakt;
+                        return KontoTyp.Intäkt;
                     case '4':
                     case '5':
                     case '6':
@@ -376,7 +376,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                             case '1':
                             case '0':
                             case '\0':
-                                return KontoTyp.Intakt;
+                                return KontoTyp.Intäkt;
                             default:
                                 return KontoTyp.Kostnad;
                         }
@@ -401,30 +401,30 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                     case '1':
                     case '2':
                     case '9':
-                        return NormalKontering.DK;
+                        return NormalKontering.Both;
                     case '3':
-                        if (accountId[1] == '7') return NormalKontering.DK;
-                        return NormalKontering.K;
+                        if (accountId[1] == '7') return NormalKontering.Both;
+                        return NormalKontering.Credit;
 
                     case '4':
                     case '5':
                     case '6':
-                        return NormalKontering.D;
+                        return NormalKontering.Debit;
                     case '7':
-                        if (accountId[1] == '8') return NormalKontering.DK;
-                        return NormalKontering.D;
+                        if (accountId[1] == '8') return NormalKontering.Both;
+                        return NormalKontering.Debit;
                     case '8':
                         switch (accountId[1])
                         {
                             case '4':
                             case '1':
-                                return NormalKontering.D;
+                                return NormalKontering.Debit;
                             case '0':
                             case '2':
                             case '3':
-                                return NormalKontering.K;                           
+                                return NormalKontering.Credit;                           
                             default:
-                                return NormalKontering.DK;
+                                return NormalKontering.Both;
                         }
                 }
             }
@@ -435,29 +435,29 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                     case '0':
                     case '1':
                     case '2':
-                    case '9': return NormalKontering.DK;
+                    case '9': return NormalKontering.Both;
                     case '3':
-                        if (accountId[1] == '7') return NormalKontering.DK;
-                        return NormalKontering.K;
+                        if (accountId[1] == '7') return NormalKontering.Both;
+                        return NormalKontering.Credit;
                     case '4':
-                        if (accountId[1] == '7') return NormalKontering.K;
-                        return NormalKontering.D;
+                        if (accountId[1] == '7') return NormalKontering.Credit;
+                        return NormalKontering.Debit;
                     case '5':
                     case '6':
-                        return NormalKontering.D;
+                        return NormalKontering.Debit;
                     case '7':
                         switch (accountId[1])
                         { 
                             case '9':
-                            case '7': return NormalKontering.DK;
-                            default: return NormalKontering.D;
+                            case '7': return NormalKontering.Both;
+                            default: return NormalKontering.Debit;
                         }
                     case '8':
                         switch (accountId[1])
                         {
-                            case '3': return NormalKontering.K;
-                            case '4': return NormalKontering.D;
-                            default: return NormalKontering.DK;
+                            case '3': return NormalKontering.Credit;
+                            case '4': return NormalKontering.Debit;
+                            default: return NormalKontering.Both;
 
                         }
                 }

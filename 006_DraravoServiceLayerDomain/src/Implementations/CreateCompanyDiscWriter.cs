@@ -6,6 +6,7 @@ using Draravo.ServiceLayer.Domain.Interfaces;
 using Draravo.ServiceLayer.Domain.Types;
 using Draravo.Model;
 using Draravo.Repositories.Fendafen;
+using Period = Draravo.ServiceLayer.Domain.Types.Period;
 
 namespace Draravo.ServiceLayer.Domain.Implementations
 {
@@ -156,7 +157,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
     /// </summary>
     public void GenerateBudgetForOpenFiscalYears(Period fiscalYearStart, Period fiscalYearEnd, string rekarkatalog)
     {
-      IDraravoTable kontoTable = tableFactory.CreateDraravoTable(Path.Combine(rekarkatalog, "KONTO.EXD"),
+      IReadingDraravoTable kontoTable = tableFactory.CreateDraravoTable(Path.Combine(rekarkatalog, "KONTO.EXD"),
         true);
 
       // Rows typed as result-statement or balance-sheet headings are left out of the budget.

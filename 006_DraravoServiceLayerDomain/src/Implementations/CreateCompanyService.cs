@@ -5,6 +5,7 @@ using System.Linq;
 using Draravo.Model;
 using Draravo.ServiceLayer.Domain.Interfaces;
 using Draravo.ServiceLayer.Domain.Types;
+using Period = Draravo.ServiceLayer.Domain.Types.Period;
 using Draravo.Repositories.Fendafen;
 
 namespace Draravo.ServiceLayer.Domain.Implementations

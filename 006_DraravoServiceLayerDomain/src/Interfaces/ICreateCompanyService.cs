@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Draravo.Model;
 using Draravo.ServiceLayer.Domain.Types;
+using Period = Draravo.ServiceLayer.Domain.Types.Period;
 
 namespace Draravo.ServiceLayer.Domain.Interfaces
 {

@@ -8,6 +8,10 @@ namespace Draravo.ServiceLayer.Domain.Types
         Bas95 = 2,
         Bas96 = 3,
         EUBas97 = 4,
-        BasK1 = 5
+        BasK1 = 5,
+        K10 = 10,
+        K11 = 11,
+        K12 = 12,
+        K13 = 13
     }
 }
