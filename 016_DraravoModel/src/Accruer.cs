@@ -31,7 +31,7 @@ namespace Draravo.Model
             DateTime secondToLastMonth = toDate.AddMonths(-1);
             DateTime currentMonth = fromDate;
 
-            while(currentMonth <= secondToLastMonth)
+            while(currentMonth.StartOfMonth() <= secondToLastMonth)
             {
                 yield return GetAccountCoding(account, invoiceDate, fromDate, toDate, currentMonth, amountPerMonth, text, costPool, project);
                 totalAccrued += amountPerMonth;
