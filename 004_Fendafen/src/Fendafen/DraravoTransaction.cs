@@ -93,6 +93,16 @@ namespace Fendafen
             GC.KeepAlive(this);
         }
 
+        /// <summary>
+        /// The message of the last lock conflict that made Start fail, or null.
+        /// </summary>
+        public unsafe string LaskonfliktMeddelande()
+        {
+            string result = Module1.TA_laskonflikt_meddelande(m_transaktion);
+            GC.KeepAlive(this);
+            return result;
+        }
+
         [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {

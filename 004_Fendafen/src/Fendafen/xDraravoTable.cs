@@ -9,6 +9,10 @@ namespace Fendafen
     /// </summary>
     public class xDraravoTable : BaseDraravoTable, IDisposable
     {
+        public xDraravoTable(string path, bool lesEndast) : base(path, lesEndast)
+        {
+        }
+
         private void Destroy()
         {
         }
