@@ -1,4 +1,4 @@
-using DraravoRow = Fendafen.DraravoRow;
+using DraravoRow = Draravo.Model.DraravoRow;
 
 namespace FendafenInterface
 {

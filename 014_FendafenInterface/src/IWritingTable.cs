@@ -1,4 +1,5 @@
 using System;
+using TA_RELPOS = System.Int32;
 
 namespace FendafenInterface
 {
@@ -159,7 +160,7 @@ namespace FendafenInterface
         /// compared against and n is passed with it. Results come back as a TA_STATUS rather than
         /// an exception.
         /// </summary>
-        TA_STATUS SokPost(UInt16 index, TA_SOKVILLK villk, UInt16 n, object[] sokarray);
+        TA_STATUS SokPost(UInt16 index, TA_SOKVILLK villk, UInt16 n, params object[] sokarray);
         /// <summary>
         /// Pairs with AvslutaEnsamrett; the other pair is StartaEnsamrettFanemej and
         /// AvslutaEnsamrettFanemej.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using Fendafen;
-using DraravoRow = Fendafen.DraravoRow;
+using DraravoRow = Draravo.Model.DraravoRow;
 
 namespace FendafenInterface
 {

@@ -1,7 +1,8 @@
 using System;
 using System.IO;
+using TA_RELPOS = System.Int32;
 using Fendafen;
-using DraravoRow = Fendafen.DraravoRow;
+using DraravoRow = Draravo.Model.DraravoRow;
 
 namespace FendafenInterface
 {
@@ -119,7 +120,7 @@ namespace FendafenInterface
 				// After any positioning call, CurrentRecord is the row read on success and null
 				// otherwise.
 				var result = (TA_STATUS) table.LesPost((ushort) riktning);
-				if (result == TA_STATUS.TA_STATUS_OK)
+				if (result == TA_STATUS.OK)
 					_getCurrentRecord();
 				else
 					CurrentRecord = null;
@@ -176,7 +177,7 @@ namespace FendafenInterface
 			{
 				var result = (TA_STATUS) table.TaBort();
 
-				if (result == TA_STATUS.TA_STATUS_OK)
+				if (result == TA_STATUS.OK)
 					_getCurrentRecord();
 				else
 					CurrentRecord = null;
@@ -191,7 +192,7 @@ namespace FendafenInterface
 			{
 				var result = (TA_STATUS) table.TaBortFelkoll();
 
-				if (result == TA_STATUS.TA_STATUS_OK)
+				if (result == TA_STATUS.OK)
 					_getCurrentRecord();
 				else
 					CurrentRecord = null;
@@ -208,13 +209,13 @@ namespace FendafenInterface
 			}
 		}
 
-		public TA_STATUS SokPost(ushort index, TA_SOKVILLK villk, ushort n, object[] sokarray)
+		public TA_STATUS SokPost(ushort index, TA_SOKVILLK villk, ushort n, params object[] sokarray)
 		{
 			lock (FendafenLock)
 			{
 				var result = (TA_STATUS) table.SokPost(index, (ushort) villk, n, sokarray);
 
-				if (result == TA_STATUS.TA_STATUS_OK)
+				if (result == TA_STATUS.OK)
 					_getCurrentRecord();
 				else
 					CurrentRecord = null;
@@ -249,7 +250,7 @@ namespace FendafenInterface
 			{
 				var result = (TA_STATUS) table.SokAnkare(postref);
 
-				if (result == TA_STATUS.TA_STATUS_OK)
+				if (result == TA_STATUS.OK)
 					_getCurrentRecord();
 				else
 					CurrentRecord = null;
@@ -296,22 +297,22 @@ namespace FendafenInterface
 
 		public uint AktuellOrdning()
 		{
-			throw new NotImplementedException();
+			return table.AktuellOrdning();
 		}
 
-		public string Tabnamn()
+		public unsafe string Tabnamn()
 		{
-			throw new NotImplementedException();
+			return new string(table.Tabnamn());
 		}
 
 		public uint Versionsnr()
 		{
-			throw new NotImplementedException();
+			return (uint) table.Versionsnr();
 		}
 
 		public uint Dublettindex()
 		{
-			throw new NotImplementedException();
+			return table.Dublettindex();
 		}
 
 		public TA_OPTIONER HemtaOptioner()
@@ -331,47 +332,47 @@ namespace FendafenInterface
 
 		public uint AntalIndex()
 		{
-			throw new NotImplementedException();
+			return table.AntalIndex();
 		}
 
 		public uint NyckelStorlek(uint index)
 		{
-			throw new NotImplementedException();
+			return table.NyckelStorlek((ushort) index);
 		}
 
 		public uint IndexDjup(uint index)
 		{
-			throw new NotImplementedException();
+			return table.IndexDjup((ushort) index);
 		}
 
-		public string IndexNamn(uint index)
+		public unsafe string IndexNamn(uint index)
 		{
-			throw new NotImplementedException();
+			return new string(table.IndexNamn((ushort) index));
 		}
 
 		public uint IndexKonv(uint index, uint i)
 		{
-			throw new NotImplementedException();
+			return table.IndexKonv((ushort) index, (ushort) i);
 		}
 
 		public uint IndexFelt(uint index, uint i)
 		{
-			throw new NotImplementedException();
+			return table.IndexFelt((ushort) index, (ushort) i);
 		}
 
 		public bool IndexUnikt(uint index)
 		{
-			throw new NotImplementedException();
+			return ByteToBool(table.IndexUnikt((ushort) index));
 		}
 
 		public uint AntalFelt()
 		{
-			throw new NotImplementedException();
+			return table.AntalFelt();
 		}
 
-		public string FeltNamn(uint felt)
+		public unsafe string FeltNamn(uint felt)
 		{
-			throw new NotImplementedException();
+			return new string(table.FeltNamn((ushort) felt));
 		}
 
 		public ushort FeltNummer(string feltNamn)
@@ -381,7 +382,7 @@ namespace FendafenInterface
 
 		public uint FeltLengd(uint felt)
 		{
-			throw new NotImplementedException();
+			return table.FeltLengd((ushort) felt);
 		}
 
 		public int FeltTyp(ushort felt)
@@ -391,7 +392,7 @@ namespace FendafenInterface
 
 		public bool FeltEjNull(uint felt)
 		{
-			throw new NotImplementedException();
+			return ByteToBool(table.FeltEjNull((ushort) felt));
 		}
 
 		public TA_STATUS LasTab(TA_LASTYP lastyp)
@@ -401,7 +402,7 @@ namespace FendafenInterface
 
 		public void StartaEnsamrett()
 		{
-			throw new NotImplementedException();
+			table.StartaEnsamrett();
 		}
 
 		public TA_STATUS LasPost(TA_LASTYP lastyp)
@@ -421,7 +422,7 @@ namespace FendafenInterface
 
 		public void AvslutaEnsamrett()
 		{
-			throw new NotImplementedException();
+			table.AvslutaEnsamrett();
 		}
 
 		public TA_STATUS LasUppPost()
@@ -431,12 +432,12 @@ namespace FendafenInterface
 
 		public TA_STATUS LasNyPost()
 		{
-			throw new NotImplementedException();
+			return (TA_STATUS) table.LasNyPost();
 		}
 
 		public TA_STATUS LasUppNyPost()
 		{
-			throw new NotImplementedException();
+			return (TA_STATUS) table.LasUppNyPost();
 		}
 
 		public void Autolas()
@@ -456,7 +457,7 @@ namespace FendafenInterface
 
 		public long HemtaTimestamp()
 		{
-			throw new NotImplementedException();
+			return table.HemtaTimestamp();
 		}
 
 		public void LoadImage()
