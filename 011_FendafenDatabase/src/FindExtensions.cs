@@ -8,7 +8,7 @@ namespace FendafenDatabase
     /// </summary>
     public static class FindExtensions
     {
-        public static TA_STATUS Find(this IWritingTable<KONTO> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<KONTO> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbindex = 1;
             return ext.SokPost(dbindex, villk, 1, kontonr);
@@ -18,7 +18,7 @@ namespace FendafenDatabase
         /// Same string argument as Find, but searched on index 3 instead of index 1 of the KONTO
         /// table.
         /// </summary>
-        public static TA_STATUS FindMotkonto(this IWritingTable<KONTO> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS FindMotkonto(this IWritingTable<KONTO> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbindex = 3;
             return ext.SokPost(dbindex, villk, 1, kontonr);
@@ -28,9 +28,9 @@ namespace FendafenDatabase
 
         /// <summary>
         /// This overload passes only kontonr as a single key part, and the search condition can be
-        /// chosen; the overload below passes all five key parts and always uses gelikanvar.
+        /// chosen; the overload below passes all five key parts and always uses LIKA.
         /// </summary>
-        public static TA_STATUS Find(this IWritingTable<PERSALDO> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<PERSALDO> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbindex = 1;
             return ext.SokPost(dbindex, villk, 1, kontonr);
@@ -43,7 +43,7 @@ namespace FendafenDatabase
         /// <summary>
         /// KONTER is searched on index 2, unlike the other tables here, which use index 1.
         /// </summary>
-        public static TA_STATUS Find(this IWritingTable<KONTER> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<KONTER> ext, string kontonr, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 2;
             
@@ -54,7 +54,7 @@ namespace FendafenDatabase
 
         #region VALUTA
 
-        public static TA_STATUS Find(this IWritingTable<VALUTA> ext, string valutakod, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<VALUTA> ext, string valutakod, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -64,7 +64,7 @@ namespace FendafenDatabase
         #endregion
         #region KUND
 
-        public static TA_STATUS Find(this IWritingTable<KUND> ext, string kundnr, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<KUND> ext, string kundnr, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -75,7 +75,7 @@ namespace FendafenDatabase
 
         #region LEV
 
-        public static TA_STATUS Find(this IWritingTable<LEV> ext, string levnr, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<LEV> ext, string levnr, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -87,7 +87,7 @@ namespace FendafenDatabase
 
         #region PROJEKT
 
-        public static TA_STATUS Find(this IWritingTable<PROJEKT> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<PROJEKT> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -98,7 +98,7 @@ namespace FendafenDatabase
 
         #region KST
 
-        public static TA_STATUS Find(this IWritingTable<KST> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<KST> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -109,7 +109,7 @@ namespace FendafenDatabase
 
         #region FORETAG
 
-        public static TA_STATUS Find(this IWritingTable<FORETAG> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<FORETAG> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -123,7 +123,7 @@ namespace FendafenDatabase
         /// <summary>
         /// The REKAR key is an int, not a string like the other single-key lookups.
         /// </summary>
-        public static TA_STATUS Find(this IWritingTable<REKAR> ext, int id, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<REKAR> ext, int id, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -134,7 +134,7 @@ namespace FendafenDatabase
 
         #region ARTIKEL
 
-        public static TA_STATUS Find(this IWritingTable<ARTIKEL> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<ARTIKEL> ext, string id, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -153,7 +153,7 @@ namespace FendafenDatabase
             // Key parts are passed in the order given in the summary, with dim and metadim as
             // their int values. The count must stay 5 if parts are added or removed.
             const int dbindex = 1;
-            return ext.SokPost(dbindex, TA_SOKVILLK.gelikanvar, 5, kontonr, 
+            return ext.SokPost(dbindex, TA_SOKVILLK.LIKA, 5, kontonr, 
                 (int)dim, spec, period, (int)metadim);
         }
 
@@ -162,13 +162,13 @@ namespace FendafenDatabase
         #region RADTEXT
 
         /// <summary>
-        /// Searches with slutet over all four parts of the row id: Rekar, Serie, Vernr and Radnr,
+        /// Searches with SISTA_LIKA over all four parts of the row id: Rekar, Serie, Vernr and Radnr,
         /// in that order.
         /// </summary>
         public static TA_STATUS FindLast(this IWritingTable<RADTEXT> ext, RSVR rsvr)
         {
             const int dbindex = 1;
-            const TA_SOKVILLK villk = TA_SOKVILLK.slutet;
+            const TA_SOKVILLK villk = TA_SOKVILLK.SISTA_LIKA;
             return ext.SokPost(dbindex, villk, 4, rsvr.Rekar, rsvr.Serie, rsvr.Vernr, rsvr.Radnr);
         }
 
@@ -176,7 +176,7 @@ namespace FendafenDatabase
 
         #region VER
         
-        public static TA_STATUS Find(this IWritingTable<VER> ext, RSV rsv, TA_SOKVILLK villk = TA_SOKVILLK.gelikanvar)
+        public static TA_STATUS Find(this IWritingTable<VER> ext, RSV rsv, TA_SOKVILLK villk = TA_SOKVILLK.LIKA)
         {
             const int dbIndex = 1;
 
@@ -190,14 +190,14 @@ namespace FendafenDatabase
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.lagsta, 2, rekar, serie);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.FORSTA_LIKA, 2, rekar, serie);
         }
 
         public static TA_STATUS FindLast(this IWritingTable<VER> ext, int rekar, int serie)
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.slutet, 2, rekar, serie);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.SISTA_LIKA, 2, rekar, serie);
         }
 
 #endregion
@@ -211,14 +211,14 @@ namespace FendafenDatabase
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.lagsta, 1, serie);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.FORSTA_LIKA, 1, serie);
         }
 
         public static TA_STATUS FindLast(this IWritingTable<KUNDFAKT> ext, int serie)
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.slutet, 1, serie);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.SISTA_LIKA, 1, serie);
         }
 
         #endregion
@@ -226,28 +226,28 @@ namespace FendafenDatabase
         #region LEVFAKT
 
         /// <summary>
-        /// Unlike the other Find helpers, the condition is fixed to gelikanvar and cannot be passed
+        /// Unlike the other Find helpers, the condition is fixed to LIKA and cannot be passed
         /// in.
         /// </summary>
         public static TA_STATUS Find(this IWritingTable<LEVFAKT> ext,  int serie, int vernr)
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.gelikanvar, 2, serie, vernr);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.LIKA, 2, serie, vernr);
         }
 
         public static TA_STATUS FindFirst(this IWritingTable<LEVFAKT> ext, int serie)
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.lagsta, 1, serie);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.FORSTA_LIKA, 1, serie);
         }
 
         public static TA_STATUS FindLast(this IWritingTable<LEVFAKT> ext, int serie)
         {
             const int dbIndex = 1;
 
-            return ext.SokPost(dbIndex, TA_SOKVILLK.slutet, 1, serie);
+            return ext.SokPost(dbIndex, TA_SOKVILLK.SISTA_LIKA, 1, serie);
         }
 
         #endregion

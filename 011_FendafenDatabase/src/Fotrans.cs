@@ -53,6 +53,10 @@ namespace FendafenDatabase
 		[FendafenTransferIgnore]
 		public string DebuggerDisplay { get { return Forteckn + "." + PostNr; } }
 
+		public string Key() {
+			return DebuggerDisplay;
+		}
+
 		[ForeignKey("DbId")]
 		public virtual Lagringsnyckel Nyckel { get; set; }
 	}

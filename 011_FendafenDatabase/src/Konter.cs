@@ -67,6 +67,10 @@ namespace FendafenDatabase {
 		[FendafenTransferIgnore]
 		public string DebuggerDisplay { get { return string.Format("{0}:{1}:{2}:{3}", Rekar, Serie, Vernr, Radnr); } }
 
+		public string Key() {
+			return DebuggerDisplay;
+		}
+
 		[ForeignKey("DbId, Kontonr")]
 		public virtual KONTO KontoO { get; set; }
 

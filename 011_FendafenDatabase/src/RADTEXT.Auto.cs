@@ -77,6 +77,10 @@ namespace FendafenDatabase
 		    get { return String.Format("{0}:{1}:{2}:{3}:{4}", Rekar, Serie, Vernr, Radnr, Textradnr); }
 		}
 
+		public string Key() {
+			return DebuggerDisplay;
+		}
+
 		#endregion
 
 
