@@ -143,6 +143,14 @@ namespace Draravo.Platform.Uc.Mail.Services
 
         private static void OpenWithShell(String filePath)
         {
+            // Mono 6 on Linux throws "Access denied" for a document instead of handing it to
+            // xdg-open, so there the desktop's opener is started by name.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + filePath + "\"");
+                return;
+            }
+
             Process.Start(new ProcessStartInfo
             {
                 FileName = filePath,
