@@ -37,5 +37,12 @@ namespace Draravo.Repositories.Fendafen
        /// Fixed at 9999, well apart from every other code.
        /// </summary>
        KRITFEL_ASSERT=9999,
+       Create,
+       Information,
+       DataAccessLayerException,
+       FatalErrorAndHalt,
+       NicePrintErrror,
+       PotentiallyFatal,
+       Terminate,
     }
 }

@@ -62,7 +62,7 @@ namespace Draravo.Repositories.Fendafen
 
         public List<FiscalYear> GetActiveYears(Company company)
         {
-            return GetAll(company).FindAll(rakenskapsar => rakenskapsar.Status == FiscalYearStatus.Open);
+            return GetAll(company).FindAll(rakenskapsar => rakenskapsar.Status == FiscalYearStatus.PAGAENDE);
         }
 
         public short GetKontoplanstyp(Company company)
@@ -140,7 +140,7 @@ namespace Draravo.Repositories.Fendafen
             row["Start_man"] = ConvertDateTimeToDraravoPeriod(fiscalYear.StartDate);
             // The end period is taken from StartDate as well, so Slut_man equals Start_man.
             row["Slut_man"] = ConvertDateTimeToDraravoPeriod(fiscalYear.StartDate);
-            row["Status"] = (int?) FiscalYearStatus.Open;
+            row["Status"] = (int?) FiscalYearStatus.PAGAENDE;
             row["Bokslut"] = null;
             if (fiscalYear.PreviousYear.HasValue)
             {

@@ -91,7 +91,7 @@ namespace Draravo.Repositories.Fendafen
             }
 
             // The ledger account must belong to the payables ledger, not just exist.
-            if (supplier.LedgerAccount.ReskontraTyp != ReskontraTyp.Skulder)
+            if (supplier.LedgerAccount.ReskontraTyp != ReskontraTyp.Leverantorsreskontra)
             {
                 throw new DraravoModelValidationException("Leverantören med ID {0} har ett registrerat skuldkonto ({1}) men kontot är inte kopplat till en reskontra.", supplier.Id, supplier.LedgerAccount.Id);
             }

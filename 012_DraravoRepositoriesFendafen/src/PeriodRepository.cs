@@ -67,15 +67,15 @@ namespace Draravo.Repositories.Fendafen
 
         private static PeriodStatus CalculatePeriodStatusFromRakenskapsarStatus(IFiscalYear rakenskapsar)
         {
-            // Closed and hidden years map to one status; every other status yields Oppen.
+            // Closed and hidden years map to one status; every other status yields Open.
             switch (rakenskapsar.Status)
             {
-                case FiscalYearStatus.CustomHasClosed: 
-                case FiscalYearStatus.Hidden: 
-                    return PeriodStatus.UtgaendeIngetVerkligtDatum;
+                case FiscalYearStatus.LAST: 
+                case FiscalYearStatus.RA_BORTTAGET: 
+                    return PeriodStatus.Closed;
 
                 default: 
-                    return PeriodStatus.Oppen;
+                    return PeriodStatus.Open;
             }
         }
 

@@ -24,9 +24,9 @@ namespace Draravo.Repositories.Fendafen
         /// </summary>
         protected override IEnumerable<Project> CreateModelObject(DraravoRow row, Company company)
         {
-            yield return new Project(row["Projnr"],
-                row["ProjNamn"],
-                row["Avslutat"]);
+            yield return new Project((string) row["Projnr"],
+                (string) row["ProjNamn"],
+                (bool) row["Avslutat"]);
         }
 
         protected override string TableName

@@ -91,7 +91,7 @@ namespace Draravo.Repositories.Fendafen
         /// Copies this repository's table files from one company's active year directory to the
         /// other's, creating the target directory first if needed.
         /// </summary>
-        public void SyncronizeTable(Company fromCompany, Company toCompany)
+        public virtual void SyncronizeTable(Company fromCompany, Company toCompany)
         {
             var toDirectory = Path.GetDirectoryName(CalculatePathToTable(toCompany, TableName));
 

@@ -35,9 +35,9 @@ namespace Draravo.Repositories.Fendafen
         private ISupplier JitCreateModelObject(DraravoRow row, Company company)
         {
             IAccount costAccount;
-            var costAccountNumber = row["Kostkto"];
-            var costAccountName = row["Levnamn"];
-            var supplierNumber = row["Levnr"];
+            var costAccountNumber = (string) row["Kostkto"];
+            var costAccountName = (string) row["Levnamn"];
+            var supplierNumber = (string) row["Levnr"];
 
             // A missing cost account is only logged, and the supplier is built with it set to
             // null.
@@ -48,11 +48,11 @@ namespace Draravo.Repositories.Fendafen
             
             // The ledger account is required. Get throws ObjectNotFoundException if it is missing,
             // and ValidateSupplier still checks the result for null.
-            var ledgerAccount = _accountRepository.Get(company, row["Skuldkto"]);
+            var ledgerAccount = _accountRepository.Get(company, (string) row["Skuldkto"]);
 
-            var corporateIdentityId = row["Orgnr"];
-            int? paymentTerm = row["Netvillk"];
-            var momsSat = ParseVat(row["Momskat"]);
+            var corporateIdentityId = (string) row["Orgnr"];
+            int? paymentTerm = (int?) row["Netvillk"];
+            var momsSat = ParseVat((string) row["Momskat"]);
 
             var supplier = new Supplier(costAccountName, supplierNumber, corporateIdentityId, paymentTerm,
                 momsSat, costAccount, ledgerAccount);
@@ -73,7 +73,7 @@ namespace Draravo.Repositories.Fendafen
                     DraravoModelValidationException("Leverantören med ID {0} saknar skuldkonto.", supplier.Id);
             }
 
-            if (supplier.LedgerAccount.ReskontraTyp != ReskontraTyp.Internreskontra_leverantorsreskontra)
+            if (supplier.LedgerAccount.ReskontraTyp != ReskontraTyp.Leverantorsreskontra)
             {
                 throw new DraravoModelValidationException(
                     "Leverantören med ID {0} har ett registrerat skuldkonto ({1}) men kontot är inte kopplat till en reskontra.",
@@ -95,13 +95,13 @@ namespace Draravo.Repositories.Fendafen
             switch (vatCode)
             {
                 case "N":
-                    return MomsSats.TwentyFivePercent;
+                    return MomsSats.Oreducerad;
                 case "0":
-                    return MomsSats.ZeroPercent;
+                    return MomsSats.Momsfri;
                 case "R1 X":
-                    return MomsSats.SixPercent;
+                    return MomsSats.Reducerad1;
                 case "R2 X":
-                    return MomsSats.TwelevePercent;
+                    return MomsSats.Reducerad2;
             }
 
             Log.WarnFormat("Otillåten momskod : {0}, sätts till NULL", vatCode);

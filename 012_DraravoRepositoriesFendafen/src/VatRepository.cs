@@ -17,6 +17,7 @@ namespace Draravo.Repositories.Fendafen
         private readonly IRepository<IAccount> _accountRepository;
         private readonly IIniFile _iniFile;
         private readonly FileIO _fileIo;
+        private readonly IAccountTranslation Translation;
 
         public VatRepository(string draravoDatabasePath, 
             IDraravoTableFactory draravoTableFactory,
@@ -27,13 +28,14 @@ namespace Draravo.Repositories.Fendafen
             ILog log,
             JitMaker jitMaker,
             IAccountTranslation translation) :
-            base(draravoDatabasePath, draravoTableFactory, fiscalYearRepository, jitMaker, fileIo, log, translation)
+            base(draravoDatabasePath, draravoTableFactory, fiscalYearRepository, jitMaker, fileIo, log)
         {
             _draravoDatabasePath = draravoDatabasePath;
             _fiscalYearRepository = fiscalYearRepository;
             _accountRepository = accountRepository;
             _iniFile = iniFile;
             _fileIo = fileIo;
+            Translation = translation;
         }
 
         private string _getIncomingVatAccountStr(Company company)
@@ -68,9 +70,9 @@ namespace Draravo.Repositories.Fendafen
                 // The three rates share one account and differ only in percentage: 25, 12 and 6.
                 var result = new VatInformation[]
                 {
-                    new VatInformation("Oreducerad moms", MomsSats.Normal, account, 25),
-                    new VatInformation("Reducerad moms 1", MomsSats.ReduceratLagt, account, 12),
-                    new VatInformation("Reducerad moms 2", MomsSats.ReduceratLogi, account, 6)
+                    new VatInformation("Oreducerad moms", MomsSats.Oreducerad, account, 25),
+                    new VatInformation("Reducerad moms 1", MomsSats.Reducerad1, account, 12),
+                    new VatInformation("Reducerad moms 2", MomsSats.Reducerad2, account, 6)
                 };
 
                 return new TimestampList<VatInformation>(result, 0);
@@ -79,19 +81,19 @@ namespace Draravo.Repositories.Fendafen
             {
                 // Read again only to name the missing account in the warning.
                 var accountNrInCompany = Translation.TranslateToP(_getIncomingVatAccountStr(company));
-                log.WarnFormat("Kunde inte ladda kontot {0} för ingående moms.", accountNrInCompany);
+                Log.WarnFormat("Kunde inte ladda kontot {0} för ingående moms.", accountNrInCompany);
                 // A missing account yields an empty list rather than an error.
                 return new TimestampList<VatInformation>(new VatInformation[] { }, 0);
             }
         }
 
-        public override int GetTimestamp(Company company)
+        public int GetTimestamp(Company company)
         {
             // vat codes are not permanent, we should not need this
             return -1;
         }
 
-        public override string GetDigest(Company company, bool snapshot)
+        public string GetDigest(Company company, bool snapshot)
         {
             string digest;
 
