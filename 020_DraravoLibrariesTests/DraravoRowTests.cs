@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Xml;
+using System.Xml.Serialization;
 using Draravo.Model;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
@@ -20,25 +20,27 @@ namespace Draravo.Libraries.Tests
 			row["Ofullst"] = true;
 			row["Tom"] = null;
 
+			var serializer = new XmlSerializer(typeof(DraravoRow));
 			var text = new StringWriter();
-			using (var writer = XmlWriter.Create(text))
-			{
-				writer.WriteStartElement("row");
-				row.WriteXml(writer);
-				writer.WriteEndElement();
-			}
-
-			var back = new DraravoRow();
-			using (var reader = XmlReader.Create(new StringReader(text.ToString())))
-			{
-				reader.MoveToContent();
-				back.ReadXml(reader);
-			}
+			serializer.Serialize(text, row);
+			var back = (DraravoRow)serializer.Deserialize(new StringReader(text.ToString()));
 
 			Assert.AreEqual(6, back.FieldCount);
 			Assert.IsTrue(row.Matches(back));
 			Assert.IsInstanceOfType(back["Momsrad"], typeof(int));
 			Assert.IsNull(back["Tom"]);
+		}
+
+		[TestMethod]
+		public void ReadXmlTakesEmptyRowsAndRejectsUnknownTypesAndMissingKeys()
+		{
+			var serializer = new XmlSerializer(typeof(DraravoRow));
+			Assert.AreEqual(0, ((DraravoRow)serializer.Deserialize(new StringReader("<DraravoRow />"))).FieldCount);
+
+			var okand = Assert.ThrowsException<InvalidOperationException>(() => serializer.Deserialize(new StringReader("<DraravoRow><item key=\"a\" type=\"System.Uri, System\"><anyURI>x</anyURI></item></DraravoRow>")));
+			Assert.IsInstanceOfType(okand.InnerException, typeof(FormatException));
+			var utanNyckel = Assert.ThrowsException<InvalidOperationException>(() => serializer.Deserialize(new StringReader("<DraravoRow><item type=\"System.Int32\"><int>1</int></item></DraravoRow>")));
+			Assert.IsInstanceOfType(utanNyckel.InnerException, typeof(FormatException));
 		}
 	}
 }
