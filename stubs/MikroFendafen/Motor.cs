@@ -636,7 +636,7 @@ namespace MikroFendafen
             return TA_STATUS.OK;
         }
 
-        /// <summary>Deletes the current record; the next record in the order becomes current.</summary>
+        /// <summary>Deletes the current record; the next record in the order becomes current and is read.</summary>
         public TA_STATUS TaBort()
         {
             var status = Skrivbar();
@@ -651,8 +651,8 @@ namespace MikroFendafen
             Fil.PostLas.Remove(post.Id);
             Fil.Skriv();
             Aktuell = post;
-            if (LesPost(1) != TA_STATUS.OK)
-                TomBuffert();
+            // At the end of the table the buffer keeps the deleted record, as the native buffer does.
+            LesPost(1);
             return TA_STATUS.OK;
         }
 
