@@ -208,7 +208,7 @@ namespace Draravo.Repositories.Fendafen
                     // Copied to a loop-local variable so the deferred lambda reads this row rather
                     // than a later one.
                     var row = draravoRow;
-                    yield return _jitMaker.CreateJitWrapperFor(() => new AccountCoding(
+                    yield return _jitMaker.CreateJitWrapperFor<IAccountCoding>(() => new AccountCoding(
                             _accountRepository.Get(company, (string) row["Kontonr"]),
                             (decimal) row["Belopp"],
                             (decimal) row["Belopp"],

@@ -138,8 +138,7 @@ namespace Draravo.Repositories.Fendafen
         {
             var row = new DraravoRow();
             row["Start_man"] = ConvertDateTimeToDraravoPeriod(fiscalYear.StartDate);
-            // The end period is taken from StartDate as well, so Slut_man equals Start_man.
-            row["Slut_man"] = ConvertDateTimeToDraravoPeriod(fiscalYear.StartDate);
+            row["Slut_man"] = ConvertDateTimeToDraravoPeriod(fiscalYear.EndDate);
             row["Status"] = (int?) FiscalYearStatus.PAGAENDE;
             row["Bokslut"] = null;
             if (fiscalYear.PreviousYear.HasValue)

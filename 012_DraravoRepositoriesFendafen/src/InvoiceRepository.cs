@@ -276,10 +276,10 @@ namespace Draravo.Repositories.Fendafen
             var invoiceRows = table.GetRows(externalId, "Fangstref").ToList();
             foreach (var invoiceRow in invoiceRows)
             {
-                // Only rows in series "5101" count as existing; a matching Fangstref in another
+                // Only rows in series 5101 count as existing; a matching Fangstref in another
                 // series is ignored.
-                var series = (string) invoiceRow["Serie"];
-                if (series == "5101")
+                var series = (int) invoiceRow["Serie"];
+                if (series == 5101)
                 {
                     return true;
                 }

@@ -358,7 +358,7 @@ namespace Draravo.Repositories.Fendafen
             options.GenerateInMemory = true;
             // The file name is unique per namespace because of _number, which keeps runs from
             // writing over each other's files.
-            options.OutputAssembly = Path.GetTempPath() + "\\" + ns + ".dll";
+            options.OutputAssembly = Path.Combine(Path.GetTempPath(), ns + ".dll");
 
             CompilerResults result = codeProvider.CompileAssemblyFromSource(options, source);
 

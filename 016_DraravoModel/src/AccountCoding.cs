@@ -104,7 +104,7 @@ namespace Draravo.Model
                 return true;
             }
 
-            if (obj.GetType() != typeof(IAccountCoding))
+            if (!(obj is IAccountCoding))
             {
                 return false;
             }
