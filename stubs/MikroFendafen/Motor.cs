@@ -257,6 +257,7 @@ namespace MikroFendafen
         public List<Post> Poster = new List<Post>();
         public int Oppnade;
         public DateTime SenastSkriven;
+        public long SenastLangd;
 
         /// <summary>Changed on every change in memory, so handles know when their sorted view is old.</summary>
         public int Andring;
@@ -313,6 +314,7 @@ namespace MikroFendafen
             Poster = poster;
             Andrad = false;
             SenastSkriven = File.GetLastWriteTimeUtc(Sokvag);
+            SenastLangd = new FileInfo(Sokvag).Length;
             Forandrad();
         }
 
@@ -350,6 +352,7 @@ namespace MikroFendafen
             File.WriteAllText(Sokvag, sb.ToString(), new UTF8Encoding(false));
             Andrad = false;
             SenastSkriven = File.GetLastWriteTimeUtc(Sokvag);
+            SenastLangd = new FileInfo(Sokvag).Length;
         }
 
         public void Forandrad()
@@ -934,7 +937,7 @@ namespace MikroFendafen
                 fil = TabellFil.Las(full);
                 filer[full] = fil;
             }
-            else if (fil.Transaktion == null && File.GetLastWriteTimeUtc(full) != fil.SenastSkriven)
+            else if (fil.Transaktion == null && (File.GetLastWriteTimeUtc(full) != fil.SenastSkriven || new FileInfo(full).Length != fil.SenastLangd))
             {
                 // Written by someone else since it was read (e.g. copied or created anew).
                 fil.LasIn();
