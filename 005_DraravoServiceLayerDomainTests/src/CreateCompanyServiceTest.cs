@@ -1,0 +1,117 @@
+using System.IO;
+using System.Linq;
+using Draravo.Model;
+using Draravo.Repositories.Fendafen;
+using Draravo.ServiceLayer.Domain.Types;
+using FakeItEasy;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace Draravo.ServiceLayer.Domain.Tests
+{
+    /// <summary>
+    /// CreateCompanyService over real table files in a temporary data root, with the shipped
+    /// standard chart.
+    /// </summary>
+    [TestClass]
+    public class CreateCompanyServiceTest
+    {
+        private DraravoRow[] Rows(TestServices services, params string[] path)
+        {
+            return services.TableFactory.CreateDraravoTable(Path.Combine(services.DataRoot, Path.Combine(path)), true)
+                .Rows().ToArray();
+        }
+
+        [TestMethod]
+        public void CreateCompany_FromStandardChart_WritesTheCompany()
+        {
+            using (var services = new TestServices())
+            {
+                services.CreateStandardCompany("ACME");
+
+                A.CallTo(services.Reporter).MustNotHaveHappened();
+                var company = Rows(services, "FORETAG.EXD").Single();
+                Assert.AreEqual("ACME", company["Kortnamn"]);
+                Assert.AreEqual(false, company["Ofullst"]);
+
+                var years = Rows(services, "ACME", "REKAR.EXD").OrderBy(y => (int) y["Start_man"]).ToArray();
+                CollectionAssert.AreEqual(new[] { 12501, 12601, 12701 }, years.Select(y => (int) y["Start_man"]).ToArray());
+                CollectionAssert.AreEqual(new[] { 6, 2, 2 }, years.Select(y => (int) y["Status"]).ToArray());
+                Assert.AreEqual(12512, (int) years[0]["Slut_man"]);
+                Assert.AreEqual(12712, (int) years[2]["Slut_man"]);
+                Assert.AreEqual((int) KontoplansTyp.EUBas97, (int) years[1]["Kptyp"]);
+
+                var konto = Rows(services, "ACME", "2601", "KONTO.EXD");
+                var ids = konto.Select(k => (string) k["Kontonr1"]).ToList();
+                CollectionAssert.Contains(ids, "2081");
+                CollectionAssert.DoesNotContain(ids, "2010");
+                CollectionAssert.DoesNotContain(ids, "1250");
+                Assert.IsTrue(File.Exists(Path.Combine(services.YearDir("ACME", "2601"), "VER.EXD")));
+                Assert.IsTrue(File.Exists(Path.Combine(services.YearDir("ACME", "2701"), "PERIOD.EXD")));
+                StringAssert.Contains(File.ReadAllText(Path.Combine(services.YearDir("ACME", "2601"), "FORETAG.INI")), "IngMoms=2641");
+
+                var budget = Rows(services, "ACME", "2601", "BUDGET.EXD");
+                Assert.AreEqual(2 * konto.Length, budget.Length);
+                CollectionAssert.AreEquivalent(new[] { 12601, 12701 }, budget.Select(b => (int) b["Rekar"]).Distinct().ToArray());
+                var curves = Rows(services, "ACME", "2701", "KURVOR.EXD");
+                Assert.AreEqual(4, curves.Length);
+                Assert.AreEqual(1m, curves[0]["T12"]);
+                Assert.IsNull(curves[0]["T13"]);
+            }
+        }
+
+        [TestMethod]
+        public void CreateCompany_EducationalLicence_MakesOnlyTheFirstYear()
+        {
+            using (var services = new TestServices(isEducationalLicence: true))
+            {
+                Assert.IsTrue(services.CreateCompanyService().IsEducationalLicence());
+
+                services.CreateStandardCompany("EDU");
+
+                Assert.AreEqual(12601, (int) Rows(services, "EDU", "REKAR.EXD").Single()["Start_man"]);
+                Assert.IsFalse(Directory.Exists(services.YearDir("EDU", "2701")));
+                Assert.IsTrue(File.Exists(Path.Combine(services.YearDir("EDU", "2601"), "KURVOR.EXD")));
+            }
+        }
+
+        [TestMethod]
+        public void CreateCompany_Failing_RemovesTheCompanyFolderAndReports12015()
+        {
+            using (var services = new TestServices())
+            {
+                // A file where the second year's folder should go makes its tables impossible to
+                // write.
+                Directory.CreateDirectory(Path.Combine(services.DataRoot, "FAIL"));
+                File.WriteAllText(services.YearDir("FAIL", "2701"), "");
+
+                services.CreateStandardCompany("FAIL");
+
+                A.CallTo(() => services.Reporter.FatalError(12015, A<string>._, FatalErrorType.Create))
+                    .MustHaveHappenedOnceExactly();
+                Assert.IsFalse(Directory.Exists(Path.Combine(services.DataRoot, "FAIL")));
+            }
+        }
+
+        [TestMethod]
+        public void BeforeCreating_IdFolderAndExportableCompanies()
+        {
+            using (var services = new TestServices())
+            {
+                var service = services.CreateCompanyService();
+                Assert.IsFalse(service.IsCompanyIdInUse("ACME"));
+                Assert.IsFalse(service.DoesCompanyDirectoryAlreadyExist("ACME"));
+
+                services.CreateStandardCompany("ACME");
+                // A company whose creation never finished stays marked incomplete.
+                new Implementations.CreateCompanyDiscWriter(services.TableFactory, new FileIO(), services.Reporter)
+                    .WriteCompanyToDb(services.DataRoot, "Halvfärdigt AB", "HALV", "556000-0002", ForetagsForm.AktieBolag);
+
+                Assert.IsTrue(service.IsCompanyIdInUse("ACME"));
+                Assert.IsTrue(service.IsCompanyIdInUse("HALV"));
+                Assert.IsTrue(service.DoesCompanyDirectoryAlreadyExist("ACME"));
+                Assert.IsFalse(service.DoesCompanyDirectoryAlreadyExist("HALV"));
+                CollectionAssert.AreEqual(new[] { "ACME" }, service.GetExistingExportableCompanies().Select(c => c.Id).ToArray());
+            }
+        }
+    }
+}
