@@ -19,11 +19,11 @@ namespace Draravo.Database.Database.Tests
             var checker = new PeriodLockChecker(database,
                 RekarTestData.Repository(database, RekarTestData.Year(12401, 12412, FiscalYearStatus.PAGAENDE)));
 
-            // No Foretag.ini in the year folder yet.
+            // No FORETAG.INI in the year folder yet.
             Assert.ThrowsException<Exception>(() => checker.PeriodIsLocked(company, new DateTime(2024, 3, 5)));
 
             Directory.CreateDirectory(Path.Combine(database, "FTG1", "2401"));
-            File.WriteAllText(Path.Combine(database, "FTG1", "2401", "Foretag.ini"),
+            File.WriteAllText(Path.Combine(database, "FTG1", "2401", "FORETAG.INI"),
                 "[REDPER 2402]\r\nLast=N\r\n[REDPER 2403]\r\nLast=J\r\n");
 
             Assert.IsTrue(checker.PeriodIsLocked(company, new DateTime(2024, 3, 5)));

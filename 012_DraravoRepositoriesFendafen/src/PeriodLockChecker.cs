@@ -30,7 +30,7 @@ namespace Draravo.Repositories.Fendafen
 
                 var firstActiveYearDirectory = _fiscalYearRepository.GetFirstActiveYearDirectory(company);
                 eniPath = Path.Combine(eniPath, firstActiveYearDirectory);
-                eniPath = Path.Combine(eniPath, "Foretag.ini");
+                eniPath = Path.Combine(eniPath, "FORETAG.INI");
 
                 var parser = new FileIniDataParser();
                 data = parser.ReadFile(eniPath);
