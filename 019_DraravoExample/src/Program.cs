@@ -93,7 +93,7 @@ namespace Draravo.Example
             Console.WriteLine("Datarot: {0}", dataRoot);
             Console.WriteLine("Företag: {0} {1} (ofullständigt: {2})", company.Id, company.Name, company.Ofullst);
             Console.WriteLine("Räkenskapsår: {0}", string.Join(", ",
-                fiscalYearRepository.GetAll(company).Select(y => y.StartDate.ToString("yyyy-MM") + " -- " + y.EndDate.ToString("yyyy-MM-dd"))));
+                fiscalYearRepository.GetAll(company).Select(y => y.StartDate.ToString("yyyy-MM-dd") + " -- " + y.EndDate.ToString("yyyy-MM-dd"))));
             Console.WriteLine("Konton ({0}):", accounts.Count());
             foreach (var account in accounts.OrderBy(a => a.Id))
                 Console.WriteLine("  {0}  {1,-30}  {2,-9}  {3}", account.Id, account.Name, account.KontoTyp, account.NK);
