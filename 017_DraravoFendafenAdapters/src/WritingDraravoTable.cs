@@ -48,16 +48,13 @@ namespace Draravo.Fendafen.Adapters
 
         public void SetForetagStatusToCompleted(string kortnamn)
         {
-            _table.StartIteration();
-            while (_table.LesNesta())
+            var filter = new DraravoRow();
+            filter["Kortnamn"] = kortnamn;
+            Update(filter, (writeRow, row) =>
             {
-                var row = _table.GetRow();
-                if ((string) row["Kortnamn"] == kortnamn)
-                {
-                    row["Ofullst"] = false;
-                    WriteCurrent(row);
-                }
-            }
+                row["Ofullst"] = false;
+                writeRow(row);
+            }, null, default(DateTime));
         }
 
         public void AddToTransaction(IDraravoTransactionAdapter transactionAdapter)
