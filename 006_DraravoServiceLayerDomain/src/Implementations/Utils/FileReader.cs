@@ -16,8 +16,8 @@ namespace Draravo.ServiceLayer.Domain.Implementations.Utils
 
         public void OpenFile(string path)
         {
-            // Encoding.Default is the machine's ANSI code page, so the file is decoded the same
-            // way only on machines with the same regional settings.
+            // Encoding.Default is the machine's ANSI code page, so a file without a byte-order mark
+            // is decoded the same way only on machines with the same regional settings.
             _reader = new StreamReader(path, Encoding.Default);
         }
 
