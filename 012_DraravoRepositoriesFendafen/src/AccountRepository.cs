@@ -181,6 +181,9 @@ namespace Draravo.Repositories.Fendafen
             editedRow["Momskoll"] = konto.MomsKoll;
             editedRow["Normsaldo"] = konto.Normsaldo;
             editedRow["Nkkont"] = konto.NKkont;
+            editedRow["Typ"] = konto.KontoTyp;
+            editedRow["Momsrad"] = konto.Momsrad;
+            editedRow["Kontonr2"] = konto.KontoNr2;
             var pathToKONTO = CalculatePathToTable(company, "KONTO.EXD");
             transaction.AddRowToTable(pathToKONTO, editedRow);
         }

@@ -29,26 +29,26 @@ namespace Draravo.Fendafen.Adapters.Tests
             }
         }
 
-        /// <summary>
-        /// Save writes only the fields SaveToKonto sets (no Typ, Kontonr2 or Momsrad), so the row is
-        /// checked in the table.
-        /// </summary>
         [TestMethod]
-        public void SavedAccountIsWrittenToKonto()
+        public void SavedAccountIsReadBack()
         {
             using (var data = new TestDataRoot("KONTO", "FORTECKN", "LEV"))
             {
                 data.AddAccountsAndSupplier();
-                var account = new Account("6110", "Kontorsmateriel", KontoTyp.Kostnad, KonteringsRegel.MasteAnges, null, null,
-                    null, null, null, 0, null, null, "6110", null, null, NormalKontering.Debit, true);
+                var account = new Account("6991", "Konsultarvoden", KontoTyp.Kostnad, KonteringsRegel.MasteAnges, null, null,
+                    null, null, null, 5, null, null, "6991", null, null, NormalKontering.Debit, true);
 
                 data.Accounts(data.FiscalYears()).Save(account, data.Company);
 
-                var row = data.Rows("KONTO").Single(x => (string) x["Kontonr1"] == "6110");
-                Assert.AreEqual("Kontorsmateriel", row["Namn"]);
-                Assert.AreEqual((int) KonteringsRegel.MasteAnges, row["REkoll"]);
-                Assert.AreEqual((int) NormalKontering.Debit, row["NK"]);
-                Assert.AreEqual(true, row["NKkont"]);
+                var accounts = data.Accounts(data.FiscalYears());
+                Assert.AreEqual(6, accounts.GetAll(data.Company).Count);
+                var saved = accounts.Get(data.Company, "6991");
+                Assert.AreEqual("Konsultarvoden", saved.Name);
+                Assert.AreEqual(KontoTyp.Kostnad, saved.KontoTyp);
+                Assert.AreEqual(5, saved.Momsrad);
+                Assert.AreEqual("6991", saved.KontoNr2);
+                Assert.AreEqual(KonteringsRegel.MasteAnges, saved.Rekoll);
+                Assert.AreEqual(NormalKontering.Debit, saved.NK);
             }
         }
 
