@@ -58,6 +58,16 @@ namespace Draravo.Libraries.Tests
 		}
 
 		[TestMethod]
+		public void FormModeRoundTripsANullableNumberWithAValue()
+		{
+			var rad = Exempel();
+			rad.Belopp = 27.57m;
+
+			var back = JsonNETHelpers.Deserialisera<Rad>(JsonNETHelpers.Serialisera(rad, forForm: true), true);
+			Assert.AreEqual(27.57m, back.Belopp);
+		}
+
+		[TestMethod]
 		public void DeserialiseraRejectsUnknownMembersAndNullInput()
 		{
 			Assert.IsNull(JsonNETHelpers.Serialisera<Rad>(null));

@@ -337,7 +337,7 @@ namespace Draravo.Helpers.JsonNETHelpersNs
 					}
 					// Remaining types are the numeric types and DateTime. They are parsed from the
 					// string by Convert.ChangeType.
-					var konverteratTillObjekt2 = Convert.ChangeType(strängValue, _basePropertyType);
+					var konverteratTillObjekt2 = Convert.ChangeType(strängValue, Nullable.GetUnderlyingType(_basePropertyType) ?? _basePropertyType);
 				    _baseValueProvider.SetValue(target, konverteratTillObjekt2);
 			    }
 		    }
