@@ -10,6 +10,9 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Draravo.ServiceLayer.Domain.Tests
 {
+    // 011 brings 014's Draravo.IniFile, which the namespace would find first.
+    using IniFile = Draravo.Repositories.Fendafen.IniFile;
+
     /// <summary>
     /// Copying a chart from another company: export to XML, validate against the shipped XSD, and
     /// create a new company from it.

@@ -1,9 +1,12 @@
+using System;
 using System.IO;
 using System.Linq;
 using Draravo.Model;
 using Draravo.Repositories.Fendafen;
 using Draravo.ServiceLayer.Domain.Types;
 using FakeItEasy;
+using FendafenDatabase;
+using FendafenInterface;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Draravo.ServiceLayer.Domain.Tests
@@ -60,6 +63,57 @@ namespace Draravo.ServiceLayer.Domain.Tests
         }
 
         [TestMethod]
+        public void CreatedCompany_SavesASupplierInvoice()
+        {
+            using (var services = new TestServices())
+            {
+                services.CreateStandardCompany("ACME");
+                var company = new Company("ACME", "Företaget ACME AB");
+                using (var lev = services.TableFactory.CreateDraravoTableForWriting(Path.Combine(services.YearDir("ACME", "2601"), "LEV.EXD")))
+                {
+                    lev.Add(new DraravoRow { ["Levnr"] = "L1", ["Levnamn"] = "Hyresvärden AB", ["Kostkto"] = "5010", ["Skuldkto"] = "2440",
+                        ["Orgnr"] = "556000-0001", ["Netvillk"] = 30, ["Momskat"] = "N" });
+                }
+                using (var forteckn = services.TableFactory.CreateDraravoTableForWriting(Path.Combine(services.YearDir("ACME", "2601"), "FORTECKN.EXD")))
+                {
+                    forteckn.Add(new DraravoRow { ["Konto"] = "2440", ["Ftyp"] = (int) ReskontraTyp.Leverantorsreskontra });
+                }
+                var years = services.FiscalYears();
+                var accounts = (IRepository<IAccount>) services.AccountRepositoryFactory().CreateAccountRepository();
+                var suppliers = new SupplierRepository(services.DataRoot, services.TableFactory, years, accounts, new FileIO(), TestServices.Log, new JitMaker());
+                var invoices = new InvoiceRepository(services.DataRoot, services.TableFactory, years, new FileIO(), suppliers, accounts,
+                    services.TransactionFactory, TestServices.Log, new JitMaker());
+                var date = new DateTime(2026, 3, 15);
+                var invoice = new Invoice(years.GetFirstActiveYear(company), LedgerSeries.SupplierInvoice, date, 1250m, 1250m, "SEK",
+                    suppliers.Get(company, "L1"), "EXT-1", date.AddDays(30), "F-1", null, false, null, false, null);
+                invoice.AddAccountCoding(new AccountCoding(accounts.Get(company, "2440"), -1250m, -1250m, date));
+                invoice.AddAccountCoding(new AccountCoding(accounts.Get(company, "5010"), 1000m, 1000m, date));
+                invoice.AddAccountCoding(new AccountCoding(accounts.Get(company, "2641"), 250m, 250m, date));
+
+                invoices.Save(invoice, company);
+
+                Assert.AreEqual(3, Rows(services, "ACME", "2601", "KONTER.EXD").Length);
+                Assert.AreEqual("EXT-1", invoices.Get(company, "1").ExternalId);
+            }
+        }
+
+        /// <summary>011's typed tables open "KONTO.exd"; company creation writes KONTO.EXD.</summary>
+        [TestMethod]
+        public void CreatedCompany_TypedTableFindsAnAccount()
+        {
+            using (var services = new TestServices())
+            {
+                services.CreateStandardCompany("ACME");
+
+                using (var konto = new TableFactory().CreateInstance<KONTO>(services.YearDir("ACME", "2601")))
+                {
+                    Assert.AreEqual(TA_STATUS.OK, konto.Find("2440"));
+                    Assert.AreEqual("Leverantörsskulder", konto.Current.Namn);
+                }
+            }
+        }
+
+        [TestMethod]
         public void CreateCompany_EducationalLicence_MakesOnlyTheFirstYear()
         {
             using (var services = new TestServices(isEducationalLicence: true))
@@ -89,6 +143,18 @@ namespace Draravo.ServiceLayer.Domain.Tests
                 A.CallTo(() => services.Reporter.FatalError(12015, A<string>._, FatalErrorType.Create))
                     .MustHaveHappenedOnceExactly();
                 Assert.IsFalse(Directory.Exists(Path.Combine(services.DataRoot, "FAIL")));
+            }
+        }
+
+        [TestMethod]
+        public void ExportableCompanies_WithoutForetagTable_Reports12018()
+        {
+            using (var services = new TestServices())
+            {
+                File.Delete(Path.Combine(services.DataRoot, "FORETAG.EXD"));
+
+                Assert.IsNull(services.CreateCompanyService().GetExistingExportableCompanies());
+                A.CallTo(() => services.Reporter.FatalError(12018, A<string>._, FatalErrorType.Create)).MustHaveHappenedOnceExactly();
             }
         }
 

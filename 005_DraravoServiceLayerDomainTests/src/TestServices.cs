@@ -13,6 +13,9 @@ using log4net;
 
 namespace Draravo.ServiceLayer.Domain.Tests
 {
+    // 011 brings 014's Draravo.IniFile, which the namespace would find first.
+    using IniFile = Draravo.Repositories.Fendafen.IniFile;
+
     /// <summary>
     /// The host's part for the tests: a temporary data root holding an empty FORETAG.EXD, a
     /// context over it and the shipped factory data, and the services wired as the wizard's

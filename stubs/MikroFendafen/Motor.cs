@@ -922,7 +922,12 @@ namespace MikroFendafen
         {
             if (Path.DirectorySeparatorChar == '/')
                 sokvag = sokvag.Replace('\\', '/');
-            return Path.GetFullPath(sokvag);
+            sokvag = Path.GetFullPath(sokvag);
+            // The host's file system ignores case: "KONTO.exd" opens KONTO.EXD.
+            var katalog = Path.GetDirectoryName(sokvag);
+            if (!File.Exists(sokvag) && Directory.Exists(katalog))
+                return Directory.EnumerateFiles(katalog).FirstOrDefault(f => string.Equals(Path.GetFileName(f), Path.GetFileName(sokvag), StringComparison.OrdinalIgnoreCase)) ?? sokvag;
+            return sokvag;
         }
 
         /// <summary>Opens a table file; a file that does not exist raises FileNotFoundException.</summary>

@@ -282,7 +282,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
         new[]
         {
           "ARTIKEL", "AUTOKONT", "BETKAND", "BSETT", "DHUVUD", "DRAD", "FORTECKN", "FORTPOST", "FOTRANS", "GRUNDBOK",
-          "KST", "KUND", "KUNDFAKT", "KVITKAND", "KVITTN", "L2KONTER", "LEV", "LEVFAKT", "MOMS", "PAK", "PERIOD",
+          "KONTER", "KST", "KUND", "KUNDFAKT", "KVITKAND", "KVITTN", "L2KONTER", "LEV", "LEVFAKT", "MOMS", "PAK", "PERIOD",
           "PERSALDO", "PROJEKT", "RADTEXT", "SRUDEF", "UPAK", "UPAKRAD", "VALUTA", "VER"
         }
           .Each(tableName =>

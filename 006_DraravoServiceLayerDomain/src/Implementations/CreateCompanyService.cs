@@ -123,7 +123,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
       try
       {
         // Ofullst set means setup never finished, so that company is not offered for export.
-        return companyRepository.GetAll().Where(company => !company.Ofullst);
+        return companyRepository.GetAll().Where(company => !company.Ofullst).ToList();
       }
       catch (Exception ex)
       {
