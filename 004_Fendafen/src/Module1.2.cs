@@ -794,9 +794,9 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Each string counts as up to 4 characters, ending at its first space. Up to lengd characters
-    /// are compared from the right-hand end, so strings of unequal length are matched on their last
-    /// characters.
+    /// Each string counts as up to 4 characters, ending at its first space. Up to lengd characters,
+    /// and no more than the shorter string holds, are compared from the right-hand end, so strings
+    /// of unequal length are matched on their last characters.
     /// </summary>
     internal static unsafe int DA_jemfor_streng_bakifran(sbyte *str1, sbyte *str2,
  ushort lengd)
@@ -822,9 +822,9 @@ internal partial class Module1
             lengd2 = pos2;
 
         int sista1 = lengd1 - 1;
-        ushort index2 = (ushort)(lengd2 - 1);
-        ushort index1 = (ushort)sista1;
-        int grans = sista1 - lengd;
+        int index2 = lengd2 - 1;
+        int index1 = sista1;
+        int grans = sista1 - Math.Min((int)lengd, Math.Min(lengd1, lengd2));
         if (index1 > grans)
             do
             {
@@ -949,7 +949,7 @@ internal partial class Module1
             else
             {
                 uint ElemSize = NO_elementstorlek(RightNode);
-                RightLen = (ushort)((*((ushort *)RightNode + 1) - 1) * ElemSize + 4);
+                RightLen = (ushort)((*((ushort *)RightNode + 1) - 1) * ElemSize + 2);
             }
 
             // Room is made at the front of the right node before the left node's tail is copied

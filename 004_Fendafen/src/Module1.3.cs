@@ -149,7 +149,7 @@ internal unsafe partial class Module1
 					case (ushort)1:
 						break;
 					case (ushort)2:
-						*((int*)k) = *((int*)k) + 32768;
+						*((ushort*)k) = (ushort)(*((ushort*)k) + 32768);
 						{
 							sbyte @and = *(sbyte*)((long)k + 1);
 							*(sbyte*)((long)k + 1) = *k;

@@ -1164,7 +1164,7 @@ unsafe static partial class Module1
 
     /// <summary>
     /// Removes postref from the anchor arrays by moving the later entries down one place. If
-    /// postref is not found, the count is still lowered by one.
+    /// postref is not found, the arrays and the count are left as they are.
     /// </summary>
     internal static TA_STATUS axv(CUrval* i, ushort postref)
     {
@@ -1197,7 +1197,10 @@ unsafe static partial class Module1
             while (idx < i->Ushort_688);
         }
 
-        i->Ushort_688 -= 1;
+        if (idx <= tUshort688)
+        {
+            i->Ushort_688 -= 1;
+        }
 
         return TA_ta_bort_ankare(i->Int_4, postref);
     }
