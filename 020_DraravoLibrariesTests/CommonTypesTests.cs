@@ -102,6 +102,7 @@ namespace Draravo.Libraries.Tests
 			var accounts = new AccountIntervalCollection("3000-3999, ,1000-1999");
 			Assert.AreEqual("1000–1999, 3000–3999", accounts.ToString());
 			Assert.AreEqual("1000", accounts.Start);
+			Assert.AreEqual("3999", accounts.End);
 			Assert.IsTrue(accounts.Match("3010"));
 			Assert.IsFalse(accounts.Match("2440"));
 

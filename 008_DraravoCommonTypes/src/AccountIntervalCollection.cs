@@ -18,8 +18,8 @@ namespace Draravo.CommonTypes
 
 		public string End
 		{
-			get;
-			set;
+			// Throws when the collection is empty, since there is no last interval.
+			get { return _accountIntervals.Values[_accountIntervals.Count - 1].End; }
 		}
 
 		/// <summary>
