@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using CompanyInformationObjects;
+using DataLayer;
 using Draravo.Model;
 using Draravo.Repositories.Fendafen;
 using FakeItEasy;
@@ -69,6 +71,17 @@ namespace Draravo.ServiceLayer.Domain.Tests
                 A.CallTo(() => services.Reporter.FatalError(12028, A<string>._, FatalErrorType.NicePrintErrror))
                     .MustHaveHappenedOnceExactly();
             }
+        }
+
+        [TestMethod]
+        public void AccountInformation_EqualObjectsHashAlike_WithAccountsNotYetSet()
+        {
+            var vat = new VatAccountInformation("Moms", MomsSats.Oreducerad, null, 25) { Skuld = "2650" };
+            var sameAccounts = new VatAccountInformation("Moms", MomsSats.Reducerad1, null, 12) { Skuld = "2650" };
+            Assert.IsTrue(new HashSet<VatAccountInformation> { vat }.Contains(sameAccounts));
+
+            var interim = new InterimskontoInformation { Fbet_int = "2970" };
+            Assert.IsTrue(new HashSet<InterimskontoInformation> { interim }.Contains(new InterimskontoInformation { Fbet_int = "2970" }));
         }
     }
 }

@@ -63,14 +63,14 @@ namespace DataLayer
 
         public override int GetHashCode()
         {
-            // Lets the multiplications by 397 wrap on overflow instead of throwing in a checked
-            // build.
+            // Null members add 0. Lets the multiplications by 397 wrap on overflow instead of
+            // throwing in a checked build.
             unchecked
             {
-                var hashCode = Fbet_int.GetHashCode();
-                hashCode = (hashCode * 397) ^ Fbet_kost.GetHashCode();
-                hashCode = (hashCode * 397) ^ Uppl_int.GetHashCode();
-                hashCode = (hashCode * 397) ^ Uppl_kost.GetHashCode();
+                var hashCode = Fbet_int != null ? Fbet_int.GetHashCode() : 0;
+                hashCode = (hashCode * 397) ^ (Fbet_kost != null ? Fbet_kost.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Uppl_int != null ? Uppl_int.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Uppl_kost != null ? Uppl_kost.GetHashCode() : 0);
                 return hashCode;
             }
         }

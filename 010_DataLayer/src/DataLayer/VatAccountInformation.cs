@@ -111,13 +111,10 @@ namespace DataLayer
         public override int GetHashCode()
         {
             // Null members add 0. Unchecked lets the multiplications by 397 wrap instead of
-            // throwing.
+            // throwing. VatType, Account and Rate are left out, as CompareTo leaves them out.
             unchecked
             {
                 var hashCode = Name != null ? Name.GetHashCode() : 0;
-                hashCode = (hashCode * 397) ^ VatType.GetHashCode();
-                hashCode = (hashCode * 397) ^ (Account != null ? Account.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ Rate.GetHashCode();
                 hashCode = (hashCode * 397) ^ (Skuld != null ? Skuld.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (Fordran != null ? Fordran.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (IngMoms != null ? IngMoms.GetHashCode() : 0);
