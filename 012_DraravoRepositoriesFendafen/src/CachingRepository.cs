@@ -12,6 +12,7 @@ namespace Draravo.Repositories.Fendafen
     {
         private readonly Dictionary<string, TimestampList<T>> _tableCache = new Dictionary<string, TimestampList<T>>();
         private readonly Dictionary<string, Dictionary<string, T>> _objectCache = new Dictionary<string, Dictionary<string, T>>();
+        private readonly Dictionary<string, int> _objectCacheTimestamp = new Dictionary<string, int>();
 
 
         protected CachingRepository(string draravoDatabasePath, IDraravoTableFactory draravoTableFactory,
@@ -31,7 +32,8 @@ namespace Draravo.Repositories.Fendafen
         {
             // The key is the table path, so companies sharing a path share one cache.
             string hashcode = GetHashCode(company);
-            if (_tableCache.ContainsKey(hashcode) && _tableCache[hashcode].Timestamp != Timestamp(company))
+            if ((_tableCache.ContainsKey(hashcode) && _tableCache[hashcode].Timestamp != Timestamp(company))
+                || (_objectCacheTimestamp.ContainsKey(hashcode) && _objectCacheTimestamp[hashcode] != Timestamp(company)))
             {
                 Log.DebugFormat("Tömt cachen för {0}", GetType().Name);
                 EmptyCacheForCompany(hashcode);
@@ -51,13 +53,12 @@ namespace Draravo.Repositories.Fendafen
                     {
                         var list = base.GetAll(company);
                         _tableCache.Add(hashcode, list);
-                        // The first caller gets a clone, but later callers get the cached list
-                        // itself, so changes they make alter the cache.
+                        // Every caller gets a clone, so changes it makes do not alter the cache.
                         return list.Clone();
                     }
                 }
             }
-            return _tableCache[hashcode];
+            return _tableCache[hashcode].Clone();
             
         }
 
@@ -67,6 +68,7 @@ namespace Draravo.Repositories.Fendafen
             if (_objectCache.ContainsKey(hashCode))
             {
                 _objectCache.Remove(hashCode);
+                _objectCacheTimestamp.Remove(hashCode);
             }
         }
 
@@ -118,6 +120,7 @@ namespace Draravo.Repositories.Fendafen
                 if (!_objectCache.ContainsKey(hashCode))
                 {
                     var objectCacheForCompany = new Dictionary<string, T>();
+                    _objectCacheTimestamp[hashCode] = Timestamp(company);
                     _objectCache.Add(hashCode, objectCacheForCompany);
                     // A missing object is cached as well, so later lookups do not read the table
                     // again.

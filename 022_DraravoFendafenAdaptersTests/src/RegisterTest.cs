@@ -51,5 +51,25 @@ namespace Draravo.Fendafen.Adapters.Tests
                 Assert.ThrowsException<ObjectNotFoundException>(() => costPools.Get(data.Company, "300"));
             }
         }
+
+        [TestMethod]
+        public void CachedCostPoolsFollowTheTableAndStayUnchangedByCallers()
+        {
+            using (var data = new TestDataRoot("KST"))
+            {
+                data.Add("KST", TestDataRoot.Row("Kstnr", "100", "Kstnamn", "Kontor"));
+                var costPools = new CostPoolRepository(data.Path, data.Factory, data.FiscalYears(), new FileIO(), data.Log, new JitMaker());
+
+                Assert.AreEqual("Kontor", costPools.Get(data.Company, "100").Name);
+                using (var kst = data.Factory.CreateDraravoTableForWriting(data.Table("KST")))
+                    kst.Update(TestDataRoot.Row("Kstnr", "100"), (write, found) => { found["Kstnamn"] = "Huvudkontor"; write(found); },
+                        null, TestDataRoot.YearStart);
+                Assert.AreEqual("Huvudkontor", costPools.Get(data.Company, "100").Name);
+
+                costPools.GetAll(data.Company).Clear();
+                costPools.GetAll(data.Company).Clear();
+                Assert.AreEqual(1, costPools.GetAll(data.Company).Count);
+            }
+        }
     }
 }
