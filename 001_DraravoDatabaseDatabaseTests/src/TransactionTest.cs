@@ -75,6 +75,7 @@ namespace Draravo.Database.Database.Tests
             Assert.ThrowsException<DraravoLockFailedException>(() => _transaction.Commit());
             // The first try and twelve retries.
             A.CallTo(() => _adapter.Start()).MustHaveHappened(14, Times.Exactly);
+            A.CallTo(() => _ver.Dispose()).MustHaveHappenedTwiceExactly();
         }
     }
 }

@@ -68,11 +68,15 @@ namespace Draravo.Repositories.Fendafen
         public void Commit()
         {
             // Tables are opened and joined to the transaction before the lock is taken. If locking
-            // fails, the exception is thrown without disposing these tables.
+            // fails, these tables are disposed before the exception is thrown.
             var tables = AddTablesToTransactionAdapter();
 
             if (!TryAquireLocks())
             {
+                foreach (var table in tables.Values)
+                {
+                    table.Dispose();
+                }
                 throw new DraravoLockFailedException();
             }
 
