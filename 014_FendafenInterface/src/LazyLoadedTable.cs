@@ -19,17 +19,18 @@ namespace FendafenInterface
 		private List<T> records;
 		public IEnumerator<T> GetEnumerator()
 		{
-			if (table == null)
+			if (records == null)
 			{
-				// The table is closed right after the copy; the non-null field then only marks
-				// that loading is done.
+				// The table is closed right after the copy. The list is kept only once the whole
+				// table is copied, so a failed read is tried again on the next enumeration.
 				using (table = new SnapshotTable<T>(_directory))
 				{
-					records = new List<T>();
+					var copied = new List<T>();
 					foreach (var record in table)
 					{
-						records.Add(record);
+						copied.Add(record);
 					}
+					records = copied;
 				}
 			}
 

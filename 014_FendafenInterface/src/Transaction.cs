@@ -38,13 +38,27 @@ namespace FendafenInterface
 			lock (FendafenLock)
 			{
 				// New-record locks are taken before the transaction starts and released after it
-				// ends or aborts.
+				// ends or aborts, or at once when it does not start.
 				foreach (var nypostlås in NypostLås)
 				{
 					var btable = nypostlås.GetBaseTable();
 					btable.LasNyPost();
 				}
-				return _trans.Start();
+				var started = false;
+				try
+				{
+					return started = _trans.Start();
+				}
+				finally
+				{
+					if (!started)
+					{
+						foreach (var nypostlås in NypostLås)
+						{
+							nypostlås.GetBaseTable().LasUppNyPost();
+						}
+					}
+				}
 			}
 		}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using FendafenDatabase;
 using FendafenInterface;
@@ -39,6 +40,25 @@ namespace Fendafen.Tests
 				CollectionAssert.AreEqual(new[] { "1930", "2440" }, lazy.Select(k => k.Kontonr1).ToArray());
 				using (var snapshot = new SnapshotTable<KONTO>(tables.Dir))
 					CollectionAssert.AreEqual(new[] { "1930", "2440" }, snapshot.Select(k => k.Kontonr1).ToArray());
+			}
+		}
+
+		[TestMethod]
+		public void LazyLoadedTableReadsAgainAfterAFailedRead()
+		{
+			using (var tables = new TestTables("KONTO"))
+			{
+				var konto = new BaseDraravoTable(tables.PathOf("KONTO"), false);
+				konto.WriteRecordFromRow(new Draravo.Model.DraravoRow { ["Kontonr1"] = "1930", ["Momsrad"] = 0, ["Typ"] = 1, ["NK"] = 1, ["REkoll"] = 1 });
+				Assert.AreEqual((ushort) TA_STATUS.OK, konto.NyPost());
+				// A row without Momsrad cannot be read into KONTO's int property.
+				konto.WriteRecordFromRow(new Draravo.Model.DraravoRow { ["Kontonr1"] = "2440", ["Momsrad"] = null });
+				Assert.AreEqual((ushort) TA_STATUS.OK, konto.NyPost());
+				konto.Close();
+
+				var lazy = new LazyLoadedTable<KONTO>(tables.Dir);
+				Assert.ThrowsException<InvalidCastException>(() => lazy.ToList());
+				Assert.ThrowsException<InvalidCastException>(() => lazy.ToList());
 			}
 		}
 
@@ -92,7 +112,11 @@ namespace Fendafen.Tests
 				{
 					Assert.AreEqual(TA_STATUS.OK, other.LasTab(TA_LASTYP.X_LAS));
 					trans.Add(konto, TA_LASTYP.X_LAS);
+					trans.AddNypostLås(konto);
 					Assert.IsFalse(trans.Start());
+					// The new-record lock taken for the failed start is released again.
+					Assert.AreEqual(TA_STATUS.OK, other.LasNyPost());
+					Assert.AreEqual(TA_STATUS.OK, other.LasUppNyPost());
 					StringAssert.Contains(trans.LaskonfliktMeddelande(), "KONTO");
 					konto.SetNewCurrentRecord(new KONTO { Kontonr1 = "1930" });
 					Assert.AreEqual(TA_STATUS.LAS_KONFLIKT, konto.NyPost());
