@@ -66,11 +66,18 @@ namespace Draravo.NET.GUI.GuidenNyttForetag
 
 		public bool IsValid()
 		{
-			// Only the other-company choice needs a selection here; a standard chart is always
-			// preselected when any file exists.
+			// Each choice needs a selection; a standard chart is preselected when any file exists,
+			// so only a missing chart file leaves the standard choice without one.
 			if (rbSammaKontoplanSomAnnatForetag.IsChecked == true && cbAnnatForetag.SelectedItem == null)
 			{
 				MessageBox.Show("Du måste välja vilket företags kontoplan som ska användas.", "Draravo Byrå 20303",
+												MessageBoxButton.OK, MessageBoxImage.Exclamation);
+				return false;
+			}
+
+			if (rbStandardkontoplan.IsChecked == true && cbKontoplan.SelectedItem == null)
+			{
+				MessageBox.Show("Du måste välja vilken standardkontoplan som ska användas.", "Draravo Byrå 20303",
 												MessageBoxButton.OK, MessageBoxImage.Exclamation);
 				return false;
 			}
