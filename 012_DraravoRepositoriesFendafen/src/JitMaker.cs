@@ -15,14 +15,14 @@ namespace Draravo.Repositories.Fendafen
     {
         /// <summary>
         /// Makes each generated namespace and output file name unique within the process. It is
-        /// static and unsynchronised.
+        /// static and only counted up under the AssemblyCache lock.
         /// </summary>
         static int _number;
         
         private readonly Dictionary<string, string> _referencedAssemblies = new Dictionary<string, string>();
         /// <summary>
-        /// Shared by all instances and not locked. Concurrent first calls for one interface can
-        /// both compile, and the second Add then throws.
+        /// Shared by all instances and locked while it is read or filled, so only the first call for
+        /// an interface compiles.
         /// </summary>
         private static readonly Dictionary<Type, Assembly> AssemblyCache = new Dictionary<Type, Assembly>();
 
@@ -49,14 +49,17 @@ namespace Draravo.Repositories.Fendafen
 
             Assembly assembly;
 
-            if (AssemblyCache.ContainsKey(interfaceType))
+            lock (AssemblyCache)
             {
-                assembly = AssemblyCache[interfaceType];
-            }
-            else
-            {
-                assembly = CreateDynamicAssembly<T>();
-                AssemblyCache.Add(interfaceType, assembly);
+                if (AssemblyCache.ContainsKey(interfaceType))
+                {
+                    assembly = AssemblyCache[interfaceType];
+                }
+                else
+                {
+                    assembly = CreateDynamicAssembly<T>();
+                    AssemblyCache.Add(interfaceType, assembly);
+                }
             }
 
             var types = assembly.GetTypes();
@@ -183,7 +186,7 @@ namespace Draravo.Repositories.Fendafen
                     statement += "return ";
                 }
 
-                // Only parameter names are forwarded, with no ref or out modifiers.
+                // Parameter names are forwarded with their ref or out modifiers.
                 var parameterNames = GetParameterNames(method.GetParameters());
                 statement += "_model.Get()." + method.Name + "(" + parameterNames + ");";
                 builder.AppendLine(statement);
@@ -197,7 +200,7 @@ namespace Draravo.Repositories.Fendafen
 
             foreach (var info in infos)
             {
-                list.Add(info.Name);
+                list.Add(Modifier(info) + info.Name);
             }
 
             return string.Join(",", list.ToArray());
@@ -228,10 +231,15 @@ namespace Draravo.Repositories.Fendafen
                     result += ", ";
                 }
 
-                result += TypeName(info.ParameterType) + " " + info.Name;
+                result += Modifier(info) + TypeName(info.ParameterType.IsByRef ? info.ParameterType.GetElementType() : info.ParameterType) + " " + info.Name;
             }
 
             return result;
+        }
+
+        private static string Modifier(ParameterInfo info)
+        {
+            return info.ParameterType.IsByRef ? (info.IsOut ? "out " : "ref ") : "";
         }
 
         /// <summary>
@@ -255,7 +263,7 @@ namespace Draravo.Repositories.Fendafen
                 // is cut off and C# angle brackets are built instead.
                 var index = propertyType.FullName.IndexOf("`");
 
-                var result = propertyType.FullName.Substring(0, index) + "<";
+                var result = propertyType.FullName.Substring(0, index).Replace('+', '.') + "<";
 
                 var first = true;
                 foreach (var argument in genericArguments)
@@ -277,8 +285,8 @@ namespace Draravo.Repositories.Fendafen
                 return result;
             }
 
-            // FullName uses "+" for nested types, which is not valid C# source.
-            return propertyType.FullName;
+            // FullName uses "+" for nested types, which C# source writes as ".".
+            return propertyType.FullName.Replace('+', '.');
         }
 
         private void AddProperties(StringBuilder builder, Type interfaceType)
@@ -287,17 +295,21 @@ namespace Draravo.Repositories.Fendafen
 
             foreach (var propertyInfo in properties)
             {
+                // An indexer is declared as this[...] and forwarded as [...].
+                var indexParameters = propertyInfo.GetIndexParameters();
+                var member = indexParameters.Length == 0 ? propertyInfo.Name : "this[" + GetParameterWithTypes(indexParameters) + "]";
+                var access = indexParameters.Length == 0 ? "." + propertyInfo.Name : "[" + GetParameterNames(indexParameters) + "]";
                 builder.AppendFormatLine("{0} {1}.{2} {{", TypeName(propertyInfo.PropertyType),
-                    TypeName(interfaceType), propertyInfo.Name);
+                    TypeName(interfaceType), member);
 
                 if (propertyInfo.CanRead)
                 {
-                    builder.AppendFormatLine("get {{ return _model.Get().{0}; }}", propertyInfo.Name);
+                    builder.AppendFormatLine("get {{ return _model.Get(){0}; }}", access);
                 }
 
                 if (propertyInfo.CanWrite)
                 {
-                    builder.AppendFormatLine("set {{ _model.Get().{0} = value; }}", propertyInfo.Name);
+                    builder.AppendFormatLine("set {{ _model.Get(){0} = value; }}", access);
                 }
 
                 builder.EndCurly();
