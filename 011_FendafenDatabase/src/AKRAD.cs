@@ -7,7 +7,7 @@ using FendafenInterface;
 namespace FendafenDatabase
 {
     [Table("Akrad")]
-    [DebuggerDisplay("{Aknamn}:{radnr}")]
+    [DebuggerDisplay("{AKnamn}:{Radnr}")]
 	public class AKRAD : IEfExtension<AKRAD_Key>, IDefaultSetter, ISkyddadDbId
     {
         public void SetDefaults()
@@ -76,7 +76,7 @@ namespace FendafenDatabase
 
 		public bool Equals(AKRAD_Key other)
 		{
-			if (!AKnamn.Equals(other.AKnamn, StringComparison.InvariantCulture))
+			if (!AKnamn.Equals(other.AKnamn, StringComparison.Ordinal))
 				return false;
 			if (!Radnr.Equals(other.Radnr)) return false;
 

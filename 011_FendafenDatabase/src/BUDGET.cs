@@ -126,11 +126,11 @@ namespace FendafenDatabase
         {
             if (!this.Rekar.Equals(other.Rekar)) return false;
             if (!this.Budgetnr.Equals(other.Budgetnr)) return false;
-            // Culture-aware invariant comparison, unlike the ordinal comparison Arkivfil_Key uses
-            // for file names.
-            if (!this.Kontonr1.Equals(other.Kontonr1, StringComparison.InvariantCulture)) return false;
+            // Ordinal comparison, as GetHashCode hashes the strings, like Arkivfil_Key's for file
+            // names.
+            if (!this.Kontonr1.Equals(other.Kontonr1, StringComparison.Ordinal)) return false;
             if (!this.Dim.Equals(other.Dim)) return false;
-            if (!this.Spec.Equals(other.Spec, StringComparison.InvariantCulture)) return false;
+            if (!this.Spec.Equals(other.Spec, StringComparison.Ordinal)) return false;
 
             return true;
         }

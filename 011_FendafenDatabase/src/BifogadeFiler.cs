@@ -9,7 +9,7 @@ namespace FendafenDatabase
     /// Database object
     /// </summary>
     [Table("BifogadeFiler")]
-    [System.Diagnostics.DebuggerDisplay("{Rekar}:{Serie}:{Vernr}:{Filnamn}")]
+    [System.Diagnostics.DebuggerDisplay("{Rekar}:{Serie}:{Vernr}:{Filnr}")]
     public class BifogadeFiler : IEfExtension<BifogadFil_Key>, IDefaultSetter, ISkyddadDbId
     {
         public void SetDefaults()

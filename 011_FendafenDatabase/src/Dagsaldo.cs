@@ -78,7 +78,7 @@ namespace FendafenDatabase
 
         public bool Equals(DAGSALDO_Key other)
         {
-            if (!this.Kontonr.Equals(other.Kontonr, StringComparison.InvariantCulture)) return false;
+            if (!this.Kontonr.Equals(other.Kontonr, StringComparison.Ordinal)) return false;
             // DateTime equality compares ticks, so the same day at different times gives different
             // keys.
             if (!this.Datum.Equals(other.Datum)) return false;

@@ -74,14 +74,14 @@ namespace FendafenDatabase {
 		}
 
 		/// <summary>
-		/// Comparison is culture-invariant but case-sensitive, and a null Kontonr, PostNr or other
-		/// throws.
+		/// Comparison is ordinal, as GetHashCode hashes the strings, and a null Kontonr, PostNr or
+		/// other throws.
 		/// </summary>
 		public bool Equals(FORTPOST_Key other) {
-			if (!this.Kontonr.Equals(other.Kontonr, StringComparison.InvariantCulture))
+			if (!this.Kontonr.Equals(other.Kontonr, StringComparison.Ordinal))
 				return false;
 
-			if (!this.PostNr.Equals(other.PostNr, StringComparison.InvariantCulture))
+			if (!this.PostNr.Equals(other.PostNr, StringComparison.Ordinal))
 				return false;
 
 			return true;

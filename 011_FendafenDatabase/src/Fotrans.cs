@@ -30,20 +30,19 @@ namespace FendafenDatabase
 		public DateTime Datum { get; set; }
 
 		/// <summary>
-		/// This column order repeats the orders given to Forteckn and PostNr, so the key order is
-		/// not unique across the columns.
+		/// The key goes on after Forteckn and PostNr in the order of the table's first index.
 		/// </summary>
-		[Key, Column(Order = 2)]
+		[Key, Column(Order = 4)]
 		[Period]
 		public int Rekar { get; set; }
 
-		[Key, Column(Order = 3)]
+		[Key, Column(Order = 5)]
 		public int Serie { get; set; }
 
-		[Key, Column(Order = 4)]
+		[Key, Column(Order = 6)]
 		public int Vernr { get; set; }
 
-		[Key, Column(Order = 5)]
+		[Key, Column(Order = 7)]
 		public int Radnr { get; set; }
 
 		public decimal Belopp { get; set; }

@@ -87,6 +87,11 @@ namespace FendafenDatabase
             return true;
         }
 
+        public override bool Equals(object obj)
+        {
+            return obj is KRAD_Key && Equals((KRAD_Key) obj);
+        }
+
         public override string ToString()
         {
             // Formats as "Kravnr:Radnr", for example 12:3.

@@ -9,7 +9,7 @@ namespace FendafenDatabase
     /// <summary>
     /// Supplier per company, keyed by DbId plus the text number Levnr.
     /// </summary>
-    [Table("Lev"), DebuggerDisplay("{Levnr} - {Namn}")]
+    [Table("Lev"), DebuggerDisplay("{Levnr} - {Levnamn}")]
     public class LEV : IEfExtension<string>, FendafenInterface.IDefaultSetter, ISkyddadDbId
     {
         public LEV()

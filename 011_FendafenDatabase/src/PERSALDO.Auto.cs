@@ -148,12 +148,12 @@ namespace FendafenDatabase
 			{ return Kontonr.GetHashCode() ^ Metadim.GetHashCode() ^ Dim.GetHashCode() ^ Spec.GetHashCode() ^ Period.GetHashCode(); }
     
 		/// <summary>
-		/// Ordinal-style culture comparison of the strings; a null other or a null Kontonr or Spec
-		/// throws instead of returning false.
+		/// Ordinal comparison of the strings, as GetHashCode hashes them; a null other or a null
+		/// Kontonr or Spec throws instead of returning false.
 		/// </summary>
 		public bool Equals(PERSALDO_Key other)
 		{
-			if (!this.Kontonr.Equals(other.Kontonr, StringComparison.InvariantCulture))
+			if (!this.Kontonr.Equals(other.Kontonr, StringComparison.Ordinal))
 				return false;
 
 			if (!this.Metadim.Equals(other.Metadim))
@@ -162,7 +162,7 @@ namespace FendafenDatabase
 			if (!this.Dim.Equals(other.Dim))
 				return false;
 
-			if (!this.Spec.Equals(other.Spec, StringComparison.InvariantCulture))
+			if (!this.Spec.Equals(other.Spec, StringComparison.Ordinal))
 				return false;
 
 			if (!this.Period.Equals(other.Period))

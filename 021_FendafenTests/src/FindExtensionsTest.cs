@@ -1,4 +1,6 @@
 using System;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using FendafenDatabase;
 using FendafenInterface;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -117,6 +119,14 @@ namespace Fendafen.Tests
 				Assert.AreEqual(TA_STATUS.OK, konto.LesPost(TA_RIKTNING.NESTA), "a search sets the order the cursor walks in");
 				Assert.AreEqual("2440", konto.Current.Kontonr1);
 			}
+		}
+
+		[TestMethod]
+		public void FotransKeyColumnsBuildAnEntityModel()
+		{
+			var builder = new DbModelBuilder();
+			builder.Entity<FOTRANS>();
+			Assert.IsNotNull(builder.Build(new DbProviderInfo("System.Data.SqlClient", "2008")));
 		}
 	}
 }
