@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 using Draravo.Model;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
@@ -29,6 +30,11 @@ namespace Draravo.Libraries.Tests
 			Assert.IsTrue(row.Matches(back));
 			Assert.IsInstanceOfType(back["Momsrad"], typeof(int));
 			Assert.IsNull(back["Tom"]);
+
+			// A reader that reports the indentation as whitespace reads the same row.
+			var withWhitespace = (DraravoRow)serializer.Deserialize(XmlReader.Create(new StringReader(text.ToString())));
+			Assert.AreEqual(6, withWhitespace.FieldCount);
+			Assert.IsTrue(row.Matches(withWhitespace));
 		}
 
 		[TestMethod]

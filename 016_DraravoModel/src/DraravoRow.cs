@@ -107,7 +107,8 @@ namespace Draravo.Model
                 return;
             }
 
-            while(reader.NodeType != XmlNodeType.EndElement)
+            // MoveToContent skips whitespace that a reader reports between the items.
+            while(reader.MoveToContent() != XmlNodeType.EndElement)
             {
                 // Attributes are read while positioned on the item, before Read moves into its
                 // content.
@@ -131,8 +132,9 @@ namespace Draravo.Model
 
             var xmlSerializer = new XmlSerializer(ResolveValueType(typeName));
             var value = xmlSerializer.Deserialize(reader);
-            // Consumes the item end tag, and MoveToContent then skips whitespace to the next item
-            // or the row end.
+            // Consumes the item end tag, after any whitespace before it, and MoveToContent then
+            // skips whitespace to the next item or the row end.
+            reader.MoveToContent();
             reader.Read();
             reader.MoveToContent();
             return value;

@@ -8,7 +8,7 @@ namespace Draravo.Model
         /// End date is the last day of the start month; the name follows the current culture's
         /// month name.
         /// </summary>
-        public Period(PeriodStatus status, DateTime startDate) : this(status, startDate.Year, startDate.Month, startDate.ToString("MMMM"), startDate, startDate.AddMonths(1).AddDays(-1))
+        public Period(PeriodStatus status, DateTime startDate) : this(status, startDate.Year, startDate.Month, startDate.ToString("MMMM"), startDate, startDate.EndOfMonth())
         {
         }
         public Period(PeriodStatus status, int year, int month, string name, DateTime startDate, DateTime endDate)
