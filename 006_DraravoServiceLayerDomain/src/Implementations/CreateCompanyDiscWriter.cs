@@ -324,10 +324,11 @@ namespace Draravo.ServiceLayer.Domain.Implementations
       string rekarkatalog2, bool isEducationalLicense)
     {
       // Inclusive month count: a year from January to December gives 11 months apart + 1 = 12.
+      // The second year always has 12 months.
       int lengd = rakenskapsArsStart.MonthsApart(rakenskapsArSlut) + 1;
       GenerateCurves(rekarkatalog, lengd);
       if (!isEducationalLicense)
-        GenerateCurves(rekarkatalog2, lengd);
+        GenerateCurves(rekarkatalog2, 12);
     }
 
     /// <summary>

@@ -108,12 +108,12 @@ namespace Draravo.Platform.Uc.Mail.Services
             var baseName = request.AlternativeAttachmentBaseName;
             if (String.IsNullOrEmpty(baseName)) return null;
             var path = request.AttachmentPath;
-            // The last dot in the whole path is used, so a dot in a folder name with an
-            // extensionless file yields a suffix taken from the folder part.
+            // The last dot in the whole path is used; one before the last folder separator lies in
+            // a folder name, so the file has no extension.
             var dot = path.LastIndexOf('.');
             // No dot, or a trailing dot, means there is no extension to append. "a/b.pdf" with
             // base "Faktura" gives "Faktura.pdf".
-            if (dot < 0 || dot >= path.Length - 1) return baseName;
+            if (dot < 0 || dot >= path.Length - 1 || dot < path.LastIndexOfAny(new[] { '/', '\\' })) return baseName;
             return baseName + path.Substring(dot);
         }
 
