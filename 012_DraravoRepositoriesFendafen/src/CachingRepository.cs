@@ -32,8 +32,14 @@ namespace Draravo.Repositories.Fendafen
         {
             // The key is the table path, so companies sharing a path share one cache.
             string hashcode = GetHashCode(company);
-            if ((_tableCache.ContainsKey(hashcode) && _tableCache[hashcode].Timestamp != Timestamp(company))
-                || (_objectCacheTimestamp.ContainsKey(hashcode) && _objectCacheTimestamp[hashcode] != Timestamp(company)))
+            if (!_tableCache.ContainsKey(hashcode) && !_objectCacheTimestamp.ContainsKey(hashcode))
+            {
+                return;
+            }
+            // The table is opened once for its timestamp, which both caches are checked against.
+            var timestamp = Timestamp(company);
+            if ((_tableCache.ContainsKey(hashcode) && _tableCache[hashcode].Timestamp != timestamp)
+                || (_objectCacheTimestamp.ContainsKey(hashcode) && _objectCacheTimestamp[hashcode] != timestamp))
             {
                 Log.DebugFormat("Tömt cachen för {0}", GetType().Name);
                 EmptyCacheForCompany(hashcode);
