@@ -1,5 +1,5 @@
 // Stand-in for the host's native MikroFendafen ISAM engine (the real one is decompiled in
-// 004_Fendafen/src/Module1*.cs and cannot be built or run here). A small managed table engine:
+// Fendafen/Module1*.cs and cannot be built or run here). A small managed table engine:
 // a table is one plain text file (its definition, a header and one line per record); field list,
 // field types and indexes come from a definition "Database:<TABLE>" embedded in this assembly.
 // Cursor, index order, search with the TA_SOKVILLK conditions on the first n key fields, insert,

@@ -1,5 +1,5 @@
 // Stand-in for the host's native MikroFendafen engine (part of Fendafen.dll's native half, see
-// 004_Fendafen/src/Module1*.cs, which stays outside the build): the native types that the managed
+// Fendafen/Module1*.cs, which stays outside the build): the native types that the managed
 // half (xDraravoTable, DraravoTransaction, BaseDraravoTable) uses. Only the fields the managed half
 // and this stand-in read are declared; sizes follow the native objects.
 using System.Runtime.InteropServices;
