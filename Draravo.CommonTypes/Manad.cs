@@ -106,14 +106,13 @@ namespace Draravo.CommonTypes
 		{
 			get
 			{
-				var mana1 = _manad;
-				mana1++;
+				var manad = _manad;
+				manad++;
 				// Rolling from month 12 gives 13; this moves to month 1 of the next year, e.g.
 				// 12112 to 12201.
-				if ((mana1 % 100) == 13)
-					mana1 = mana1 - 13 + 100 + 1;
-				var p = new Manad(mana1);
-				return p;
+				if ((manad % 100) == 13)
+					manad = manad - 13 + 100 + 1;
+				return new Manad(manad);
 			}
 		}
 
@@ -125,14 +124,13 @@ namespace Draravo.CommonTypes
 		{
 			get
 			{
-				var mana1 = _manad;
-				mana1--;
+				var manad = _manad;
+				manad--;
 				// Month 0 after decrementing means December of the previous year, e.g. 12101 to
 				// 12012.
-				if ((mana1 % 100) == 0)
-					mana1 = mana1 - 100 + 12;
-				var p = new Manad(mana1);
-				return p;
+				if ((manad % 100) == 0)
+					manad = manad - 100 + 12;
+				return new Manad(manad);
 			}
 		}
 
@@ -144,10 +142,9 @@ namespace Draravo.CommonTypes
 		{
 			get
 			{
-				var mana1 = _manad;
-				mana1 = mana1 - 100;
-				var p = new Manad(mana1);
-				return p;
+				var manad = _manad;
+				manad = manad - 100;
+				return new Manad(manad);
 			}
 		}
 
