@@ -4,8 +4,7 @@ namespace Draravo.Model
 {
 public static class AccountcodingsListExtensions {
     /// <summary>
-    /// Sums SEKAmount over every coding; an empty list gives 0. Each is an extension whose code is
-    /// not shown here.
+    /// Sums SEKAmount over every coding; an empty list gives 0.
     /// </summary>
     public static decimal SEKSum(this List<IAccountCoding> accountCodings) {
         decimal sum = 0;

@@ -32,9 +32,9 @@ namespace Draravo.Model
         /// <summary>
         /// Runs eagerly in sequence order, and an exception from action stops the loop.
         /// </summary>
-        public static void Each<T>(this IEnumerable<T> str, Action<T> action)
+        public static void Each<T>(this IEnumerable<T> source, Action<T> action)
         {
-            foreach (var element in str)
+            foreach (var element in source)
             {
                 action.Invoke(element);
             }
