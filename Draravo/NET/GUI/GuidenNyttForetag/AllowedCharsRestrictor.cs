@@ -10,15 +10,14 @@ namespace Draravo.NET.GUI.GuidenNyttForetag
     /// </summary>
     public static void Restrict(ref string textToRestrict, ref int caretIndex, string regexStr)
     {
-      Regex match = new Regex(regexStr);
+      Regex regex = new Regex(regexStr);
 
       for (int i = 0; i < textToRestrict.Length; i++)
       {
         char c = textToRestrict[i];
-        c.ToString();
         // The pattern is tested against each single character, so it should describe one allowed
         // character.
-        if (!match.IsMatch(c.ToString()))
+        if (!regex.IsMatch(c.ToString()))
         {
           textToRestrict = textToRestrict.Remove(i, 1);
           if (i < caretIndex) caretIndex--;
