@@ -70,8 +70,8 @@ namespace Draravo.Platform.Uc.Mail.Services
             {
                 // Written as raw bytes ahead of the MIME headers so it ends up as the very first
                 // header line; mail programs read it as an unsent draft.
-                var unreadByte = Encoding.UTF8.GetBytes("X-Unsent: 1\r\n");
-                stream.Write(unreadByte, 0, unreadByte.Length);
+                var unsentHeaderBytes = Encoding.UTF8.GetBytes("X-Unsent: 1\r\n");
+                stream.Write(unsentHeaderBytes, 0, unsentHeaderBytes.Length);
 
                 mime.WriteTo(stream);
             }
