@@ -25,7 +25,7 @@ namespace FendafenDatabase
         public string Formel { get; set; }
         public string Formel2 { get; set; }
         /// <summary>
-        /// Multi, Ospec and the object flags are stored as given; the shown code does not interpret
+        /// Multi, Ospec and the object flags are stored as given; this class does not interpret
         /// them.
         /// </summary>
         public int Multi { get; set; }
