@@ -9,9 +9,9 @@ namespace FendafenInterface
 		/// </summary>
 		public static int ToUnixTime(this DateTime dateTime)
 		{
-			var utcOffset = new DateTime(1970, 1, 1);
+			var unixEpoch = new DateTime(1970, 1, 1);
 
-			return checked((int) (dateTime - utcOffset).TotalSeconds);
+			return checked((int) (dateTime - unixEpoch).TotalSeconds);
 		}
 	}
 }

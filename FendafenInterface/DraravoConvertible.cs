@@ -12,7 +12,7 @@ namespace FendafenInterface
 		public void FromTable(BaseTable btable)
 		{
 			var table = btable.GetBaseTable();
-			var row = ((Fendafen.BaseDraravoTable) table).GetRow();
+			var row = table.GetRow();
 
 			Record = new T();
 			new Record<T>().CreateFieldsFromRow(Record, row);
@@ -24,7 +24,7 @@ namespace FendafenInterface
 		{
 			var table = btable.GetBaseTable();
 			var row = new Record<T>().CreateRowFromFields(Record);
-			((Fendafen.BaseDraravoTable) table).WriteRecordFromRow(row);
+			table.WriteRecordFromRow(row);
 		}
 	}
 }

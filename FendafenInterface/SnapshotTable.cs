@@ -68,7 +68,7 @@ namespace FendafenInterface
 				lock (FendafenLock)
 				{
 					Trace.WriteLine("Closing table " + Path.GetFileNameWithoutExtension(Name));
-					((BaseDraravoTable) table).Close();
+					table.Close();
 				}
 				disposedValue = true;
 			}

@@ -72,7 +72,7 @@ namespace FendafenInterface
 			{
 				lock (FendafenLock)
 				{
-					((BaseDraravoTable) table).Close();
+					table.Close();
 				}
 				disposedValue = true;
 			}

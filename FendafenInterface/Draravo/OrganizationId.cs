@@ -36,7 +36,7 @@ namespace Draravo
 
 			// Format = ÅÅMMDD-xxxx
 
-			// GetValue substrings.
+			// Get substrings.
 			var regex = new Regex(@"^(\d{2})(\d{2})(\d{2})\-(\d{4})$");
 			var match = regex.Match(str);
 			if (!match.Success)
@@ -46,12 +46,12 @@ namespace Draravo
 			}
 
 
-			string century = match.Groups[1].Value;
+			string year = match.Groups[1].Value;
 			string month = match.Groups[2].Value;
 			string day = match.Groups[3].Value;
 			string fourLastDigits = match.Groups[4].Value;
 
-			string allDigits = century + month + day + fourLastDigits;
+			string allDigits = year + month + day + fourLastDigits;
 
 			if (!ChecksumOk(allDigits))
 			{
@@ -62,7 +62,7 @@ namespace Draravo
 
 			// Two-digit years above the current two-digit year minus ten map to 1900s; e.g. in a
 			// year ending 24, "15" gives 19 and "14" gives 20.
-			if (int.Parse(century) > DateTime.Today.Year % 100 - 10)
+			if (int.Parse(year) > DateTime.Today.Year % 100 - 10)
 			{
 				Century = "19";
 			}
@@ -75,7 +75,7 @@ namespace Draravo
 			// that is no valid month, so DateTime throws.
 			try
 			{
-				DateTime date = new DateTime(int.Parse(Century + century), int.Parse(month), int.Parse(day));
+				DateTime date = new DateTime(int.Parse(Century + year), int.Parse(month), int.Parse(day));
 				IsPersonnummer = true;
 			}
 			catch (ArgumentOutOfRangeException)
