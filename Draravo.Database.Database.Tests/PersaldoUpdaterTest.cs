@@ -30,7 +30,7 @@ namespace Draravo.Database.Database.Tests
             Assert.AreEqual(0.0, rowToInsert["Ksaldo"]);
 
             // A credit coding raises Ksaldo of the found row before the row is written.
-            var credit = new PersaldoUpdater(new AccountCoding(Account, -250m, -250m, new DateTime(2024, 3, 15)), PersaldoDim.IAccount, null);
+            var credit = new PersaldoUpdater(new AccountCoding(Account, -250m, -250m, new DateTime(2024, 3, 15)), PersaldoDim.Account, null);
             var found = new DraravoRow { ["Dsaldo"] = 100.0, ["Ksaldo"] = 50.0 };
             DraravoRow written = null;
             credit.Update(row => written = row, found);

@@ -63,7 +63,7 @@ namespace Draravo.Fendafen.Adapters.Tests
                 // One balance per account and dimension, updated by the second invoice.
                 var persaldo = data.Rows("PERSALDO");
                 Assert.AreEqual(6, persaldo.Count);
-                var rent = persaldo.Single(x => (string) x["Kontonr"] == "5010" && (int) x["Dim"] == (int) PersaldoDim.IAccount);
+                var rent = persaldo.Single(x => (string) x["Kontonr"] == "5010" && (int) x["Dim"] == (int) PersaldoDim.Account);
                 Assert.AreEqual(2000.0, rent["Dsaldo"]);
                 Assert.AreEqual(12403, rent["Period"]);
                 Assert.AreEqual(2500.0, persaldo.Single(x => (string) x["Kontonr"] == "2440" && (int) x["Dim"] == 0)["Ksaldo"]);

@@ -159,7 +159,7 @@ namespace Draravo.Repositories.Fendafen
             editedRow["Subvernr"] = null;
             editedRow["Radnr"] = radnr;
             // Type 101 for a negative SEK amount, 102 for zero or positive.
-            editedRow["Konttyp"] = accountCoding.SEKAmount < 0 ? 101 : 102;
+            editedRow["Konttyp"] = accountCoding.SEKAmount < 0 ? (int) AccountCodingType.KonteringAnkomstregistrerad : (int) AccountCodingType.KonteringAnkomstregistreradKredit;
             editedRow["Kontonr"] = accountCoding.Account.Id;
             editedRow["Belopp"] = accountCoding.SEKAmount;
             editedRow["Bokdat"] = accountCoding.BookingDate;
@@ -191,7 +191,7 @@ namespace Draravo.Repositories.Fendafen
         /// </summary>
         private static bool IsNotAccountRowForSigning(DraravoRow draravoRow)
         {
-            return draravoRow["Konttyp"] == null || (int) (AccountCodingType) draravoRow["Konttyp"] != 131;
+            return draravoRow["Konttyp"] == null || (AccountCodingType) draravoRow["Konttyp"] != AccountCodingType.KonteringAnkomstAttesterad;
         }
 
         /// <summary>

@@ -114,10 +114,10 @@ namespace Draravo.Repositories.Fendafen
         private IAccount ActuallyCreateAccount(DraravoRow row, Company company, string accountId, DateTime? validTo,
             ReskontraTyp? type)
         {
-            var account = (string) row["Namn"];
+            var name = (string) row["Namn"];
             var rEkoll = (KonteringsRegel) row["REkoll"];
             var momskoll = SetNullableRegel(row["Momskoll"]);
-            var type2 = (KontoTyp) row["Typ"];
+            var kontoTyp = (KontoTyp) row["Typ"];
             var fileFinder = new Company(company);
             var iniFilePath = CalculatePathToTable(fileFinder, "FORETAG.INI");
             var fbetKost = _iniFile.ReadString(iniFilePath, "IKONTON", "Fbet_kost");
@@ -138,7 +138,7 @@ namespace Draravo.Repositories.Fendafen
             var nk = (NormalKontering) (int) row["NK"];
             var nkkonto = (bool?) row["NKkont"];
 
-            return new Account(accountId, account, type2, rEkoll, momskoll, validTo, type, ikonto2, ikonto1, momsrad,
+            return new Account(accountId, name, kontoTyp, rEkoll, momskoll, validTo, type, ikonto2, ikonto1, momsrad,
                 ikonto1Nr, ikonto2Nr, kontonr2, motkonto, normsaldo, nk, nkkonto);
         }
 

@@ -97,9 +97,9 @@ namespace Draravo.Repositories.Fendafen
             return _wrapped.GetRows(id, column);
         }
 
-        public IEnumerable<DraravoRow> GetRowsRSV(int serie, int vernr)
+        public IEnumerable<DraravoRow> GetRowsRSV(int rekar, int vernr)
         {
-            return _wrapped.GetRowsRSV(serie, vernr);
+            return _wrapped.GetRowsRSV(rekar, vernr);
         }
 
         public void AssertLevfaktIsConsecutive()

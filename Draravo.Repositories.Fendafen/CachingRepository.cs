@@ -24,61 +24,60 @@ namespace Draravo.Repositories.Fendafen
         private int Timestamp(Company company)
         {
             var path = CalculatePathToTable(company, TableName);
-            int timestamp = FendafenHelper.GetDraravoTable(company, path).TimeStamp;
-            return timestamp;
+            return FendafenHelper.GetDraravoTable(company, path).TimeStamp;
         }
 
         private void PurgeCacheIfDirty(Company company)
         {
             // The key is the table path, so companies sharing a path share one cache.
-            string hashcode = GetHashCode(company);
-            if (!_tableCache.ContainsKey(hashcode) && !_objectCacheTimestamp.ContainsKey(hashcode))
+            string cacheKey = GetCacheKey(company);
+            if (!_tableCache.ContainsKey(cacheKey) && !_objectCacheTimestamp.ContainsKey(cacheKey))
             {
                 return;
             }
             // The table is opened once for its timestamp, which both caches are checked against.
             var timestamp = Timestamp(company);
-            if ((_tableCache.ContainsKey(hashcode) && _tableCache[hashcode].Timestamp != timestamp)
-                || (_objectCacheTimestamp.ContainsKey(hashcode) && _objectCacheTimestamp[hashcode] != timestamp))
+            if ((_tableCache.ContainsKey(cacheKey) && _tableCache[cacheKey].Timestamp != timestamp)
+                || (_objectCacheTimestamp.ContainsKey(cacheKey) && _objectCacheTimestamp[cacheKey] != timestamp))
             {
                 Log.DebugFormat("Tömt cachen för {0}", GetType().Name);
-                EmptyCacheForCompany(hashcode);
+                EmptyCacheForCompany(cacheKey);
             }
         }
 
         public override TimestampList<T> GetAll(Company company)
         {
             PurgeCacheIfDirty(company);
-            var hashcode = GetHashCode(company);
+            var cacheKey = GetCacheKey(company);
             // Checked again inside the lock so that two threads cannot both load and add the list.
-            if (!_tableCache.ContainsKey(hashcode))
+            if (!_tableCache.ContainsKey(cacheKey))
             {
                 lock (_tableCache)
                 {
-                    if (!_tableCache.ContainsKey(hashcode))
+                    if (!_tableCache.ContainsKey(cacheKey))
                     {
                         var list = base.GetAll(company);
-                        _tableCache.Add(hashcode, list);
+                        _tableCache.Add(cacheKey, list);
                         // Every caller gets a clone, so changes it makes do not alter the cache.
                         return list.Clone();
                     }
                 }
             }
-            return _tableCache[hashcode].Clone();
+            return _tableCache[cacheKey].Clone();
             
         }
 
-        private void EmptyCacheForCompany(string hashCode)
+        private void EmptyCacheForCompany(string cacheKey)
         {
-            _tableCache.Remove(hashCode);
-            if (_objectCache.ContainsKey(hashCode))
+            _tableCache.Remove(cacheKey);
+            if (_objectCache.ContainsKey(cacheKey))
             {
-                _objectCache.Remove(hashCode);
-                _objectCacheTimestamp.Remove(hashCode);
+                _objectCache.Remove(cacheKey);
+                _objectCacheTimestamp.Remove(cacheKey);
             }
         }
 
-        private string GetHashCode(Company company)
+        private string GetCacheKey(Company company)
         {
             return CalculatePathToTable(company, TableName);
         }
@@ -115,26 +114,26 @@ namespace Draravo.Repositories.Fendafen
         /// </summary>
         private Dictionary<string, T> MakeSureWeHaveAnObjectCacheForCompany(string id, Company company)
         {
-            string hashCode = GetHashCode(company);
-            if (_objectCache.ContainsKey(hashCode))
+            string cacheKey = GetCacheKey(company);
+            if (_objectCache.ContainsKey(cacheKey))
             {
-                return _objectCache[hashCode];
+                return _objectCache[cacheKey];
             }
 
             lock (_objectCache)
             {
-                if (!_objectCache.ContainsKey(hashCode))
+                if (!_objectCache.ContainsKey(cacheKey))
                 {
                     var objectCacheForCompany = new Dictionary<string, T>();
-                    _objectCacheTimestamp[hashCode] = Timestamp(company);
-                    _objectCache.Add(hashCode, objectCacheForCompany);
+                    _objectCacheTimestamp[cacheKey] = Timestamp(company);
+                    _objectCache.Add(cacheKey, objectCacheForCompany);
                     // A missing object is cached as well, so later lookups do not read the table
                     // again.
                     var obj = base.Get(company, id);
                     objectCacheForCompany.Add(id, obj);
                     return objectCacheForCompany;
                 }
-                return _objectCache[hashCode];
+                return _objectCache[cacheKey];
             }
         }
     }

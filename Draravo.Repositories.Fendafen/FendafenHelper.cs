@@ -24,8 +24,8 @@ namespace Draravo.Repositories.Fendafen
         {
             var path = CalculatePathToTable(company, tableName);
             // True for every company except a SnapshotCompany.
-            var ignoreSnapshot = DontThrowExceptionIfSnapshot(company);
-            return _draravoTableFactory.CreateDraravoTable(path, ignoreSnapshot);
+            var throwIfMissing = DontThrowExceptionIfSnapshot(company);
+            return _draravoTableFactory.CreateDraravoTable(path, throwIfMissing);
         }
 
         private string GetFiscalYearPath(Company company)

@@ -80,10 +80,10 @@ namespace Draravo.Repositories.Fendafen
             // until a new instance is made.
             if (_rakenskapsars == null)
             {
-                var tableName = Path.Combine(_draravoDatabasePath, company.Id);
-                tableName = Path.Combine(tableName, "REKAR.EXD");
+                var tablePath = Path.Combine(_draravoDatabasePath, company.Id);
+                tablePath = Path.Combine(tablePath, "REKAR.EXD");
 
-                var rekarTable = _draravoTableFactory.CreateDraravoTable(tableName, true);
+                var rekarTable = _draravoTableFactory.CreateDraravoTable(tablePath, true);
                 _rakenskapsars = new List<FiscalYear>();
                 rekarTable.Rows().Each(x => _rakenskapsars.Add(CreateRakenskapsar(x, company)));
             }
@@ -157,7 +157,7 @@ namespace Draravo.Repositories.Fendafen
             }
             row["Forsta_ar"] = ConvertDateTimeToDraravoPeriod(fiscalYear.FirstYear.Value);
             row["Ofullst"] = "N";
-            row["Datavers"] = (int?) 6;
+            row["Datavers"] = 6;
             row["Kptyp"] = fiscalYear.Kptyp;
             if (!fiscalYear.Uppform.HasValue)
             {

@@ -175,7 +175,7 @@ namespace Draravo.Repositories.Fendafen
 
         private static void AddPersaldoRowForAccount(IAccountCoding accountCoding, Transaction transaction, string path)
         {
-            var persaldoUpdater = new PersaldoUpdater(accountCoding, PersaldoDim.IAccount, null);
+            var persaldoUpdater = new PersaldoUpdater(accountCoding, PersaldoDim.Account, null);
             transaction.Update(path, persaldoUpdater.Filter, persaldoUpdater.Update, 
                 persaldoUpdater.RowToInsert, accountCoding.Account.Id, accountCoding.BookingDate);
         }
@@ -279,7 +279,7 @@ namespace Draravo.Repositories.Fendafen
                 // Only rows in series 5101 count as existing; a matching Fangstref in another
                 // series is ignored.
                 var series = (int) invoiceRow["Serie"];
-                if (series == 5101)
+                if (series == (int) LedgerSeries.SupplierInvoice)
                 {
                     return true;
                 }

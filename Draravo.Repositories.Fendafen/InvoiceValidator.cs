@@ -59,16 +59,16 @@ namespace Draravo.Repositories.Fendafen
         {
             // Only the first coding on the ledger account is checked; other codings on that
             // account are not matched against the total.
-            var codingForAccountCoding = codings.Find(x => x.Account.Equals(invoice.Supplier.LedgerAccount));
+            var ledgerAccountCoding = codings.Find(x => x.Account.Equals(invoice.Supplier.LedgerAccount));
 
-            if (codingForAccountCoding == null)
+            if (ledgerAccountCoding == null)
             {
                 throw new DraravoModelValidationException("Fakturan med ID {0} saknar kontering på skuldkontot.", invoice.ExternalId);
             }
 
             // The ledger coding must be the exact negative of the invoice amount, e.g. -1200 for a
             // 1200 invoice.
-            if (codingForAccountCoding.SEKAmount != -invoice.SEKAmount)
+            if (ledgerAccountCoding.SEKAmount != -invoice.SEKAmount)
             {
                 throw new DraravoModelValidationException("Reskontrakonteringen för fakturan ({0}) matchar inte fakturabeloppet.", invoice.ExternalId);
             }

@@ -33,22 +33,22 @@ namespace Draravo.Repositories.Fendafen
         public void Work(IJobResult result)
         {
             _log.Info("Kontrollerar att fakturor i Draravo matchar fakturor i FHS");
-            var invoicesById = new Dictionary<int, InvoiceData>();
+            var invoicesByBookingNumber = new Dictionary<int, InvoiceData>();
 
             var duplicatedBookingNumbers = new Dictionary<int, List<InvoiceData>>();
 
-            // The first invoice seen for a booking number stays in invoicesById; later ones go
+            // The first invoice seen for a booking number stays in invoicesByBookingNumber; later ones go
             // only to the duplicates list.
             foreach (var invoiceData in _fhsRepository.AllInvoices)
             {
-                if (invoicesById.ContainsKey(invoiceData.BookingNumber))
+                if (invoicesByBookingNumber.ContainsKey(invoiceData.BookingNumber))
                 {
                     RegisterDuplicateBookingNumbers(duplicatedBookingNumbers, invoiceData,
-                        invoicesById[invoiceData.BookingNumber]);
+                        invoicesByBookingNumber[invoiceData.BookingNumber]);
                 }
                 else
                 {
-                    invoicesById.Add(invoiceData.BookingNumber, invoiceData);
+                    invoicesByBookingNumber.Add(invoiceData.BookingNumber, invoiceData);
                 }
             }
 
@@ -59,19 +59,19 @@ namespace Draravo.Repositories.Fendafen
                 ReportDuplicateBookingNumbers(duplicatedBookingNumbers);
             }
 
-            var tableName = System.IO.Path.Combine(_draravoDatabasePath, _company.Id);
+            var tablePath = System.IO.Path.Combine(_draravoDatabasePath, _company.Id);
             // Uses the first active year's folder, so invoices in later years' folders are not
             // checked here.
-            tableName = System.IO.Path.Combine(tableName, _fiscalYearRepository.GetFirstActiveYearDirectory(_company));
-            tableName = System.IO.Path.Combine(tableName, "LEVFAKT.EXD");
-            var levFaktTable = _draravoTableFactory.CreateDraravoTable(tableName, true);
+            tablePath = System.IO.Path.Combine(tablePath, _fiscalYearRepository.GetFirstActiveYearDirectory(_company));
+            tablePath = System.IO.Path.Combine(tablePath, "LEVFAKT.EXD");
+            var levFaktTable = _draravoTableFactory.CreateDraravoTable(tablePath, true);
             // Throws NullReferenceException when the company has no open fiscal year.
             var firstDate = _fiscalYearRepository.GetFirstActiveYear(_company).StartDate;
 
-            _log.DebugFormat("Number of Invoices from FHS to check: {0}", invoicesById.Count);
+            _log.DebugFormat("Number of Invoices from FHS to check: {0}", invoicesByBookingNumber.Count);
             _log.DebugFormat("Start date for FHS invoice check: {0}", firstDate);
 
-            levFaktTable.CheckInvoicesMatchFHS(invoicesById, firstDate);
+            levFaktTable.CheckInvoicesMatchFHS(invoicesByBookingNumber, firstDate);
         }
 
         private void RegisterDuplicateBookingNumbers(Dictionary<int, List<InvoiceData>> duplicatedBookingNumbers, InvoiceData newInvoiceData, InvoiceData existingInvoiceData)

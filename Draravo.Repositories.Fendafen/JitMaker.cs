@@ -246,24 +246,24 @@ namespace Draravo.Repositories.Fendafen
         /// Adds a reference for every type it names, so the compile sees every assembly the
         /// signatures use.
         /// </summary>
-        private string TypeName(Type propertyType)
+        private string TypeName(Type type)
         {
-            if (propertyType == typeof(void))
+            if (type == typeof(void))
             {
                 return "void";
             }
 
-            AddReferenceToAssembly(propertyType);
+            AddReferenceToAssembly(type);
 
-            if (propertyType.IsGenericType)
+            if (type.IsGenericType)
             {
-                var genericArguments = propertyType.GetGenericArguments();
+                var genericArguments = type.GetGenericArguments();
 
                 // The CLR name carries a backtick and an arity, for example "List`1". That suffix
                 // is cut off and C# angle brackets are built instead.
-                var index = propertyType.FullName.IndexOf("`");
+                var index = type.FullName.IndexOf("`");
 
-                var result = propertyType.FullName.Substring(0, index).Replace('+', '.') + "<";
+                var result = type.FullName.Substring(0, index).Replace('+', '.') + "<";
 
                 var first = true;
                 foreach (var argument in genericArguments)
@@ -286,7 +286,7 @@ namespace Draravo.Repositories.Fendafen
             }
 
             // FullName uses "+" for nested types, which C# source writes as ".".
-            return propertyType.FullName.Replace('+', '.');
+            return type.FullName.Replace('+', '.');
         }
 
         private void AddProperties(StringBuilder builder, Type interfaceType)

@@ -26,14 +26,14 @@ namespace Draravo.Repositories.Fendafen
 
             try
             {
-                var eniPath = Path.Combine(_draravoDatabasePath, company.Id);
+                var iniPath = Path.Combine(_draravoDatabasePath, company.Id);
 
                 var firstActiveYearDirectory = _fiscalYearRepository.GetFirstActiveYearDirectory(company);
-                eniPath = Path.Combine(eniPath, firstActiveYearDirectory);
-                eniPath = Path.Combine(eniPath, "FORETAG.INI");
+                iniPath = Path.Combine(iniPath, firstActiveYearDirectory);
+                iniPath = Path.Combine(iniPath, "FORETAG.INI");
 
                 var parser = new FileIniDataParser();
-                data = parser.ReadFile(eniPath);
+                data = parser.ReadFile(iniPath);
             }
             catch (Exception e)
             {

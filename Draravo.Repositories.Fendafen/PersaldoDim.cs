@@ -5,7 +5,7 @@ namespace Draravo.Repositories.Fendafen
 		/// <summary>
 		/// Dimensions a period balance can be split by.
 		/// </summary>
-		IAccount,
+		Account,
 		CostPool,
 		Project,
 		EU

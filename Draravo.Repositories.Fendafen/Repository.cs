@@ -141,9 +141,7 @@ namespace Draravo.Repositories.Fendafen
         public virtual TimestampList<T> GetAll(Company company)
         {
             var draravoTable = FendafenHelper.GetDraravoTable(company, TableName);
-            var accountList = GetAllObjectsInTable(draravoTable, company);
-
-            return accountList;
+            return GetAllObjectsInTable(draravoTable, company);
         }
 
         protected virtual T InternalGet(Company company, string id)

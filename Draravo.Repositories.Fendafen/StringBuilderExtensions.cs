@@ -24,12 +24,12 @@ namespace Draravo.Repositories.Fendafen
         }
 
         /// <summary>
-        /// This is AppendFormat followed by a newline, so literal braces in s1 must be doubled.
+        /// This is AppendFormat followed by a newline, so literal braces in format must be doubled.
         /// </summary>
-        public static void AppendFormatLine(this StringBuilder builder, string s1, params object[] parameters)
+        public static void AppendFormatLine(this StringBuilder builder, string format, params object[] parameters)
         {
-            builder.AppendFormat(s1, parameters);
-            builder.AppendLine(); ;
+            builder.AppendFormat(format, parameters);
+            builder.AppendLine();
         }
     }
 }

@@ -36,14 +36,14 @@ namespace Draravo.Repositories.Fendafen
         {
             IAccount costAccount;
             var costAccountNumber = (string) row["Kostkto"];
-            var costAccountName = (string) row["Levnamn"];
+            var supplierName = (string) row["Levnamn"];
             var supplierNumber = (string) row["Levnr"];
 
             // A missing cost account is only logged, and the supplier is built with it set to
             // null.
             if (!_accountRepository.TryGet(company, costAccountNumber, out costAccount))
             {
-                Log.WarnFormat("Kunde inte ladda kostnadskontot {0} för leverantör {1} - {2}", costAccountNumber, supplierNumber, costAccountName);    
+                Log.WarnFormat("Kunde inte ladda kostnadskontot {0} för leverantör {1} - {2}", costAccountNumber, supplierNumber, supplierName);    
             }
             
             // The ledger account is required. Get throws ObjectNotFoundException if it is missing,
@@ -54,7 +54,7 @@ namespace Draravo.Repositories.Fendafen
             int? paymentTerm = (int?) row["Netvillk"];
             var momsSat = ParseVat((string) row["Momskat"]);
 
-            var supplier = new Supplier(costAccountName, supplierNumber, corporateIdentityId, paymentTerm,
+            var supplier = new Supplier(supplierName, supplierNumber, corporateIdentityId, paymentTerm,
                 momsSat, costAccount, ledgerAccount);
 
             ValidateSupplier(supplier);

@@ -40,11 +40,11 @@ namespace Draravo.Repositories.Fendafen
 
         private string _getIncomingVatAccountStr(Company company)
         {
-            var eniPath = CalculatePathToTable(company, TableName);
+            var iniPath = CalculatePathToTable(company, TableName);
             
             // The key holds the account number in this system's numbering, so callers translate it
             // before lookup.
-            return _iniFile.ReadString(eniPath, "MOMSKONTON", "IngMoms");
+            return _iniFile.ReadString(iniPath, "MOMSKONTON", "IngMoms");
         }
 
         public IAccount GetIncomingVatAccount(Company company)
@@ -134,10 +134,10 @@ namespace Draravo.Repositories.Fendafen
 
         protected string _calculatePathToDigestFile(Company company)
         {
-            var eniPath = Path.Combine(_draravoDatabasePath, company.Id,
+            var fiscalYearPath = Path.Combine(_draravoDatabasePath, company.Id,
                 _fiscalYearRepository.GetFirstActiveYearDirectory(company));
 
-            return Path.Combine(eniPath, "Moms.dgst");
+            return Path.Combine(fiscalYearPath, "Moms.dgst");
         }
 
         private void _saveDigest(string fileName, string digest)
