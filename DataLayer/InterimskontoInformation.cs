@@ -30,8 +30,7 @@ namespace DataLayer
                     var third = string.CompareOrdinal(Uppl_int, other.Uppl_int);
                     if (third == 0)
                     {
-                        var fourth = string.CompareOrdinal(Uppl_kost, other.Uppl_kost);
-                        return fourth;
+                        return string.CompareOrdinal(Uppl_kost, other.Uppl_kost);
                     }
                     return third;
                 }

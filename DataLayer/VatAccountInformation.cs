@@ -68,8 +68,7 @@ namespace DataLayer
                                 var sixth = string.CompareOrdinal(UtgMoms2, other.UtgMoms2);
                                 if (sixth == 0)
                                 {
-                                    var seventh = string.CompareOrdinal(UtgMoms3, other.UtgMoms3);
-                                    return seventh;
+                                    return string.CompareOrdinal(UtgMoms3, other.UtgMoms3);
                                 }
                                 return sixth;
                             }

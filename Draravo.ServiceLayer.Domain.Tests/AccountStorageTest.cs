@@ -10,7 +10,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace Draravo.ServiceLayer.Domain.Tests
 {
     /// <summary>
-    /// 010's InterimskontoStorage and VatAccountStorage on the FORETAG.INI of a company's first
+    /// DataLayer's InterimskontoStorage and VatAccountStorage on the FORETAG.INI of a company's first
     /// active year.
     /// </summary>
     [TestClass]
@@ -37,7 +37,7 @@ namespace Draravo.ServiceLayer.Domain.Tests
                 saved.Momskonto.UtgMoms2 = "2621";
                 saved.Momskonto.UtgMoms3 = "26A1";
 
-                services.InterimskontoStorage().SaveAllNonStandardInterimskont(saved, Acme);
+                services.InterimskontoStorage().SaveAllNonStandardInterimskonto(saved, Acme);
                 services.VatAccountStorage().SaveAllNonStandardVatAccounts(saved, Acme);
                 var read = new CompanyInformationContainer();
                 services.InterimskontoStorage().GetAllNonStandardInterimskonto(read, Acme);
@@ -63,7 +63,7 @@ namespace Draravo.ServiceLayer.Domain.Tests
                 saved.Interimskonto.Fbet_Int = "2970";
                 saved.Momskonto.Skuld = "2650";
 
-                services.InterimskontoStorage().SaveAllNonStandardInterimskont(saved, Acme);
+                services.InterimskontoStorage().SaveAllNonStandardInterimskonto(saved, Acme);
                 services.VatAccountStorage().SaveAllNonStandardVatAccounts(saved, Acme);
 
                 A.CallTo(() => services.Reporter.FatalError(12025, A<string>._, FatalErrorType.NicePrintErrror))

@@ -63,7 +63,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
             }
 
             var company = new Company(companyNameReceivingImportedData, "", false);
-            _interimskontoStorage.SaveAllNonStandardInterimskont(companyInformationContainer, company);
+            _interimskontoStorage.SaveAllNonStandardInterimskonto(companyInformationContainer, company);
             _momskontoStorage.SaveAllNonStandardVatAccounts(companyInformationContainer, company);
         }
 

@@ -8,7 +8,7 @@ namespace Draravo.DataLayer.DataLayer
     /// </summary>
     public interface IInterimskontoStorage
     {
-        void SaveAllNonStandardInterimskont(CompanyInformationContainer kontoInfoAttSpara, Company company);
+        void SaveAllNonStandardInterimskonto(CompanyInformationContainer kontoInfoAttSpara, Company company);
         void GetAllNonStandardInterimskonto(CompanyInformationContainer kontoInfoTarEmotInlastaData, Company company);
     }
 }

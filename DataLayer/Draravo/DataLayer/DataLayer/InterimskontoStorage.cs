@@ -38,7 +38,7 @@ namespace Draravo.DataLayer.DataLayer
             _fatalErrorHandler = fatalErrorHandler;
         }
 
-        public void SaveAllNonStandardInterimskont(CompanyInformationContainer kontoInfoAttSpara, Company company)
+        public void SaveAllNonStandardInterimskonto(CompanyInformationContainer kontoInfoAttSpara, Company company)
         {
             // The path is resolved before the try, so an exception from it reaches the caller, not
             // the error reporter.
