@@ -54,16 +54,16 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                         if (!line.StartsWith("/") && line.Length > 0)
                         {
                             // In these files, the key-value splitter is tab instead of ':'
-                            var iaelts = line.Split('\t');
+                            var fields = line.Split('\t');
                             int accountId;
                             
                             // Account id must be numeric
-                            if(!int.TryParse(iaelts[0], out accountId))
+                            if(!int.TryParse(fields[0], out accountId))
                             {
                                 throw new AccountPlanException("Kontonummer måste vara numerisk");
                             }
 
-                            var accountName = iaelts[1];
+                            var accountName = fields[1];
                             // Names of 31 or more characters are cut to 30. A name of exactly 30
                             // characters is kept as it is.
                             if(accountName.Length >= 31)
@@ -72,10 +72,10 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                             var accountOptions = new Dictionary<string, string>();
 
                             // If there is additional data, a third field is available
-                            if (iaelts.Length > 2)
+                            if (fields.Length > 2)
                             {
                                 // Split the string by comma, iterate the key-value pair
-                                iaelts[2].Split(',').Select(option => option.Split(':')).Each(optionPair =>
+                                fields[2].Split(',').Select(option => option.Split(':')).Each(optionPair =>
                                 {
                                     accountOptions.Add(optionPair[0].Trim(), optionPair[1].Trim());
                                 });
@@ -165,7 +165,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
         {
             if (accountOptions.ContainsKey("NK"))
             {
-                return GetNormalKonteringFromOptions(accountOptions, "NK"); ;
+                return GetNormalKonteringFromOptions(accountOptions, "NK");
             }
             else
             {                   

@@ -81,8 +81,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
 
         private void GetDataFromFendafen(CompanyInformationContainer companyInformationContainer, Company company, TimestampList<IAccount> accounts)
         {
-            var intKontoTyp = _fiscalYearRepository.GetKontoplanstyp(company);
-            companyInformationContainer.Kontoplan.Kptyp = intKontoTyp;
+            companyInformationContainer.Kontoplan.Kptyp = _fiscalYearRepository.GetKontoplanstyp(company);
 
             foreach (var acc in accounts)
             {

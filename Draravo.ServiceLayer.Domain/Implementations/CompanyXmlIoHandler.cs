@@ -60,8 +60,8 @@ namespace Draravo.ServiceLayer.Domain.Implementations
 
             try
             {
-                using (var stringReader = new StreamReader(companyInformationXmlFullPath))
-                using (var reader = XmlReader.Create(stringReader, settings))
+                using (var streamReader = new StreamReader(companyInformationXmlFullPath))
+                using (var reader = XmlReader.Create(streamReader, settings))
                 {
 
                     var serializer = new XmlSerializer(typeof(CompanyInformationContainer));
@@ -92,21 +92,21 @@ namespace Draravo.ServiceLayer.Domain.Implementations
         /// </summary>
         public CompanyInformationContainer ImportCompanyInformationFromXML(string companyInformationXML)
         {
-            CompanyInformationContainer testList = null;
+            CompanyInformationContainer companyInformationContainer = null;
 
-            StreamReader stringReader = null;
+            StreamReader streamReader = null;
             XmlReader reader = null;
             try
             {
-                stringReader = new StreamReader(companyInformationXML);
+                streamReader = new StreamReader(companyInformationXML);
 
                 var serializer = new XmlSerializer(typeof(CompanyInformationContainer));
 
                 // DTD processing is turned off and no resolver is set, so the document cannot pull
                 // in external entities.
-                reader = new XmlTextReader(stringReader) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+                reader = new XmlTextReader(streamReader) { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
 
-                testList = (CompanyInformationContainer)serializer.Deserialize(reader);
+                companyInformationContainer = (CompanyInformationContainer)serializer.Deserialize(reader);
 
             }
             catch (Exception ex)
@@ -115,10 +115,10 @@ namespace Draravo.ServiceLayer.Domain.Implementations
                 {
                     reader.Close();
                 }
-                if (stringReader != null)
+                if (streamReader != null)
                 {
-                    stringReader.Close();
-                    stringReader.Dispose();
+                    streamReader.Close();
+                    streamReader.Dispose();
                 }
                 _fatalErrorReporter.FatalError(12007, ex.Message,
                     FatalErrorType.DataAccessLayerException);
@@ -128,16 +128,16 @@ namespace Draravo.ServiceLayer.Domain.Implementations
             {
                 reader.Close();
             }
-            if (stringReader != null)
+            if (streamReader != null)
             {
-                stringReader.Close();
-                stringReader.Dispose();
+                streamReader.Close();
+                streamReader.Dispose();
             }
 
-            if(testList == null)
+            if(companyInformationContainer == null)
                 throw new InvalidDataException();
 
-            return testList;
+            return companyInformationContainer;
         }
 
        

@@ -66,7 +66,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
       rakenskapsarsRow["Start_man"] = rakenskapsArsStart.Value;
       rakenskapsarsRow["Slut_man"] = rakenskapsArSlut.Value;
       rakenskapsarsRow["Bokslut"] = null;
-      rakenskapsarsRow["Status"] = (short) 2;
+      rakenskapsarsRow["Status"] = (short) ArsStatus.Pagaende;
       // The first fiscal year may have no predecessor, so a null previous year is stored as null.
       rakenskapsarsRow["Foreg_ar"] = previousYear != null ? previousYear.Value : (object) null;
       rakenskapsarsRow["Forsta_ar"] = firstRekar.Value;
@@ -141,7 +141,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
       {
         DraravoRow rakenskapsarsRow = CreateRakenskapsarsRow(rakenskapsArsStart, rakenskapsArSlut, null, firstRekar,
           kontoplansTyp, foretagsForm);
-        rakenskapsarsRow["Status"] = (short) 6;
+        rakenskapsarsRow["Status"] = (short) ArsStatus.Jemfar;
         rekarTable.Add(rakenskapsarsRow);
       }
       catch (Exception exception)
@@ -164,12 +164,12 @@ namespace Draravo.ServiceLayer.Domain.Implementations
       IEnumerable<DraravoRow> kontoRows = kontoTable.Rows()
         .Where(f => (KontoTyp)f["Typ"] != KontoTyp.ResultatRakning && (KontoTyp)f["Typ"] != KontoTyp.BalansRakning);
 
-      using (IWritingDraravoTable rekarTable = tableFactory.CreateDraravoTableFromResource(Path.Combine(rekarkatalog, "BUDGET.EXD"),
+      using (IWritingDraravoTable budgetTable = tableFactory.CreateDraravoTableFromResource(Path.Combine(rekarkatalog, "BUDGET.EXD"),
         "Database:BUDGET"))
       {
-        AddBudgetRowsToTable(fiscalYearStart, rekarTable, kontoRows);
+        AddBudgetRowsToTable(fiscalYearStart, budgetTable, kontoRows);
         // kontoRows is a lazy query, so KONTO is read again for this second call.
-        AddBudgetRowsToTable(fiscalYearEnd.AddMonths(1), rekarTable, kontoRows);
+        AddBudgetRowsToTable(fiscalYearEnd.AddMonths(1), budgetTable, kontoRows);
       }
     }
 
@@ -187,7 +187,7 @@ namespace Draravo.ServiceLayer.Domain.Implementations
         budgetRow["Dim"] = 0;
         budgetRow["Spec"] = "";
         budgetRow["Budget"] = null;
-        budgetRow["Fordeln"] = (short) 1;
+        budgetRow["Fordeln"] = (short) Fordelning.JEMN_FORDELN;
         // Every row has 18 monthly slots, B1 to B18, and all of them start empty.
         for (int index = 1; index <= 18; ++index)
           budgetRow["B" + index.ToString()] = null;
@@ -210,12 +210,12 @@ namespace Draravo.ServiceLayer.Domain.Implementations
           DraravoRow draravoRow = new DraravoRow();
           draravoRow["Kort"] = "" + index;
           draravoRow["Beskrivn"] = null;
-          for (int index2 = 1; index2 <= 18; ++index2)
+          for (int month = 1; month <= 18; ++month)
           {
-            if (index2 <= lengd)
-              draravoRow["T" + index2.ToString()] = 1m;
+            if (month <= lengd)
+              draravoRow["T" + month.ToString()] = 1m;
             else
-              draravoRow["T" + index2.ToString()] = null;
+              draravoRow["T" + month.ToString()] = null;
           }
           writingDraravoTable.Add(draravoRow);
         }
@@ -241,26 +241,26 @@ namespace Draravo.ServiceLayer.Domain.Implementations
     {
       try
       {
-        Period fistRekar = rakenskapsArsStart;
+        Period firstRekar = rakenskapsArsStart;
         using (IWritingDraravoTable rekarTable =
           tableFactory.CreateDraravoTableFromResource(
             Path.Combine(foretagskatalog, "REKAR.EXD"), "Database:REKAR"))
         {
-          CreateFiscalYear(rekarTable, rekarkatalog, rakenskapsArsStart, rakenskapsArSlut, previousYear, fistRekar,
+          CreateFiscalYear(rekarTable, rekarkatalog, rakenskapsArsStart, rakenskapsArSlut, previousYear, firstRekar,
             kontoplansTyp, foretagsForm);
           if (!isEducationalLicence)
           {
             // The second year is assumed to be 12 months long: for example, a start of 10801 plus
             // 11 months gives the end period.
             Period rekar2Slut = rekar2Start.AddMonths(11);
-            CreateFiscalYear(rekarTable, rekarkatalog2, rekar2Start, rekar2Slut, rakenskapsArsStart, fistRekar,
+            CreateFiscalYear(rekarTable, rekarkatalog2, rekar2Start, rekar2Slut, rakenskapsArsStart, firstRekar,
               kontoplansTyp, foretagsForm);
             if (previousYear != null
                 && previousYear.Value != 0)
             {
               // The comparison year ends the month before the first year starts.
               CreateComparisonYear(rekarTable, previousYear, rakenskapsArsStart.PreviousMonth(),
-                fistRekar, kontoplansTyp, foretagsForm);
+                firstRekar, kontoplansTyp, foretagsForm);
             }
           }
         }
