@@ -1,5 +1,6 @@
 using System;
 using Draravo.Model;
+using MikroFendafen;
 
 namespace Fendafen
 {
@@ -56,7 +57,7 @@ namespace Fendafen
         {
             if (m_table != null)
             {
-                Module1.avt(m_table);
+                Module1.CFendafenTabell_steng(m_table);
                 Module1.delete(m_table, (uint)sizeof(CFendafenTabell));
                 m_table = null;
             }
@@ -65,33 +66,33 @@ namespace Fendafen
 
         public unsafe void Steng()
         {
-            Module1.avt(m_table);
+            Module1.CFendafenTabell_steng(m_table);
             GC.KeepAlive(this);
         }
 
         public unsafe void SettCursor(ushort pos)
         {
-            Module1.ats(m_table, pos);
+            Module1.CFendafenTabell_sett_cursor(m_table, pos);
             GC.KeepAlive(this);
         }
 
         public unsafe ushort LesPost(ushort riktning)
         {
-            ushort result = (ushort)Module1.att(m_table, riktning);
+            ushort result = (ushort)Module1.CFendafenTabell_les_post(m_table, riktning);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort Uppdatera()
         {
-            ushort result = (ushort)Module1.atu(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_uppdatera(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort NyPost()
         {
-            ushort result = (ushort)Module1.atw(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_ny_post(m_table);
             GC.KeepAlive(this);
             return result;
         }
@@ -116,7 +117,7 @@ namespace Fendafen
         /// </summary>
         public unsafe ushort SokPost(ushort index, ushort villk, ushort n, params object[] keys)
         {
-            ushort result = (ushort)Module1.aua(m_table, index, villk, n, keys);
+            ushort result = (ushort)Module1.CFendafenTabell_sok_post(m_table, index, villk, n, keys);
             GC.KeepAlive(this);
             return result;
         }
@@ -168,56 +169,56 @@ namespace Fendafen
 
         public unsafe ushort LasTab(ushort lastyp)
         {
-            ushort result = (ushort)Module1.auw(m_table, lastyp);
+            ushort result = (ushort)Module1.CFendafenTabell_las_tab(m_table, lastyp);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort LasPost(ushort lastyp)
         {
-            ushort result = (ushort)Module1.auy(m_table, lastyp);
+            ushort result = (ushort)Module1.CFendafenTabell_las_post(m_table, lastyp);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort LasUppTab()
         {
-            ushort result = (ushort)Module1.auz(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_las_upp_tab(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort AvbrytTrans()
         {
-            ushort result = (ushort)Module1.ava(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_avbryt_trans(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort LasUppPost()
         {
-            ushort result = (ushort)Module1.avc(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_las_upp_post(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort LasNyPost()
         {
-            ushort result = (ushort)Module1.avd(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_las_ny_post(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort LasUppNyPost()
         {
-            ushort result = (ushort)Module1.ave(m_table);
+            ushort result = (ushort)Module1.CFendafenTabell_las_upp_ny_post(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe void Autolas()
         {
-            Module1.avg(m_table);
+            Module1.CFendafenTabell_autolas(m_table);
             GC.KeepAlive(this);
         }
 
@@ -233,7 +234,7 @@ namespace Fendafen
         /// </summary>
         public unsafe void StartIteration()
         {
-            Module1.ats(m_table, 0);
+            Module1.CFendafenTabell_sett_cursor(m_table, (ushort)TA_POSITION.FORE);
             GC.KeepAlive(this);
         }
 
@@ -242,7 +243,7 @@ namespace Fendafen
         /// </summary>
         public unsafe bool LesNesta()
         {
-            bool result = Module1.att(m_table, 1) == 0;
+            bool result = Module1.CFendafenTabell_les_post(m_table, 1) == TA_STATUS.OK;
             GC.KeepAlive(this);
             return result;
         }
@@ -254,10 +255,10 @@ namespace Fendafen
         public unsafe DraravoRow GetRow()
         {
             var row = new DraravoRow();
-            ushort antal = Module1.auq(m_table);
+            ushort antal = Module1.CFendafenTabell_antal_felt(m_table);
             for (ushort n = 1; n <= antal; n++)
             {
-                row[new string(Module1.aur(m_table, n))] = Module1.auc(m_table, n);
+                row[new string(Module1.CFendafenTabell_felt_namn(m_table, n))] = Module1.CFendafenTabell_les_felt(m_table, n);
             }
             GC.KeepAlive(this);
             return row;
@@ -274,7 +275,7 @@ namespace Fendafen
                 ushort n = Module1.TA_felt_nr(m_table, heading);
                 if (n != 0)
                 {
-                    Module1.aue(m_table, n, row[heading]);
+                    Module1.CFendafenTabell_skriv_felt(m_table, n, row[heading]);
                 }
             }
             GC.KeepAlive(this);

@@ -15,17 +15,17 @@ namespace Fendafen
         public unsafe DraravoTransaction()
         {
             // 0x19C (412 bytes) must match the size passed to delete in Destroy and Release.
-            CTransaktion* memory = (CTransaktion*)Module1.@new((uint)0x19C);
+            CTransaktion* memory = (CTransaktion*)Module1.@new(0x19C);
             CTransaktion* transaction;
             try
             {
-                // A null allocation skips awq and leaves m_transaktion null.
-                transaction = memory != null ? Module1.awq(memory) : null;
+                // A null allocation skips CTransaktion_konstruktor and leaves m_transaktion null.
+                transaction = memory != null ? Module1.CTransaktion_konstruktor(memory) : null;
             }
             catch
             {
-                // If awq throws, the block is freed before rethrowing, so it is not leaked.
-                Module1.delete((void*)memory, (uint)0x19C);
+                // If CTransaktion_konstruktor throws, the block is freed before rethrowing, so it is not leaked.
+                Module1.delete(memory, 0x19C);
                 throw;
             }
             m_transaktion = transaction;
@@ -43,8 +43,8 @@ namespace Fendafen
             CTransaktion* transaction = m_transaktion;
             if (transaction != null)
             {
-                Module1.awr(transaction);
-                Module1.delete((void*)transaction, (uint)0x19C);
+                Module1.CTransaktion_destruktor(transaction);
+                Module1.delete(transaction, 0x19C);
             }
             // Clearing the field turns a repeated call into a no-op instead of a second delete.
             m_transaktion = null;
@@ -56,8 +56,8 @@ namespace Fendafen
             CTransaktion* transaction = m_transaktion;
             if (transaction != null)
             {
-                Module1.awr(transaction);
-                Module1.delete((void*)transaction, (uint)0x19C);
+                Module1.CTransaktion_destruktor(transaction);
+                Module1.delete(transaction, 0x19C);
             }
             m_transaktion = null;
             GC.KeepAlive(this);
@@ -69,27 +69,27 @@ namespace Fendafen
             CFendafenTabell* fendafenTabell = table.GetFendafenTabell();
             // Passes the 32-bit value at byte offset 4 of the table's native object, not the
             // object itself, and forwards las unchanged.
-            Module1.aws(m_transaktion, *(int*)((byte*)fendafenTabell + 4), las);
+            Module1.CTransaktion_lagg_till(m_transaktion, fendafenTabell->Int_4, las);
             GC.KeepAlive(this);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool Start()
         {
-            bool result = Module1.awt(m_transaktion);
+            bool result = Module1.CTransaktion_starta(m_transaktion);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe void Avsluta()
         {
-            Module1.awu(m_transaktion);
+            Module1.CTransaktion_avsluta(m_transaktion);
             GC.KeepAlive(this);
         }
 
         public unsafe void Avbryt()
         {
-            Module1.awv(m_transaktion);
+            Module1.CTransaktion_avbryt(m_transaktion);
             GC.KeepAlive(this);
         }
 

@@ -9,7 +9,7 @@
     /// skips the runtime's unmanaged-code permission stack walk, so any caller in the assembly
     /// reaches native code without a demand.
     /// </summary>
-    internal unsafe class Module1
+    internal unsafe partial class Module1
     {
         /// <summary>
         /// Marked fixed-address so the runtime keeps this field at one address for the life of the

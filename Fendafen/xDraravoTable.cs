@@ -23,7 +23,7 @@ namespace Fendafen
 
         public unsafe void BytOrdning(ushort index)
         {
-            Module1.atr(m_table, index);
+            Module1.CFendafenTabell_byt_ordning(m_table, index);
             // Keeps this object reachable until the native call returns, so it cannot be collected
             // while m_table is still in use.
             GC.KeepAlive(this);
@@ -31,31 +31,31 @@ namespace Fendafen
 
         public unsafe void UppdateraFelkoll()
         {
-            Module1.atv(m_table);
+            Module1.CFendafenTabell_uppdatera_felkoll(m_table);
             GC.KeepAlive(this);
         }
 
         public unsafe void NyPostFelkoll()
         {
-            Module1.atx(m_table);
+            Module1.CFendafenTabell_ny_post_felkoll(m_table);
             GC.KeepAlive(this);
         }
 
         public unsafe void TaBortAlla()
         {
-            Module1.aty(m_table);
+            Module1.CFendafenTabell_ta_bort_alla(m_table);
             GC.KeepAlive(this);
         }
 
         public unsafe void TomAllaFelt()
         {
-            Module1.aub(m_table);
+            Module1.CFendafenTabell_tom_post(m_table);
             GC.KeepAlive(this);
         }
 
         public unsafe UInt16 AktuellOrdning()
         {
-            UInt16 result = Module1.auf(m_table);
+            UInt16 result = Module1.CFendafenTabell_aktuell_ordning(m_table);
             GC.KeepAlive(this);
             return result;
         }
@@ -65,49 +65,49 @@ namespace Fendafen
         /// </summary>
         public unsafe sbyte* Tabnamn()
         {
-            sbyte* result = Module1.aug(m_table);
+            sbyte* result = Module1.CFendafenTabell_tabnamn(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe Int32 Versionsnr()
         {
-            Int32 result = Module1.auh(m_table);
+            Int32 result = Module1.CFendafenTabell_versionsnr(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe UInt16 Dublettindex()
         {
-            UInt16 result = Module1.aui(m_table);
+            UInt16 result = Module1.CFendafenTabell_dublettindex(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort AntalIndex()
         {
-            ushort result = Module1.auj(m_table);
+            ushort result = Module1.CFendafenTabell_antal_index(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe UInt16 NyckelStorlek(UInt16 index)
         {
-            UInt16 result = Module1.auk(m_table, index);
+            UInt16 result = Module1.CFendafenTabell_nyckel_storlek(m_table, index);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe UInt16 IndexDjup(UInt16 index)
         {
-            UInt16 result = Module1.aul(m_table, index);
+            UInt16 result = Module1.CFendafenTabell_index_djup(m_table, index);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe sbyte* IndexNamn(UInt16 index)
         {
-            sbyte* result = Module1.aum(m_table, index);
+            sbyte* result = Module1.CFendafenTabell_index_namn(m_table, index);
             GC.KeepAlive(this);
             return result;
         }
@@ -117,109 +117,109 @@ namespace Fendafen
         /// </summary>
         public unsafe ushort IndexKonv(ushort index, ushort i)
         {
-            ushort result = Module1.aun(m_table, index, i);
+            ushort result = Module1.CFendafenTabell_index_konv(m_table, index, i);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort IndexFelt(ushort index, ushort i)
         {
-            ushort result = Module1.auo(m_table, index, i);
+            ushort result = Module1.CFendafenTabell_index_felt(m_table, index, i);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe byte IndexUnikt(UInt16 index)
         {
-            byte result = Module1.aup(m_table, index);
+            byte result = Module1.CFendafenTabell_index_unikt(m_table, index);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort AntalFelt()
         {
-            ushort result = Module1.auq(m_table);
+            ushort result = Module1.CFendafenTabell_antal_felt(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe sbyte* FeltNamn(UInt16 felt)
         {
-            sbyte* result = Module1.aur(m_table, felt);
+            sbyte* result = Module1.CFendafenTabell_felt_namn(m_table, felt);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe ushort FeltLengd(UInt16 felt)
         {
-            ushort result = Module1.aut(m_table, felt);
+            ushort result = Module1.CFendafenTabell_felt_lengd(m_table, felt);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe Int32 FeltTyp(ushort felt)
         {
-            Int32 result = Module1.auu(m_table, felt);
+            Int32 result = Module1.CFendafenTabell_felt_typ(m_table, felt);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe byte FeltEjNull(UInt16 felt)
         {
-            byte result = Module1.auv(m_table, felt);
+            byte result = Module1.CFendafenTabell_felt_ej_null(m_table, felt);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe void StartaEnsamrett()
         {
-            Module1.aux(m_table);
+            Module1.CFendafenTabell_starta_ensamrett(m_table);
         }
 
         public unsafe void AvslutaEnsamrett()
         {
-            Module1.avb(m_table);
+            Module1.CFendafenTabell_avsluta_ensamrett(m_table);
         }
 
         public unsafe void AvslutaAutolas()
         {
-            Module1.avh(m_table);
+            Module1.CFendafenTabell_avsluta_autolas(m_table);
         }
 
         public unsafe Int32 HemtaTimestamp()
         {
-            Int32 result = Module1.avi(m_table);
+            Int32 result = Module1.CFendafenTabell_hemta_timestamp(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe void LoadImageA()
         {
-            Module1.avj(m_table);
+            Module1.CFendafenTabell_load_image(m_table);
         }
 
         public unsafe void ReleaseImage()
         {
-            Module1.avk(m_table);
+            Module1.CFendafenTabell_release_image(m_table);
             GC.KeepAlive(this);
         }
 
         public unsafe UInt32 HemtaUnikPostreferens()
         {
-            uint result = Module1.avl(m_table);
+            uint result = Module1.CFendafenTabell_hemta_unik_postreferens(m_table);
             GC.KeepAlive(this);
             return result;
         }
 
         public unsafe void GaTillUnikPostreferens(UInt32 pos)
         {
-            Module1.avm(m_table, pos);
+            Module1.CFendafenTabell_ga_till_unik_postreferens(m_table, pos);
             GC.KeepAlive(this);
         }
 
         public unsafe Int32 HemtaChecksum(ushort felt)
         {
-            Int32 result = Module1.avn(m_table, felt);
+            Int32 result = Module1.CFendafenTabell_hemta_checksum(m_table, felt);
             GC.KeepAlive(this);
             return result;
         }

@@ -59,8 +59,8 @@ internal static unsafe partial class Module1
         }
     }
 
-    /// <summary>Stänger handtaget en gång och nollar Int_4, som avt i Module1.4.</summary>
-    internal static void avt(CFendafenTabell* i)
+    /// <summary>Stänger handtaget en gång och nollar Int_4, som CFendafenTabell_steng i Module1.Tabell.cs.</summary>
+    internal static void CFendafenTabell_steng(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -68,7 +68,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void atr(CFendafenTabell* i, ushort index)
+    internal static void CFendafenTabell_byt_ordning(CFendafenTabell* i, ushort index)
     {
         lock (Motor.Las)
         {
@@ -76,7 +76,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void ats(CFendafenTabell* i, ushort pos)
+    internal static void CFendafenTabell_sett_cursor(CFendafenTabell* i, ushort pos)
     {
         lock (Motor.Las)
         {
@@ -84,7 +84,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS att(CFendafenTabell* i, ushort riktning)
+    internal static TA_STATUS CFendafenTabell_les_post(CFendafenTabell* i, ushort riktning)
     {
         lock (Motor.Las)
         {
@@ -92,7 +92,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS atu(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_uppdatera(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -101,7 +101,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Uppdatera med felkoll: ett fel blir ett undantag.</summary>
-    internal static void atv(CFendafenTabell* i)
+    internal static void CFendafenTabell_uppdatera_felkoll(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -109,7 +109,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS atw(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_ny_post(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -118,7 +118,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>NyPost med felkoll: ett fel blir ett undantag.</summary>
-    internal static void atx(CFendafenTabell* i)
+    internal static void CFendafenTabell_ny_post_felkoll(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -126,7 +126,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void aty(CFendafenTabell* i)
+    internal static void CFendafenTabell_ta_bort_alla(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -152,7 +152,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Söker på de n första nyckelfälten i index; nycklarna ges som CLR-värden i stället för en inbyggd buffert.</summary>
-    internal static TA_STATUS aua(CFendafenTabell* i, ushort index, ushort villk, ushort n, object[] nycklar)
+    internal static TA_STATUS CFendafenTabell_sok_post(CFendafenTabell* i, ushort index, ushort villk, ushort n, object[] nycklar)
     {
         lock (Motor.Las)
         {
@@ -160,7 +160,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void aub(CFendafenTabell* i)
+    internal static void CFendafenTabell_tom_post(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -169,7 +169,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Läser fält n (från 1) ur postbufferten som CLR-värde (null för tomt) i stället för en pekare till inbyggda data.</summary>
-    internal static object auc(CFendafenTabell* i, ushort n)
+    internal static object CFendafenTabell_les_felt(CFendafenTabell* i, ushort n)
     {
         lock (Motor.Las)
         {
@@ -178,7 +178,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Skriver fält n (från 1) i postbufferten, omvandlat till fältets typ.</summary>
-    internal static void aue(CFendafenTabell* i, ushort n, object varde)
+    internal static void CFendafenTabell_skriv_felt(CFendafenTabell* i, ushort n, object varde)
     {
         lock (Motor.Las)
         {
@@ -186,7 +186,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static ushort auf(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_aktuell_ordning(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -194,7 +194,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static sbyte* aug(CFendafenTabell* i)
+    internal static sbyte* CFendafenTabell_tabnamn(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -202,7 +202,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static int auh(CFendafenTabell* i)
+    internal static int CFendafenTabell_versionsnr(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -210,7 +210,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static ushort aui(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_dublettindex(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -218,7 +218,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static ushort auj(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_antal_index(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -227,7 +227,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Nyckelns storlek: summan av nyckelfältens längder.</summary>
-    internal static ushort auk(CFendafenTabell* i, ushort index)
+    internal static ushort CFendafenTabell_nyckel_storlek(CFendafenTabell* i, ushort index)
     {
         lock (Motor.Las)
         {
@@ -236,7 +236,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Indexets djup: antalet poster det håller.</summary>
-    internal static ushort aul(CFendafenTabell* i, ushort index)
+    internal static ushort CFendafenTabell_index_djup(CFendafenTabell* i, ushort index)
     {
         lock (Motor.Las)
         {
@@ -245,7 +245,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Indexets namn: tabellnamnet och indexnumret.</summary>
-    internal static sbyte* aum(CFendafenTabell* i, ushort index)
+    internal static sbyte* CFendafenTabell_index_namn(CFendafenTabell* i, ushort index)
     {
         lock (Motor.Las)
         {
@@ -254,7 +254,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Nyckeldel i:s konvertering; motorn konverterar inga nycklar.</summary>
-    internal static ushort aun(CFendafenTabell* k, ushort index, ushort i)
+    internal static ushort CFendafenTabell_index_konv(CFendafenTabell* k, ushort index, ushort i)
     {
         lock (Motor.Las)
         {
@@ -263,7 +263,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Fältnumret för nyckeldel i (från 1) i index, 0 när den saknas.</summary>
-    internal static ushort auo(CFendafenTabell* k, ushort index, ushort i)
+    internal static ushort CFendafenTabell_index_felt(CFendafenTabell* k, ushort index, ushort i)
     {
         lock (Motor.Las)
         {
@@ -271,7 +271,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static byte aup(CFendafenTabell* i, ushort index)
+    internal static byte CFendafenTabell_index_unikt(CFendafenTabell* i, ushort index)
     {
         lock (Motor.Las)
         {
@@ -279,7 +279,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static ushort auq(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_antal_felt(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -287,7 +287,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static sbyte* aur(CFendafenTabell* i, ushort felt)
+    internal static sbyte* CFendafenTabell_felt_namn(CFendafenTabell* i, ushort felt)
     {
         lock (Motor.Las)
         {
@@ -295,7 +295,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static ushort aut(CFendafenTabell* i, ushort felt)
+    internal static ushort CFendafenTabell_felt_lengd(CFendafenTabell* i, ushort felt)
     {
         lock (Motor.Las)
         {
@@ -304,7 +304,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Fälttypen som TA_FELTTYP-nummer: streng 1, heltal 2, lheltal 3, enum 4, manad 5, logisk 6, belopp 7, flyttal 8, datum 9.</summary>
-    internal static int auu(CFendafenTabell* i, ushort felt)
+    internal static int CFendafenTabell_felt_typ(CFendafenTabell* i, ushort felt)
     {
         lock (Motor.Las)
         {
@@ -313,7 +313,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>1 när fältet i postbufferten inte är tomt.</summary>
-    internal static byte auv(CFendafenTabell* i, ushort felt)
+    internal static byte CFendafenTabell_felt_ej_null(CFendafenTabell* i, ushort felt)
     {
         lock (Motor.Las)
         {
@@ -338,7 +338,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS auw(CFendafenTabell* i, ushort lastyp)
+    internal static TA_STATUS CFendafenTabell_las_tab(CFendafenTabell* i, ushort lastyp)
     {
         lock (Motor.Las)
         {
@@ -347,7 +347,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Ensamrätt i exklusiv tabell: motorn öppnar inga tabeller exklusivt, så det finns inget att starta.</summary>
-    internal static void aux(CFendafenTabell* i)
+    internal static void CFendafenTabell_starta_ensamrett(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -355,7 +355,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS auy(CFendafenTabell* i, ushort lastyp)
+    internal static TA_STATUS CFendafenTabell_las_post(CFendafenTabell* i, ushort lastyp)
     {
         lock (Motor.Las)
         {
@@ -363,7 +363,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS auz(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_upp_tab(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -372,7 +372,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Avbryter den transaktion tabellen ingår i, om någon körs.</summary>
-    internal static TA_STATUS ava(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_avbryt_trans(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -380,7 +380,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void avb(CFendafenTabell* i)
+    internal static void CFendafenTabell_avsluta_ensamrett(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -388,7 +388,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS avc(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_upp_post(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -396,7 +396,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS avd(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_ny_post(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -404,7 +404,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static TA_STATUS ave(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_upp_ny_post(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -413,7 +413,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Autolås kör tabellens formulär och triggrar; motorn har inga, så det lyckas alltid.</summary>
-    internal static TA_STATUS avg(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_autolas(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -429,7 +429,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void avh(CFendafenTabell* i)
+    internal static void CFendafenTabell_avsluta_autolas(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -438,7 +438,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Tabellens tidsstämpel: en räknare som ökar vid varje skrivning.</summary>
-    internal static int avi(CFendafenTabell* i)
+    internal static int CFendafenTabell_hemta_timestamp(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -447,7 +447,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Tabellen ligger alltid i minnet, så det finns ingen avbild att ladda eller släppa.</summary>
-    internal static void avj(CFendafenTabell* i)
+    internal static void CFendafenTabell_load_image(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -455,7 +455,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void avk(CFendafenTabell* i)
+    internal static void CFendafenTabell_release_image(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -463,7 +463,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static uint avl(CFendafenTabell* i)
+    internal static uint CFendafenTabell_hemta_unik_postreferens(CFendafenTabell* i)
     {
         lock (Motor.Las)
         {
@@ -471,7 +471,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void avm(CFendafenTabell* i, uint pos)
+    internal static void CFendafenTabell_ga_till_unik_postreferens(CFendafenTabell* i, uint pos)
     {
         lock (Motor.Las)
         {
@@ -480,7 +480,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Kontrollsumma över fältets värden i alla poster.</summary>
-    internal static int avn(CFendafenTabell* i, ushort felt)
+    internal static int CFendafenTabell_hemta_checksum(CFendafenTabell* i, ushort felt)
     {
         lock (Motor.Las)
         {
@@ -520,7 +520,7 @@ internal static unsafe partial class Module1
         }
     }
     /// <summary>Sets up a transaction: Int_400 is the engine's transaction handle, Byte_408 0 (not running).</summary>
-    internal static CTransaktion* awq(CTransaktion* i)
+    internal static CTransaktion* CTransaktion_konstruktor(CTransaktion* i)
     {
         lock (Motor.Las)
         {
@@ -532,7 +532,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Aborts a transaction still running, then frees it.</summary>
-    internal static void awr(CTransaktion* i)
+    internal static void CTransaktion_destruktor(CTransaktion* i)
     {
         lock (Motor.Las)
         {
@@ -546,7 +546,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>Enlists the table with this handle and lock type.</summary>
-    internal static void aws(CTransaktion* i, int tabell, ushort las)
+    internal static void CTransaktion_lagg_till(CTransaktion* i, int tabell, ushort las)
     {
         lock (Motor.Las)
         {
@@ -555,7 +555,7 @@ internal static unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool awt(CTransaktion* i)
+    internal static bool CTransaktion_starta(CTransaktion* i)
     {
         lock (Motor.Las)
         {
@@ -565,7 +565,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void awu(CTransaktion* i)
+    internal static void CTransaktion_avsluta(CTransaktion* i)
     {
         lock (Motor.Las)
         {
@@ -575,7 +575,7 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void awv(CTransaktion* i)
+    internal static void CTransaktion_avbryt(CTransaktion* i)
     {
         lock (Motor.Las)
         {

@@ -4,17 +4,17 @@ using Draravo.Fendafen.MikroFendafen;
 
 unsafe static partial class Module1
 {
-    internal static TA_STATUS atu(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_uppdatera(CFendafenTabell* i)
     {
         return TA_uppdatera(i->Int_4);
     }
 
-    internal static void atv(CFendafenTabell* i)
+    internal static void CFendafenTabell_uppdatera_felkoll(CFendafenTabell* i)
     {
         TA_uppdatera_felkoll(i->Int_4);
     }
 
-    internal static TA_STATUS atw(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_ny_post(CFendafenTabell* i)
     {
         return TA_ny_post(i->Int_4);
     }
@@ -23,193 +23,193 @@ unsafe static partial class Module1
     /// Builds any pending selection first, so the delete-all call acts on the selection handle
     /// rather than on the whole base table.
     /// </summary>
-    internal static void aty(CFendafenTabell* i)
+    internal static void CFendafenTabell_ta_bort_alla(CFendafenTabell* i)
     {
         avu(i);
         TA_ta_bort_alla(i->Int_4);
     }
 
-    internal static TA_STATUS aua(CFendafenTabell* i, ushort index, ushort villk, ushort n, void* pek)
+    internal static TA_STATUS CFendafenTabell_sok_post(CFendafenTabell* i, ushort index, ushort villk, ushort n, void* pek)
     {
         return TA_sok_post(i->Int_4, index, villk, n, pek);
     }
 
-    internal static void aub(CFendafenTabell* i)
+    internal static void CFendafenTabell_tom_post(CFendafenTabell* i)
     {
         TA_tom_post(i->Int_4);
     }
 
-    internal static void* auc(CFendafenTabell* i, ushort n)
+    internal static void* CFendafenTabell_les_felt(CFendafenTabell* i, ushort n)
     {
         return TA_les_felt(i->Int_4, n);
     }
 
-    internal static void aue(CFendafenTabell* i, ushort n, void* pek)
+    internal static void CFendafenTabell_skriv_felt(CFendafenTabell* i, ushort n, void* pek)
     {
         TA_skriv_felt(i->Int_4, n, pek);
     }
 
-    internal static ushort auf(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_aktuell_ordning(CFendafenTabell* i)
     {
         return TA_aktuell_ordning(i->Int_4);
     }
 
-    internal static sbyte* aug(CFendafenTabell* i)
+    internal static sbyte* CFendafenTabell_tabnamn(CFendafenTabell* i)
     {
         return TA_tabnamn(i->Int_4);
     }
 
-    internal static int auh(CFendafenTabell* i)
+    internal static int CFendafenTabell_versionsnr(CFendafenTabell* i)
     {
         return TA_versionsnr(i->Int_4);
     }
 
-    internal static ushort aui(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_dublettindex(CFendafenTabell* i)
     {
         return TA_dublettindex(i->Int_4);
     }
 
-    internal static ushort auj(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_antal_index(CFendafenTabell* i)
     {
         return TA_antal_index(i->Int_4);
     }
 
-    internal static ushort auk(CFendafenTabell* i, ushort index)
+    internal static ushort CFendafenTabell_nyckel_storlek(CFendafenTabell* i, ushort index)
     {
         return TA_nyckel_storlek(i->Int_4, index);
     }
 
-    internal static ushort aul(CFendafenTabell* i, ushort index)
+    internal static ushort CFendafenTabell_index_djup(CFendafenTabell* i, ushort index)
     {
         return TA_index_djup(i->Int_4, index);
     }
 
-    internal static sbyte* aum(CFendafenTabell* i, ushort index)
+    internal static sbyte* CFendafenTabell_index_namn(CFendafenTabell* i, ushort index)
     {
          return TA_index_namn(i->Int_4, index);
     }
 
-    internal static ushort aun(CFendafenTabell* k, ushort index, ushort i)
+    internal static ushort CFendafenTabell_index_konv(CFendafenTabell* k, ushort index, ushort i)
     {
         return TA_index_konv(k->Int_4, index, i);
     }
 
-    internal static ushort auo(CFendafenTabell* k, ushort index, ushort i)
+    internal static ushort CFendafenTabell_index_felt(CFendafenTabell* k, ushort index, ushort i)
     {
         return TA_index_felt(k->Int_4, index, i);
     }
 
-    internal static byte aup(CFendafenTabell* i, ushort index)
+    internal static byte CFendafenTabell_index_unikt(CFendafenTabell* i, ushort index)
     {
         return TA_index_unikt(i->Int_4, index);
     }
 
-    internal static ushort auq(CFendafenTabell* i)
+    internal static ushort CFendafenTabell_antal_felt(CFendafenTabell* i)
     {
         return TA_antal_felt(i->Int_4);
     }
 
-    internal static sbyte* aur(CFendafenTabell* i, ushort felt)
+    internal static sbyte* CFendafenTabell_felt_namn(CFendafenTabell* i, ushort felt)
     {
         return TA_felt_namn(i->Int_4, felt);
     }
 
-    internal static ushort aut(CFendafenTabell* i, ushort felt)
+    internal static ushort CFendafenTabell_felt_lengd(CFendafenTabell* i, ushort felt)
     {
         return TA_felt_lengd(i->Int_4, felt);
     }
 
-    internal static int auu(CFendafenTabell* i, ushort felt)
+    internal static int CFendafenTabell_felt_typ(CFendafenTabell* i, ushort felt)
     {
         return TA_felt_typ(i->Int_4, felt);
     }
 
-    internal static byte auv(CFendafenTabell* i, ushort felt)
+    internal static byte CFendafenTabell_felt_ej_null(CFendafenTabell* i, ushort felt)
     {
         return TA_felt_ej_null(i->Int_4, felt);
     }
 
-    internal static TA_STATUS auw(CFendafenTabell* i, ushort lastyp)
+    internal static TA_STATUS CFendafenTabell_las_tab(CFendafenTabell* i, ushort lastyp)
     {
         return TA_las_tab(i->Int_4, lastyp);
     }
 
-    internal static void aux(CFendafenTabell* i)
+    internal static void CFendafenTabell_starta_ensamrett(CFendafenTabell* i)
     {
         TA_starta_ensamrett(i->Int_4);
     }
 
-    internal static TA_STATUS auy(CFendafenTabell* i, ushort lastyp)
+    internal static TA_STATUS CFendafenTabell_las_post(CFendafenTabell* i, ushort lastyp)
     {
         return TA_las_post(i->Int_4, lastyp);
     }
 
-    internal static TA_STATUS auz(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_upp_tab(CFendafenTabell* i)
     {
         return TA_las_upp_tab(i->Int_4);
     }
 
-    internal static TA_STATUS ava(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_avbryt_trans(CFendafenTabell* i)
     {
         return TA_avbryt_trans(i->Int_4);
     }
 
-    internal static void avb(CFendafenTabell* i)
+    internal static void CFendafenTabell_avsluta_ensamrett(CFendafenTabell* i)
     {
         TA_avsluta_ensamrett(i->Int_4);
     }
 
-    internal static TA_STATUS avc(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_upp_post(CFendafenTabell* i)
     {
         return TA_las_upp_post(i->Int_4);
     }
 
-    internal static TA_STATUS avd(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_ny_post(CFendafenTabell* i)
     {
         return TA_las_ny_post(i->Int_4);
     }
 
-    internal static TA_STATUS ave(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_las_upp_ny_post(CFendafenTabell* i)
     {
         return TA_las_upp_ny_post(i->Int_4);
     }
 
-    internal static TA_STATUS avg(CFendafenTabell* i)
+    internal static TA_STATUS CFendafenTabell_autolas(CFendafenTabell* i)
     {
         return TA_autolas(i->Int_4);
     }
 
-    internal static void avh(CFendafenTabell* i)
+    internal static void CFendafenTabell_avsluta_autolas(CFendafenTabell* i)
     {
         TA_avsluta_autolas(i->Int_4);
     }
 
-    internal static int avi(CFendafenTabell* i)
+    internal static int CFendafenTabell_hemta_timestamp(CFendafenTabell* i)
     {
         return TA_hemta_timestamp(i->Int_4);
     }
 
-    internal static void avj(CFendafenTabell* i)
+    internal static void CFendafenTabell_load_image(CFendafenTabell* i)
     {
         TA_load_image(i->Int_4);
     }
 
-    internal static void avk(CFendafenTabell* i)
+    internal static void CFendafenTabell_release_image(CFendafenTabell* i)
     {
         TA_release_image(i->Int_4);
     }
 
-    internal static uint avl(CFendafenTabell* i)
+    internal static uint CFendafenTabell_hemta_unik_postreferens(CFendafenTabell* i)
     {
         return TA_HemtaUnikPostreferens(i->Int_4);
     }
 
-    internal static void avm(CFendafenTabell* i, uint pos)
+    internal static void CFendafenTabell_ga_till_unik_postreferens(CFendafenTabell* i, uint pos)
     {
         TA_GaTillUnikPostreferens(i->Int_4, pos);
     }
 
-    internal static int avn(CFendafenTabell* i, ushort felt)
+    internal static int CFendafenTabell_hemta_checksum(CFendafenTabell* i, ushort felt)
     {
         return TA_HemtaChecksum(i->Int_4, felt);
     }
@@ -223,7 +223,7 @@ unsafe static partial class Module1
     /// Closes the handle only when one is open, then zeroes Int_4 so a second call does nothing and
     /// no later call reaches a closed handle. Sbyte_12 is set to 1 to record the close.
     /// </summary>
-    internal static void avt(CFendafenTabell* i)
+    internal static void CFendafenTabell_steng(CFendafenTabell* i)
     {
         var tTable = i->Int_4;
         if (tTable != 0)
@@ -250,7 +250,7 @@ unsafe static partial class Module1
             // The base handle is kept in Int_8 before Int_4 is replaced by the selection handle,
             // so the underlying table stays reachable.
             i->Int_8 = i->Int_4;
-            i->Int_4 = TA_skapa_urval(i->Int_8, (TA_VILLKOR*)&i->tVillk.A, auf(i));
+            i->Int_4 = TA_skapa_urval(i->Int_8, (TA_VILLKOR*)&i->tVillk.A, CFendafenTabell_aktuell_ordning(i));
             i->Byte_420 = 1;
         }
     }
@@ -333,7 +333,7 @@ unsafe static partial class Module1
     /// Sets up a transaction object. It allocates an 808-byte lock table and zeroes its first int,
     /// which marks the list as empty. Byte_408 starts at 0, meaning no transaction is running.
     /// </summary>
-    internal static CTransaktion* awq(CTransaktion* i)
+    internal static CTransaktion* CTransaktion_konstruktor(CTransaktion* i)
     {
         void* z = malloc(808U);
         i->Int_400 = (int)z;
@@ -347,7 +347,7 @@ unsafe static partial class Module1
     /// Aborts a transaction that is still running before it frees the lock table, so locks are not
     /// left held when the object goes away.
     /// </summary>
-    internal static void awr(CTransaktion* i)
+    internal static void CTransaktion_destruktor(CTransaktion* i)
     {
         if (i->Byte_408 != 0)
         {
@@ -362,7 +362,7 @@ unsafe static partial class Module1
     /// flag, so a failed start never gets ended or aborted.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool awt(CTransaktion* i)
+    internal static bool CTransaktion_starta(CTransaktion* i)
     {
         var status = TA_starta_transaktion(i->Int_400);
         bool result;
@@ -383,7 +383,7 @@ unsafe static partial class Module1
     /// Ends the transaction only if it was started. The flag is cleared either way, so calling this
     /// twice is harmless.
     /// </summary>
-    internal static void awu(CTransaktion* i)
+    internal static void CTransaktion_avsluta(CTransaktion* i)
     {
         if (i->Byte_408 != 0)
         {
@@ -392,7 +392,7 @@ unsafe static partial class Module1
         i->Byte_408 = 0;
     }
 
-    internal static void awv(CTransaktion* i)
+    internal static void CTransaktion_avbryt(CTransaktion* i)
     {
         if (i->Byte_408 != 0)
         {

@@ -1255,19 +1255,19 @@ internal unsafe partial class Module1
 		return k;
 	}
 
-	internal static unsafe void atr(CFendafenTabell* i, ushort index)
+	internal static unsafe void CFendafenTabell_byt_ordning(CFendafenTabell* i, ushort index)
 	{
 		TA_byt_ordning(*((int*)i + 1), index);
 	}
 
-	internal static unsafe void ats(CFendafenTabell* i, ushort pos)
+	internal static unsafe void CFendafenTabell_sett_cursor(CFendafenTabell* i, ushort pos)
 	{
 		// avu runs before the cursor moves.
 		avu(i);
 		TA_sett_cursor(*((int*)i + 1), pos);
 	}
 
-	internal static unsafe TA_STATUS att(CFendafenTabell* i, ushort riktning)
+	internal static unsafe TA_STATUS CFendafenTabell_les_post(CFendafenTabell* i, ushort riktning)
 	{
 		return TA_les_post(*((int*)i + 1), riktning);
 	}
