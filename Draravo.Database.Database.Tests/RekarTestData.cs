@@ -9,7 +9,7 @@ namespace Draravo.Database.Database.Tests
 
     /// <summary>
     /// A real FiscalYearRepository over REKAR rows made here: the table engine behind
-    /// IDraravoTableFactory is not part of 012, so only the table is faked.
+    /// IDraravoTableFactory is not part of Draravo.Repositories.Fendafen, so only the table is faked.
     /// </summary>
     internal static class RekarTestData
     {

@@ -73,7 +73,7 @@ namespace Draravo.Database.Database.Tests
 
             A.CallTo(() => _adapter.Start()).Returns(false);
             Assert.ThrowsException<DraravoLockFailedException>(() => _transaction.Commit());
-            // The first try and twelve retries.
+            // The first commit's one start, then the first try and twelve retries.
             A.CallTo(() => _adapter.Start()).MustHaveHappened(14, Times.Exactly);
             A.CallTo(() => _ver.Dispose()).MustHaveHappenedTwiceExactly();
         }
