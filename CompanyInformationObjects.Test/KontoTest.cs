@@ -89,7 +89,7 @@ namespace CompanyInformationObjects.Test
 			Konto target = new Konto();
 			// Momskoll is nullable, so this checks that a present zero comes back as zero and not
 			// as null.
-			short? expected = new short?(((short)(0)));
+			short? expected = new short?(0);
 			short? actual;
 			target.Momskoll = expected;
 			actual = target.Momskoll;
@@ -105,7 +105,7 @@ namespace CompanyInformationObjects.Test
 		public void MomsradTest()
 		{
 			Konto target = new Konto();
-			short expected = ((short)(0));
+			short expected = 0;
 			short actual;
 			target.Momsrad = expected;
 			actual = target.Momsrad;
@@ -133,7 +133,7 @@ namespace CompanyInformationObjects.Test
 		public void NKTest()
 		{
 			Konto target = new Konto();
-			short expected = ((short)(0));
+			short expected = 0;
 			short actual;
 			target.NK = expected;
 			actual = target.NK;
@@ -179,7 +179,7 @@ namespace CompanyInformationObjects.Test
 			Konto target = new Konto();
 			// Keeping the raw short apart lets the assertion build a fresh short? and compare by
 			// value, not by the same instance.
-			short expectedVal = ((short)(0));
+			short expectedVal = 0;
 			short? expected = new short?(expectedVal);
 			short? actual;
 			target.Normsaldo = expected;
@@ -196,7 +196,7 @@ namespace CompanyInformationObjects.Test
 		public void RekollTest()
 		{
 			Konto target = new Konto();
-			short expected = ((short)(0));
+			short expected = 0;
 			short actual;
 			target.Rekoll = expected;
 			actual = target.Rekoll;
@@ -210,7 +210,7 @@ namespace CompanyInformationObjects.Test
 		public void TypTest()
 		{
 			Konto target = new Konto();
-			short expected = ((short)(0));
+			short expected = 0;
 			short actual;
 			target.Typ = expected;
 			actual = target.Typ;

@@ -60,7 +60,7 @@ namespace CompanyInformationObjects.Test
 		public void Kptyp()
 		{
 			Kontoplan target = new Kontoplan();
-			short expected = ((short)(0));
+			short expected = 0;
 			short actual;
 			target.Kptyp = expected;
 			actual = target.Kptyp;
