@@ -9,7 +9,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace Draravo.GUI.GuidenNyttForetag.Tests {
     /// <summary>
     /// KontoplanfileFinder with the real FileEnumerator, as the wizard's kernel binds them, over
-    /// the factory data that 006 ships (copied to the output folder).
+    /// the factory data that Draravo.ServiceLayer.Domain ships (copied to the output folder).
     /// </summary>
     [TestClass]
     public class KontoplanfileFinderShippedFilesTest {

@@ -88,8 +88,8 @@ namespace Draravo.GUI.GuidenNyttForetag.Tests {
         private IEnumerable<FileInfo> ThreeNotKontoplanFiles() {
             var notK0 = new FileInfo(@"W:\TestingTesting\notAKontoplanFile0.not");
             var notK1 = new FileInfo(@"W:\TestingTesting\notAKontoplanFile1.kkk");
-            var notK3 = new FileInfo(@"W:\TestingTesting\notAKontoplanFile2.not");
-            return new FileInfo[] { notK0, notK1, notK3 };
+            var notK2 = new FileInfo(@"W:\TestingTesting\notAKontoplanFile2.not");
+            return new FileInfo[] { notK0, notK1, notK2 };
         }
 
         private IEnumerable<FileInfo> TwoSingleProperKontoplanFiles_And_ThreeNotKontoplanFiles() {
