@@ -10,7 +10,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Draravo.ServiceLayer.Domain.Tests
 {
-    // 011 brings 014's Draravo.IniFile, which the namespace would find first.
+    // FendafenDatabase brings FendafenInterface's Draravo.IniFile, which the namespace would find first.
     using IniFile = Draravo.Repositories.Fendafen.IniFile;
 
     /// <summary>

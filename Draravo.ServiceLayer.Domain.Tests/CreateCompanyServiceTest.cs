@@ -38,7 +38,7 @@ namespace Draravo.ServiceLayer.Domain.Tests
 
                 var years = Rows(services, "ACME", "REKAR.EXD").OrderBy(y => (int) y["Start_man"]).ToArray();
                 CollectionAssert.AreEqual(new[] { 12501, 12601, 12701 }, years.Select(y => (int) y["Start_man"]).ToArray());
-                CollectionAssert.AreEqual(new[] { 6, 2, 2 }, years.Select(y => (int) y["Status"]).ToArray());
+                CollectionAssert.AreEqual(new[] { (int) FiscalYearStatus.RA_JEMFAR, (int) FiscalYearStatus.PAGAENDE, (int) FiscalYearStatus.PAGAENDE }, years.Select(y => (int) y["Status"]).ToArray());
                 Assert.AreEqual(12512, (int) years[0]["Slut_man"]);
                 Assert.AreEqual(12712, (int) years[2]["Slut_man"]);
                 Assert.AreEqual((int) KontoplansTyp.EUBas97, (int) years[1]["Kptyp"]);
@@ -97,7 +97,7 @@ namespace Draravo.ServiceLayer.Domain.Tests
             }
         }
 
-        /// <summary>011's typed tables open "KONTO.exd"; company creation writes KONTO.EXD.</summary>
+        /// <summary>FendafenDatabase's typed tables open "KONTO.exd"; company creation writes KONTO.EXD.</summary>
         [TestMethod]
         public void CreatedCompany_TypedTableFindsAnAccount()
         {
