@@ -66,7 +66,7 @@ namespace Draravo.Fendafen.Adapters.Tests
                 var rent = persaldo.Single(x => (string) x["Kontonr"] == "5010" && (int) x["Dim"] == (int) PersaldoDim.Account);
                 Assert.AreEqual(2000.0, rent["Dsaldo"]);
                 Assert.AreEqual(12403, rent["Period"]);
-                Assert.AreEqual(2500.0, persaldo.Single(x => (string) x["Kontonr"] == "2440" && (int) x["Dim"] == 0)["Ksaldo"]);
+                Assert.AreEqual(2500.0, persaldo.Single(x => (string) x["Kontonr"] == "2440" && (int) x["Dim"] == (int) PersaldoDim.Account)["Ksaldo"]);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace Draravo.Fendafen.Adapters.Tests
             Directory.CreateDirectory(YearPath);
             Factory.InitiateFendafen();
             Create(Path, "FORETAG", Row("Kortnamn", "ACME", "Namn", "Acme AB", "Ofullst", "J"));
-            Create(CompanyPath, "REKAR", Row("Start_man", 12401, "Slut_man", 12412, "Status", 2, "Kptyp", 1,
+            Create(CompanyPath, "REKAR", Row("Start_man", 12401, "Slut_man", 12412, "Status", (int) FiscalYearStatus.PAGAENDE, "Kptyp", 1,
                 "Forsta_ar", 12401, "Uppform", 1, "Ofullst", "N"));
             foreach (var table in yearTables)
             {
@@ -80,8 +80,8 @@ namespace Draravo.Fendafen.Adapters.Tests
 
         public static DraravoRow Account(string kontonr1, string namn, int typ, string kontonr2 = null)
         {
-            return Row("Kontonr1", kontonr1, "Kontonr2", kontonr2 ?? kontonr1, "Namn", namn, "Typ", typ, "NK", 1,
-                "REkoll", 1, "Momsrad", 0);
+            return Row("Kontonr1", kontonr1, "Kontonr2", kontonr2 ?? kontonr1, "Namn", namn, "Typ", typ, "NK", (int) NormalKontering.Both,
+                "REkoll", (int) KonteringsRegel.KanAnges, "Momsrad", 0);
         }
 
         /// <summary>
@@ -90,8 +90,8 @@ namespace Draravo.Fendafen.Adapters.Tests
         /// </summary>
         public void AddAccountsAndSupplier()
         {
-            Add("KONTO", Account("1930", "Bank", 1), Account("2440", "Leverantörsskulder", 2),
-                Account("2640", "Ingående moms", 2), Account("5010", "Lokalhyra", 4, "5011"));
+            Add("KONTO", Account("1930", "Bank", (int) KontoTyp.Tillgang), Account("2440", "Leverantörsskulder", (int) KontoTyp.Skuld),
+                Account("2640", "Ingående moms", (int) KontoTyp.Skuld), Account("5010", "Lokalhyra", (int) KontoTyp.Kostnad, "5011"));
             Add("FORTECKN", Row("Konto", "2440", "Ftyp", (int) ReskontraTyp.Leverantorsreskontra));
             Add("LEV", Row("Levnr", "L1", "Levnamn", "Hyresvärden AB", "Kostkto", "5010", "Skuldkto", "2440",
                 "Orgnr", "556000-0001", "Netvillk", 30, "Momskat", "N"));

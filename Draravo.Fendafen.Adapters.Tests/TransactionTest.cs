@@ -15,11 +15,11 @@ namespace Draravo.Fendafen.Adapters.Tests
             {
                 var levfakt = TestDataRoot.Row("Serie", 5101, "Anknr", 1, "Ankdat", new DateTime(2024, 2, 1));
                 data.Add("LEVFAKT", levfakt);
-                var balance = TestDataRoot.Row("Kontonr", "5010", "Metadim", 4, "Dim", 0, "Spec", null, "Period", 12402);
+                var balance = TestDataRoot.Row("Kontonr", "5010", "Metadim", 4, "Dim", (int) PersaldoDim.Account, "Spec", null, "Period", 12402);
                 var transaction = new Transaction(data.CreateTransactionAdapter, data.Factory, data.Log);
                 transaction.AddRowToTable(data.Table("VER"), TestDataRoot.Row("Rekar", 12401, "Serie", 5101, "Vernr", 1));
                 transaction.Update(data.Table("PERSALDO"), balance, (write, row) => write(row),
-                    TestDataRoot.Row("Kontonr", "5010", "Metadim", 4, "Dim", 0, "Period", 12402, "Dsaldo", 10.0), "5010", DateTime.Now);
+                    TestDataRoot.Row("Kontonr", "5010", "Metadim", 4, "Dim", (int) PersaldoDim.Account, "Period", 12402, "Dsaldo", 10.0), "5010", DateTime.Now);
                 // The same invoice number again: the unique index refuses it and the commit is rolled back.
                 transaction.AddRowToTable(data.Table("LEVFAKT"), levfakt);
 
