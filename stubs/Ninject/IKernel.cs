@@ -1,5 +1,5 @@
 // A stand-in for Ninject's IKernel (the Ninject library is not served here): only the members
-// that 015's MainWindow calls.
+// that the wizard's MainWindow (Draravo) calls.
 using System;
 
 namespace Ninject

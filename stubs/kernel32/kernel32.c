@@ -1,7 +1,7 @@
 /*
  * Stand-in for Windows' kernel32 INI functions (GetPrivateProfileString,
- * WritePrivateProfileString, GetPrivateProfileSectionNames) as 012's IniFile calls them.
- * Built with gcc into libkernel32.so by 012's build; Mono finds it through the dllmap in
+ * WritePrivateProfileString, GetPrivateProfileSectionNames) as IniFile calls them.
+ * Built with gcc into libkernel32.so by IniFile's project; Mono finds it through the dllmap in
  * Draravo.Repositories.Fendafen.dll.config.
  * Like Windows: '\' is a path separator, file, section and key names are matched without regard
  * to case, a missing file, section or key gives the default, a write creates the file (but not
