@@ -1,6 +1,6 @@
 // Stand-in for the host's native MikroFendafen engine: the Module1 functions that the managed
 // half of Fendafen.dll (xDraravoTable, DraravoTransaction, BaseDraravoTable) calls, under the names
-// it calls them by (the decompiled native half in Fendafen/Module1*.cs stays outside the
+// it calls them by (the native half in Fendafen/Module1*.cs stays outside the
 // build). Each passes the table handle at Int_4 (or the transaction handle at Int_400) to the
 // managed engine in Motor.cs. Field values and search keys travel as CLR objects, not as native
 // buffers. Where the native half names no function, a plain name is used.

@@ -1,4 +1,4 @@
-// Stand-in for the host's native MikroFendafen ISAM engine (the real one is decompiled in
+// Stand-in for the host's native MikroFendafen ISAM engine (the real one, in C#, is in
 // Fendafen/Module1*.cs and cannot be built or run here). A small managed table engine:
 // a table is one plain text file (its definition, a header and one line per record); field list,
 // field types and indexes come from a definition "Database:<TABLE>" embedded in this assembly.
