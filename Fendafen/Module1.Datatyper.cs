@@ -843,17 +843,17 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool FE_fatalt_fel_pagar()
     {
-        return qr;
+        return g_fatalt_fel_pagar;
     }
 
     internal static unsafe void FE_sett_main_window(HWND__ *handtag)
     {
-        rb = handtag;
+        g_main_window = handtag;
     }
 
     internal static unsafe HWND__ *FE_hemta_handle()
     {
-        return rb;
+        return g_main_window;
     }
 
     internal static unsafe void CFendafenError_destruktor(CFendafenError* fel)
@@ -894,7 +894,7 @@ internal partial class Module1
             }
             if (null != pszFirst)
             {
-                ajh((ATL.ak*)str, (int)( ((int)pszFirst)- ((int)str->m_pszData)));
+                TruncateString((ATL.ak*)str, (int)( ((int)pszFirst)- ((int)str->m_pszData)));
             }
         }
 
@@ -903,8 +903,8 @@ internal partial class Module1
 
     internal static unsafe Felhantering.CErrorMessage* CErrorMessage_konstruktor(Felhantering.CErrorMessage* meddelande)
     {
-        ATL.IAtlStringMgr* fop = aaw();
-        aac((ATL.ak*)meddelande, fop);
+        ATL.IAtlStringMgr* fop = GetStringManager();
+        ConstructStringWithManager((ATL.ak*)meddelande, fop);
         return meddelande;
     }
 

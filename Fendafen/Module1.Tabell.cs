@@ -25,7 +25,7 @@ unsafe static partial class Module1
     /// </summary>
     internal static void CFendafenTabell_ta_bort_alla(CFendafenTabell* i)
     {
-        avu(i);
+        CFendafenTabell_skapa_urval(i);
         TA_ta_bort_alla(i->Int_4);
     }
 
@@ -238,7 +238,7 @@ unsafe static partial class Module1
     /// Turns the collected conditions into a selection, once. Byte_420 guards against building it
     /// twice, and Int_416 holds the number of conditions written so far.
     /// </summary>
-    internal static void avu(CFendafenTabell* i)
+    internal static void CFendafenTabell_skapa_urval(CFendafenTabell* i)
     {
         var localT = i->Int_416;
         if (localT != 0 && i->Byte_420 == 0)
@@ -264,7 +264,7 @@ unsafe static partial class Module1
     /// Returns the position of the first condition on field feltnr whose operator character appears
     /// in operatorer, or -1 when none matches. An empty list returns -1 at once.
     /// </summary>
-    internal static int awc(CUrval* i, TA_VILLKOR* villkor, ushort feltnr, sbyte* operatorer)
+    internal static int CUrval_sok_villkor(CUrval* i, TA_VILLKOR* villkor, ushort feltnr, sbyte* operatorer)
     {
         int index = 0;
         if (villkor->Ushort_0 != 0)
@@ -324,7 +324,7 @@ unsafe static partial class Module1
         return 1;
     }
 
-    internal static CTabellFelt* awg(CTabellFelt* i)
+    internal static CTabellFelt* CTabellFelt_konstruktor(CTabellFelt* i)
     {
         return i;
     }
@@ -496,9 +496,9 @@ unsafe static partial class Module1
 
     /// <summary>
     /// The array is a list of pointers ended by a null entry. Each entry is freed, and then the
-    /// array itself. The axd and axe routines below follow the same rule.
+    /// array itself. The frigor_coldefarray and frigor_ixdefarray routines below follow the same rule.
     /// </summary>
-    internal static void axc(XCOLDEF* xcoldefarray)
+    internal static void frigor_xcoldefarray(XCOLDEF* xcoldefarray)
     {
         var index = 0;
         var ptr = *(uint*)xcoldefarray;
@@ -519,7 +519,7 @@ unsafe static partial class Module1
         free((void*)xcoldefarray);
     }
 
-    internal static void axd(COLDEF* coldefarray)
+    internal static void frigor_coldefarray(COLDEF* coldefarray)
     {
         var index = 0;
         var ptr = *(uint*)coldefarray;
@@ -544,7 +544,7 @@ unsafe static partial class Module1
     /// Each index definition owns three blocks: the one its first word points to, plus Ptr_4 and
     /// Ptr_8. All three are freed before moving to the next entry.
     /// </summary>
-    internal static void axe(IXDEF* ixdefarray)
+    internal static void frigor_ixdefarray(IXDEF* ixdefarray)
     {
         var localC = 0;
         var localU = *(uint*)ixdefarray;
@@ -570,12 +570,12 @@ unsafe static partial class Module1
 
     internal static void TA_frigor_coldef(COLDEF* coldef)
     {
-        axd(coldef);
+        frigor_coldefarray(coldef);
     }
 
     internal static void TA_frigor_ixdef(IXDEF* ixdef)
     {
-        axe(ixdef);
+        frigor_ixdefarray(ixdef);
     }
 
     /// <summary>
@@ -592,7 +592,7 @@ unsafe static partial class Module1
 
     internal static void TA_frigor_xcoldef(XCOLDEF* xcoldef)
     {
-        axc(xcoldef);
+        frigor_xcoldefarray(xcoldef);
     }
 
     /// <summary>
@@ -602,16 +602,16 @@ unsafe static partial class Module1
     /// </summary>
     internal static tabell_str* TA_skapa_tabell_fran_infoblock(sbyte* filnamn, void* blockbuf, ushort optioner)
     {
-        var tColDef = axa(blockbuf);
+        var tColDef = hemta_coldef(blockbuf);
         if (tColDef == null)
             fatalt_fel(FATFEL.INTERNT_FEL, 0, 0, 10825);
 
-        var tIxDef = axb(blockbuf);
+        var tIxDef = hemta_ixdef(blockbuf);
         if (tIxDef == null)
             fatalt_fel(FATFEL.INTERNT_FEL, 0, 0, 10825);
 
         var tTable = TA_skapa(filnamn, tColDef, tIxDef, optioner);
-        var tTagInfo = aqb(blockbuf, 4);
+        var tTagInfo = sok_tagg(blockbuf, 4);
         int localVersion;
 
         if (tTagInfo == null)
@@ -620,8 +620,8 @@ unsafe static partial class Module1
             localVersion = tTagInfo->Int_3;
 
         TA_sett_versionsnr(tTable, localVersion);
-        axd(tColDef);
-        axe(tIxDef);
+        frigor_coldefarray(tColDef);
+        frigor_ixdefarray(tIxDef);
         return tTable;
     }
 
@@ -643,9 +643,9 @@ unsafe static partial class Module1
 
     /// <summary>
     /// Adds two ints, but only when the sum fits. For example, MaxValue - 10 &gt;= 5 holds, so 10 +
-    /// 5 = 15. When the sum would overflow, abm is called with an error code and 0 is returned.
+    /// 5 = 15. When the sum would overflow, ThrowHResult is called with an error code and 0 is returned.
     /// </summary>
-    internal static int axj(int tLeft, int tRight)
+    internal static int SafeAdd(int tLeft, int tRight)
     {
         var retT = 0;
 
@@ -655,7 +655,7 @@ unsafe static partial class Module1
         }
         else
         {
-            abm(unchecked((int)0x80070216U));
+            ThrowHResult(unchecked((int)0x80070216U));
         }
 
         return retT;
@@ -666,7 +666,7 @@ unsafe static partial class Module1
     /// gives 22, and a destination smaller than the source gives 34. In both cases errno is set
     /// too. memmove is used, so overlapping areas are allowed.
     /// </summary>
-    internal static int axk(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
+    internal static int memmove_s(void* _Destination, uint _DestinationSize, void* _Source, uint _SourceSize)
     {
         var retT = 0;
 
@@ -746,7 +746,7 @@ unsafe static partial class Module1
                 localP = tKalkfeltT->next;
                 free((void*)tKalkfeltT->Int_12);
                 var tKalkfeltT2 = tKalkfeltT;
-                aax((ATL.ak*)tKalkfeltT2);
+                ReleaseString((ATL.ak*)tKalkfeltT2);
                 delete((void*)tKalkfeltT2, 28U);
                 tKalkfeltT = localP;
             }
@@ -1069,7 +1069,7 @@ unsafe static partial class Module1
         free(tLastab);
     }
 
-    internal static void axm(CUrval* i, ushort index)
+    internal static void CUrval_byt_ordning(CUrval* i, ushort index)
     {
         var tUshort = i->Ushort_8;
 
@@ -1112,30 +1112,30 @@ unsafe static partial class Module1
         free(villkor);
     }
 
-    internal static void axn(CUrval* i)
+    internal static void CUrval_destruktor(CUrval* i)
     {
         TA_steng(i->Int_4);
 
         TA_frigor_villkor((TA_VILLKOR*)i->Int_12);
     }
 
-    internal static void axo(CUrval* i)
+    internal static void CUrval_frigor_villkor(CUrval* i)
     {
         TA_frigor_villkor((TA_VILLKOR*)i->Int_12);
     }
 
-    internal static void axp(CUrval* i, int version)
+    internal static void CUrval_sett_versionsnr(CUrval* i, int version)
     {
         TA_sett_versionsnr(i->Int_4, version);
     }
 
-    internal static void axq(CUrval* i, ushort pos)
+    internal static void CUrval_sett_cursor(CUrval* i, ushort pos)
     {
         i->Ushort_72 = pos;
         TA_sett_cursor(i->Int_4, pos);
     }
 
-    internal static TA_STATUS axr(CUrval* i)
+    internal static TA_STATUS CUrval_uppdatera(CUrval* i)
     {
         return TA_uppdatera(i->Int_4);
     }
@@ -1143,7 +1143,7 @@ unsafe static partial class Module1
     /// <summary>
     /// On success, records cursor state 2 and sets the two new-record flags.
     /// </summary>
-    internal static TA_STATUS axs(CUrval* i)
+    internal static TA_STATUS CUrval_ny_post(CUrval* i)
     {
         var result = TA_ny_post(i->Int_4);
 
@@ -1166,7 +1166,7 @@ unsafe static partial class Module1
     /// Removes postref from the anchor arrays by moving the later entries down one place. If
     /// postref is not found, the arrays and the count are left as they are.
     /// </summary>
-    internal static TA_STATUS axv(CUrval* i, ushort postref)
+    internal static TA_STATUS CUrval_ta_bort_ankare(CUrval* i, ushort postref)
     {
         ushort idx = 0;
         var tUshort688 = i->Ushort_688;
@@ -1209,7 +1209,7 @@ unsafe static partial class Module1
     /// Finds the anchor. If postref is in the local array, its stored value is copied to Int_80,
     /// and a value of -1 sets Sbyte_691.
     /// </summary>
-    internal static TA_STATUS axw(CUrval* i, ushort postref)
+    internal static TA_STATUS CUrval_sok_ankare(CUrval* i, ushort postref)
     {
         var retT = TA_sok_ankare(i->Int_4, postref);
 
@@ -1248,47 +1248,47 @@ unsafe static partial class Module1
         return retT;
     }
 
-    internal static byte axx(CUrval* i, ushort postref)
+    internal static byte CUrval_er_last_aktuell(CUrval* i, ushort postref)
     {
         return TA_er_last_aktuell(i->Int_4, postref);
     }
 
-    internal static void* axy(CUrval* i, ushort n)
+    internal static void* CUrval_les_felt(CUrval* i, ushort n)
     {
         return TA_les_felt(i->Int_4, n);
     }
 
-    internal static void* aya(CUrval* i, ushort n)
+    internal static void* CUrval_felt_referens(CUrval* i, ushort n)
     {
         return TA_felt_referens(i->Int_4, n);
     }
 
-    internal static void ayb(CUrval* i, ushort n, void* pek)
+    internal static void CUrval_skriv_felt(CUrval* i, ushort n, void* pek)
     {
         TA_skriv_felt(i->Int_4, n, pek);
     }
 
-    internal static byte ayc(CUrval* i, ushort n)
+    internal static byte CUrval_uppdaterbart(CUrval* i, ushort n)
     {
         return TA_uppdaterbart(i->Int_4, n);
     }
 
-    internal static byte ayd(CUrval* i, ushort n)
+    internal static byte CUrval_felt_endrat(CUrval* i, ushort n)
     {
         return TA_felt_endrat(i->Int_4, n);
     }
 
-    internal static void aye(CUrval* i)
+    internal static void CUrval_angra_post(CUrval* i)
     {
         TA_angra_post(i->Int_4);
     }
 
-    internal static int ayf(CUrval* i)
+    internal static int CUrval_position(CUrval* i)
     {
         return TA_position(i->Int_4);
     }
 
-    internal static byte ayg(CUrval* i, ushort pos)
+    internal static byte CUrval_testa_cursor(CUrval* i, ushort pos)
     {
         return (byte)((pos == i->Ushort_72) ? 1 : 0);
     }
@@ -1297,7 +1297,7 @@ unsafe static partial class Module1
     /// When a fixed index (Ushort_8) is set, it is reported as order 1 and as the only index. The
     /// index calls below use that fixed index in place of the given one.
     /// </summary>
-    internal static ushort ayh(CUrval* i)
+    internal static ushort CUrval_aktuell_ordning(CUrval* i)
     {
         if (i->Ushort_8 != 0)
         {
@@ -1307,12 +1307,12 @@ unsafe static partial class Module1
         return TA_aktuell_ordning(i->Int_4);
     }
 
-    internal static sbyte* ayi(CUrval* i)
+    internal static sbyte* CUrval_tabnamn(CUrval* i)
     {
         return TA_tabnamn(i->Int_4);
     }
 
-    internal static ushort ayj(CUrval* i)
+    internal static ushort CUrval_antal_index(CUrval* i)
     {
         if (i->Ushort_8 != 0)
         {
@@ -1322,7 +1322,7 @@ unsafe static partial class Module1
         return TA_antal_index(i->Int_4);
     }
 
-    internal static ushort ayk(CUrval* i, ushort index)
+    internal static ushort CUrval_nyckel_storlek(CUrval* i, ushort index)
     {
         var tUshort = i->Ushort_8;
 
@@ -1334,7 +1334,7 @@ unsafe static partial class Module1
         return TA_nyckel_storlek(i->Int_4, index);
     }
 
-    internal static ushort ayl(CUrval* i, ushort index)
+    internal static ushort CUrval_index_djup(CUrval* i, ushort index)
     {
         var tUshort = i->Ushort_8;
 
@@ -1346,7 +1346,7 @@ unsafe static partial class Module1
         return TA_index_djup(i->Int_4, index);
     }
 
-    internal static sbyte* aym(CUrval* i, ushort index)
+    internal static sbyte* CUrval_index_namn(CUrval* i, ushort index)
     {
         var tUshort = i->Ushort_8;
 
@@ -1358,7 +1358,7 @@ unsafe static partial class Module1
         return TA_index_namn(i->Int_4, index);
     }
 
-    internal static ushort ayn(CUrval* k, ushort index, ushort i)
+    internal static ushort CUrval_index_konv(CUrval* k, ushort index, ushort i)
     {
         var tUshort = k->Ushort_8;
 

@@ -66,7 +66,7 @@ internal unsafe partial class Module1
 		return *((int*)i + 10);
 	}
 
-	internal static unsafe void alk(CReg* i)
+	internal static unsafe void CReg_skapa_faltbeskr(CReg* i)
 	{
 		ushort k;
 		sbyte* n;
@@ -75,15 +75,15 @@ internal unsafe partial class Module1
 		FALTBESKR* x;
 
 		// One eight-byte FALTBESKR for each field; the table is stored in the CReg and released by
-		// all, so calls to alk and all must come in pairs.
-		x = (FALTBESKR*)malloc((ushort)ake(i) << 3);
+		// CReg_frigor_faltbeskr, so calls to CReg_skapa_faltbeskr and CReg_frigor_faltbeskr must come in pairs.
+		x = (FALTBESKR*)malloc((ushort)CReg_antal_felt_intern(i) << 3);
 		n = (sbyte*)(*((ushort*)i + 14) + *((int*)i + 5));
 		k = 0;
-		if ((uint)k < (uint)(ushort)ake(i))
+		if ((uint)k < (uint)(ushort)CReg_antal_felt_intern(i))
 		{
 			do
 			{
-				t = akh(i, (ushort)k);
+				t = CReg_felt_lengd_intern(i, (ushort)k);
 				p = (FALTBESKR*)((ushort)k * 8 + (long)x);
 				p->Langd = t;
 				p->Buffertadress = n;
@@ -91,12 +91,12 @@ internal unsafe partial class Module1
 				// field the address just after the previous field.
 				n = (sbyte*)((byte*)t + (long)n);
 				k = (ushort)(k + 1);
-			} while ((uint)k < (uint)(ushort)ake(i));
+			} while ((uint)k < (uint)(ushort)CReg_antal_felt_intern(i));
 		}
 		*((int*)i + 8) = (int)x;
 	}
 
-	internal static unsafe void all(CReg* i)
+	internal static unsafe void CReg_frigor_faltbeskr(CReg* i)
 	{
 		free((void*)*((int*)i + 8));
 	}
@@ -106,7 +106,7 @@ internal unsafe partial class Module1
 		return (byte)1;
 	}
 
-	internal static unsafe void alv(CReg* i, ushort A_0, void* A_1)
+	internal static unsafe void CReg_konvertera_nyckel(CReg* i, ushort A_0, void* A_1)
 	{
 		sbyte* k;
 		ushort n;
@@ -129,7 +129,7 @@ internal unsafe partial class Module1
 		ushort @add;
 
 		ch = (ushort)(A_0 - 1);
-		@add = akq(i, ch);
+		@add = CReg_index_djup_intern(i, ch);
 		by = (FALTBESKR*)*((int*)i + 8);
 		k = (sbyte*)A_1;
 		x = (ushort)0;
@@ -137,11 +137,11 @@ internal unsafe partial class Module1
 		{
 			do
 			{
-				@as = (ushort)(akr(i, ch, x) - 1);
+				@as = (ushort)(CReg_index_felt_intern(i, ch, x) - 1);
 				// Each index field is rewritten in place so that an unsigned byte-by-byte compare
 				// of the key gives the field's own order; the case is the field type returned by
-				// akg for the zero-based field number.
-				switch ((ushort)akg(i, @as))
+				// CReg_felt_typ_intern for the zero-based field number.
+				switch ((ushort)CReg_felt_typ_intern(i, @as))
 				{
 					case (ushort)0:
 						DA_viktstr((byte*)k, (by + @as)->Langd);
@@ -289,7 +289,7 @@ internal unsafe partial class Module1
 				}
 				// A key part marked descending has all its bytes inverted after encoding, so the
 				// byte compare runs in reverse order for that field.
-				if (aks(i, ch, x) == 1)
+				if (CReg_index_konv_intern(i, ch, x) == 1)
 				{
 					ar = (ushort)0;
 					@do = (FALTBESKR*)(@as * 8 + (long)by);
@@ -307,7 +307,7 @@ internal unsafe partial class Module1
 						} while ((uint)ar < (uint)(*(ushort*)((long)@do + (long)4)));
 					}
 				}
-				// Fields lie back to back in the key buffer; advancing by Langd requires alk to
+				// Fields lie back to back in the key buffer; advancing by Langd requires CReg_skapa_faltbeskr to
 				// have built the descriptor table first.
 				k = (sbyte*)((by + @as)->Langd + (long)k);
 				x = (ushort)(x + 1);
@@ -320,15 +320,15 @@ internal unsafe partial class Module1
 		aky(i);
 	}
 
-	internal static unsafe TA_STATUS amd(CReg* i, sbyte* Namn, ushort* Felt, ushort* Konvert, byte Unik)
+	internal static unsafe TA_STATUS CReg_lagg_till_index(CReg* i, sbyte* Namn, ushort* Felt, ushort* Konvert, byte Unik)
 	{
-		ajy(i, Namn, Felt, Konvert, Unik);
+		CReg_lagg_till_index_intern(i, Namn, Felt, Konvert, Unik);
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe void ame(CReg* i, int version)
+	internal static unsafe void CReg_sett_versionsnr(CReg* i, int version)
 	{
-		aqc(i, version);
+		CReg_sett_versionsnr_intern(i, version);
 	}
 
 	internal static unsafe ushort amh(CReg* i)
@@ -361,17 +361,17 @@ internal unsafe partial class Module1
 		g_felkod = x;
 	}
 
-	internal static unsafe sbyte* aml(ATL.ak* i)
+	internal static unsafe sbyte* GetStringBuffer(ATL.ak* i)
 	{
 		ATL.CStringData* k;
 
 		k = (ATL.CStringData*)(*((int*)i) - 16);
-		// The string data is shared when its reference count is above 1; in that case abe is
+		// The string data is shared when its reference count is above 1; in that case ForkString is
 		// called with the stored length before the pointer is handed out.
 		byte cond = (byte)((*((int*)k + 3) > 1) ? 0x1 : 0x0);
 		if (cond != 0)
 		{
-			abe(i, *((int*)k + 1));
+			ForkString(i, *((int*)k + 1));
 		}
 		return (sbyte*)*((int*)i);
 	}
@@ -386,29 +386,29 @@ internal unsafe partial class Module1
 		return *((byte*)i + 4);
 	}
 
-	internal static unsafe void amp(CTabellRutiner* i, ushort index)
+	internal static unsafe void CTabellRutiner_byt_ordning(CTabellRutiner* i, ushort index)
 	{
 	}
 
-	internal static unsafe void amq(CTabellRutiner* i, int version)
+	internal static unsafe void CTabellRutiner_sett_versionsnr(CTabellRutiner* i, int version)
 	{
 	}
 
-	internal static unsafe void amr(CTabellRutiner* i, ushort pos)
+	internal static unsafe void CTabellRutiner_sett_cursor(CTabellRutiner* i, ushort pos)
 	{
 	}
 
-	internal static unsafe TA_STATUS ams(CTabellRutiner* i, ushort riktning)
-	{
-		return (TA_STATUS)0;
-	}
-
-	internal static unsafe TA_STATUS amt(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_les_post(CTabellRutiner* i, ushort riktning)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS amu(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_uppdatera(CTabellRutiner* i)
+	{
+		return (TA_STATUS)0;
+	}
+
+	internal static unsafe TA_STATUS CTabellRutiner_ny_post(CTabellRutiner* i)
 	{
 		return (TA_STATUS)0;
 	}
@@ -418,7 +418,7 @@ internal unsafe partial class Module1
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS amw(CTabellRutiner* i, ushort index, ushort villk, ushort n, void* pek)
+	internal static unsafe TA_STATUS CTabellRutiner_sok_post(CTabellRutiner* i, ushort index, ushort villk, ushort n, void* pek)
 	{
 		return (TA_STATUS)0;
 	}
@@ -428,22 +428,22 @@ internal unsafe partial class Module1
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe ushort amy(CTabellRutiner* i)
+	internal static unsafe ushort CTabellRutiner_fast_ankare(CTabellRutiner* i)
 	{
 		return (ushort)1;
 	}
 
-	internal static unsafe TA_STATUS amz(CTabellRutiner* i, ushort postref)
+	internal static unsafe TA_STATUS CTabellRutiner_ta_bort_ankare(CTabellRutiner* i, ushort postref)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS ana(CTabellRutiner* i, ushort postref)
+	internal static unsafe TA_STATUS CTabellRutiner_sok_ankare(CTabellRutiner* i, ushort postref)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe byte anb(CTabellRutiner* i, ushort postref)
+	internal static unsafe byte CTabellRutiner_er_last_aktuell(CTabellRutiner* i, ushort postref)
 	{
 		return (byte)1;
 	}
@@ -454,17 +454,17 @@ internal unsafe partial class Module1
 		return true;
 	}
 
-	internal static unsafe int ane(CTabellRutiner* i)
+	internal static unsafe int CTabellRutiner_position(CTabellRutiner* i)
 	{
 		return 50;
 	}
 
-	internal static unsafe byte anf(CTabellRutiner* i, ushort pos)
+	internal static unsafe byte CTabellRutiner_testa_cursor(CTabellRutiner* i, ushort pos)
 	{
 		return (byte)1;
 	}
 
-	internal static unsafe ushort ang(CTabellRutiner* i)
+	internal static unsafe ushort CTabellRutiner_aktuell_ordning(CTabellRutiner* i)
 	{
 		return (ushort)1;
 	}
@@ -499,93 +499,93 @@ internal unsafe partial class Module1
 		return (ushort)0;
 	}
 
-	internal static unsafe ushort ano(CTabellRutiner* i, ushort index)
+	internal static unsafe ushort CTabellRutiner_nyckel_storlek(CTabellRutiner* i, ushort index)
 	{
 		return (ushort)0;
 	}
 
-	internal static unsafe ushort anp(CTabellRutiner* i, ushort index)
+	internal static unsafe ushort CTabellRutiner_index_djup(CTabellRutiner* i, ushort index)
 	{
 		return (ushort)0;
 	}
 
-	internal static unsafe ushort anr(CTabellRutiner* k, ushort index, ushort i)
+	internal static unsafe ushort CTabellRutiner_index_konv(CTabellRutiner* k, ushort index, ushort i)
 	{
 		return (ushort)0;
 	}
 
-	internal static unsafe ushort ans(CTabellRutiner* k, ushort index, ushort i)
+	internal static unsafe ushort CTabellRutiner_index_felt(CTabellRutiner* k, ushort index, ushort i)
 	{
 		return (ushort)0;
 	}
 
-	internal static unsafe byte ant(CTabellRutiner* i, ushort index)
+	internal static unsafe byte CTabellRutiner_index_unikt(CTabellRutiner* i, ushort index)
 	{
 		return (byte)0;
 	}
 
-	internal static unsafe TA_STATUS anu(CTabellRutiner* i, ushort lastyp)
+	internal static unsafe TA_STATUS CTabellRutiner_las_tab(CTabellRutiner* i, ushort lastyp)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe void anv(CTabellRutiner* i)
+	internal static unsafe void CTabellRutiner_starta_ensamrett(CTabellRutiner* i)
 	{
 	}
 
-	internal static unsafe TA_STATUS anw(CTabellRutiner* i, ushort lastyp)
-	{
-		return (TA_STATUS)0;
-	}
-
-	internal static unsafe TA_STATUS anx(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_las_post(CTabellRutiner* i, ushort lastyp)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS any(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_las_upp_tab(CTabellRutiner* i)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe void anz(CTabellRutiner* i)
-	{
-	}
-
-	internal static unsafe TA_STATUS aoa(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_avbryt_trans(CTabellRutiner* i)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS aob(CTabellRutiner* i)
+	internal static unsafe void CTabellRutiner_avsluta_ensamrett(CTabellRutiner* i)
+	{
+	}
+
+	internal static unsafe TA_STATUS CTabellRutiner_las_upp_post(CTabellRutiner* i)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS aoc(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_las_ny_post(CTabellRutiner* i)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe TA_STATUS aod(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_las_upp_ny_post(CTabellRutiner* i)
 	{
 		return (TA_STATUS)0;
 	}
 
-	internal static unsafe void aoe(CTabellRutiner* i)
+	internal static unsafe TA_STATUS CTabellRutiner_autolas(CTabellRutiner* i)
+	{
+		return (TA_STATUS)0;
+	}
+
+	internal static unsafe void CTabellRutiner_avsluta_autolas(CTabellRutiner* i)
 	{
 	}
 
-	internal static unsafe int aof(CTabellRutiner* i)
+	internal static unsafe int CTabellRutiner_hemta_timestamp(CTabellRutiner* i)
 	{
 		return 0;
 	}
 
-	internal static unsafe void aog(CTabellRutiner* i, uint* posp1, uint* posp2)
+	internal static unsafe void CTabellRutiner_berakna_position(CTabellRutiner* i, uint* posp1, uint* posp2)
 	{
 	}
 
-	internal static unsafe void aoh(CTabellRutiner* i, uint pos)
+	internal static unsafe void CTabellRutiner_sett_position(CTabellRutiner* i, uint pos)
 	{
 	}
 
@@ -623,9 +623,9 @@ internal unsafe partial class Module1
 	}
 
 	/// <summary>
-	/// With no path level, 50 is returned, the same value as the fixed default in ane.
+	/// With no path level, 50 is returned, the same value as the fixed default in CTabellRutiner_position.
 	/// </summary>
-	internal static unsafe int aor(CReg* i)
+	internal static unsafe int CReg_position(CReg* i)
 	{
 		if (*((ushort*)i + 18) == 0)
 		{
@@ -634,7 +634,7 @@ internal unsafe partial class Module1
 		return CU_position(*((int*)i + 2));
 	}
 
-	internal static unsafe void aot(CReg* i, uint* posp1, uint* posp2)
+	internal static unsafe void CReg_berakna_position(CReg* i, uint* posp1, uint* posp2)
 	{
 		ushort k;
 		ushort n;
@@ -676,52 +676,52 @@ internal unsafe partial class Module1
 	/// Public index and field numbers are 1-based, and these wrappers subtract 1. Passing 0 wraps
 	/// around to 65535.
 	/// </summary>
-	internal static unsafe ushort apg(CReg* i, ushort index)
+	internal static unsafe ushort CReg_nyckel_storlek(CReg* i, ushort index)
 	{
-		return akt(i, (ushort)(index - 1));
+		return CReg_nyckel_storlek_intern(i, (ushort)(index - 1));
 	}
 
-	internal static unsafe ushort aph(CReg* i, ushort index)
+	internal static unsafe ushort CReg_index_djup(CReg* i, ushort index)
 	{
-		return akq(i, (ushort)(index - 1));
+		return CReg_index_djup_intern(i, (ushort)(index - 1));
 	}
 
-	internal static unsafe sbyte* api(CReg* i, ushort index)
+	internal static unsafe sbyte* CReg_index_namn(CReg* i, ushort index)
 	{
-		return akp(i, (ushort)(index - 1));
+		return CReg_index_namn_intern(i, (ushort)(index - 1));
 	}
 
-	internal static unsafe ushort apj(CReg* k, ushort index, ushort i)
+	internal static unsafe ushort CReg_index_konv(CReg* k, ushort index, ushort i)
 	{
-		return aks(k, (ushort)(index - 1), (ushort)(i - 1));
+		return CReg_index_konv_intern(k, (ushort)(index - 1), (ushort)(i - 1));
 	}
 
-	internal static unsafe ushort apk(CReg* k, ushort index, ushort i)
+	internal static unsafe ushort CReg_index_felt(CReg* k, ushort index, ushort i)
 	{
-		return akr(k, (ushort)(index - 1), (ushort)(i - 1));
+		return CReg_index_felt_intern(k, (ushort)(index - 1), (ushort)(i - 1));
 	}
 
-	internal static unsafe byte apl(CReg* i, ushort index)
+	internal static unsafe byte CReg_index_unikt(CReg* i, ushort index)
 	{
-		return aku(i, (ushort)(index - 1));
+		return CReg_index_unikt_intern(i, (ushort)(index - 1));
 	}
 
-	internal static unsafe ushort apm(CReg* i)
+	internal static unsafe ushort CReg_antal_felt(CReg* i)
 	{
-		return ake(i);
+		return CReg_antal_felt_intern(i);
 	}
 
-	internal static unsafe sbyte* apn(CReg* i, ushort felt)
+	internal static unsafe sbyte* CReg_felt_namn(CReg* i, ushort felt)
 	{
-		return akf(i, (ushort)(felt - 1));
+		return CReg_felt_namn_intern(i, (ushort)(felt - 1));
 	}
 
-	internal static unsafe int apo(CReg* i, ushort felt)
+	internal static unsafe int CReg_felt_typ(CReg* i, ushort felt)
 	{
-		return akg(i, (ushort)(felt - 1));
+		return CReg_felt_typ_intern(i, (ushort)(felt - 1));
 	}
 
-	internal static unsafe ushort app(CReg* i, ushort felt)
+	internal static unsafe ushort CReg_felt_lengd(CReg* i, ushort felt)
 	{
 		// Field 0 stands for the whole record and returns the record length. Other field numbers
 		// are 1-based and mapped to 0-based.
@@ -729,12 +729,12 @@ internal unsafe partial class Module1
 		{
 			return *((ushort*)i + 12);
 		}
-		return akh(i, (ushort)(felt - 1));
+		return CReg_felt_lengd_intern(i, (ushort)(felt - 1));
 	}
 
-	internal static unsafe byte apq(CReg* i, ushort felt)
+	internal static unsafe byte CReg_felt_ej_null(CReg* i, ushort felt)
 	{
-		return aki(i, (ushort)(felt - 1));
+		return CReg_felt_ej_null_intern(i, (ushort)(felt - 1));
 	}
 
 	internal static unsafe ushort apr(CReg* i)
@@ -874,7 +874,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static unsafe TAG_INFO* aqb(void* buf, ushort tagtyp)
+	internal static unsafe TAG_INFO* sok_tagg(void* buf, ushort tagtyp)
 	{
 		TAG_INFO* i;
 		TAG_INFO* k;
@@ -925,7 +925,7 @@ internal unsafe partial class Module1
 	}
 
 
-	internal static unsafe byte aqj(CReg* i, ushort pos)
+	internal static unsafe byte CReg_testa_cursor(CReg* i, ushort pos)
 	{
 		return (byte)((int)pos == *((ushort*)i + 19) ? 1 : 0);
 	}
@@ -941,12 +941,12 @@ internal unsafe partial class Module1
 	}
 
 	[SpecialName]
-	internal static unsafe Felhantering.CErrorMessage* ajw(Felhantering.CErrorMessage* i,
+	internal static unsafe Felhantering.CErrorMessage* CErrorMessage_kopieringskonstruktor(Felhantering.CErrorMessage* i,
 		Felhantering.CErrorMessage* A_0)
 	{
 		ATL.CStringData* k;
 
-		k = zz((ATL.CStringData*)(*((int*)A_0) - 16));
+		k = CloneStringData((ATL.CStringData*)(*((int*)A_0) - 16));
 		*((int*)i) = (int)((long)k + 16);
 		return (Felhantering.CErrorMessage*)i;
 	}
@@ -955,24 +955,24 @@ internal unsafe partial class Module1
 	{
 		ATL.CStringData* k;
 
-		k = zz((ATL.CStringData*)(*((int*)A_0) - 16));
+		k = CloneStringData((ATL.CStringData*)(*((int*)A_0) - 16));
 		*((int*)i) = (int)((long)k + 16);
 		return (Felhantering.CErrorMessage*)i;
 	}
 
-	internal static unsafe Felhantering.CErrorMessage* aqt(Felhantering.CErrorMessage* i, Felhantering.CErrorMessage* A_0)
+	internal static unsafe Felhantering.CErrorMessage* CErrorMessage_tilldela(Felhantering.CErrorMessage* i, Felhantering.CErrorMessage* A_0)
 	{
-		aje((ATL.ak*)i, (ATL.ak*)A_0);
+		AssignString((ATL.ak*)i, (ATL.ak*)A_0);
 		return (Felhantering.CErrorMessage*)i;
 	}
 
 	internal static unsafe Felhantering.CErrorMessage* bdb(Felhantering.CErrorMessage* i, Felhantering.CErrorMessage* A_0)
 	{
-		aje((ATL.ak*)i, (ATL.ak*)A_0);
+		AssignString((ATL.ak*)i, (ATL.ak*)A_0);
 		return (Felhantering.CErrorMessage*)i;
 	}
 
-	internal static unsafe CTabellRutiner* aqu(CTabellRutiner* i, CTabellRutiner* A_0)
+	internal static unsafe CTabellRutiner* CTabellRutiner_tilldela(CTabellRutiner* i, CTabellRutiner* A_0)
 	{
 		return i;
 	}
@@ -989,17 +989,17 @@ internal unsafe partial class Module1
 
 	internal static void TA_sett_versionskonv(byte k)
 	{
-		wg = k;
+		g_versionskonv = k;
 	}
 
 	internal static byte TA_testa_versionskonv()
 	{
-		return wg;
+		return g_versionskonv;
 	}
 
-	internal static unsafe void aqz(ATL.gm* i)
+	internal static unsafe void DestroyPath(ATL.gm* i)
 	{
-		aax((ATL.ak*)i);
+		ReleaseString((ATL.ak*)i);
 	}
 
 	internal static unsafe void TA_frigor_hooks()
@@ -1021,35 +1021,35 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static unsafe int arc(ATL.gm* i, sbyte* pszExtension)
+	internal static unsafe int AddPathExtension(ATL.gm* i, sbyte* pszExtension)
 	{
-		int k = PathAddExtensionA((sbyte*)abi((ATL.ak*)i, 260), pszExtension);
-		amk((ATL.ak*)i, -1);
+		int k = PathAddExtensionA((sbyte*)GetStringBuffer((ATL.ak*)i, 260), pszExtension);
+		ReleaseStringBuffer((ATL.ak*)i, -1);
 		return k;
 	}
 
-	internal static unsafe void arf(COutjoin* i, ushort pos)
+	internal static unsafe void COutjoin_sett_cursor(COutjoin* i, ushort pos)
 	{
 		TA_sett_cursor(*((int*)i + 1), pos);
 		*((ushort*)i + 6) = pos;
 	}
 
-	internal static unsafe ushort arm(COutjoin* i)
+	internal static unsafe ushort COutjoin_fast_ankare(COutjoin* i)
 	{
 		return TA_fast_ankare(*((int*)i + 1));
 	}
 
-	internal static unsafe TA_STATUS arn(COutjoin* i, ushort postref)
+	internal static unsafe TA_STATUS COutjoin_ta_bort_ankare(COutjoin* i, ushort postref)
 	{
 		return TA_ta_bort_ankare(*((int*)i + 1), postref);
 	}
 
-	internal static unsafe byte arp(COutjoin* i, ushort postref)
+	internal static unsafe byte COutjoin_er_last_aktuell(COutjoin* i, ushort postref)
 	{
 		return TA_er_last_aktuell(*((int*)i + 1), postref);
 	}
 
-	internal static unsafe void arv(COutjoin* i, ushort n, void* pek)
+	internal static unsafe void COutjoin_skriv_felt(COutjoin* i, ushort n, void* pek)
 	{
 		// Field numbers above the field count are ignored. Field 0 is still passed on.
 		if ((uint)n <= (uint)TA_antal_felt(*((int*)i + 1)))
@@ -1058,7 +1058,7 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static unsafe byte arw(COutjoin* i, ushort n)
+	internal static unsafe byte COutjoin_uppdaterbart(COutjoin* i, ushort n)
 	{
 		byte k;
 
@@ -1073,7 +1073,7 @@ internal unsafe partial class Module1
 		return k;
 	}
 
-	internal static unsafe byte ary(COutjoin* i, ushort n)
+	internal static unsafe byte COutjoin_felt_endrat(COutjoin* i, ushort n)
 	{
 		byte k;
 
@@ -1088,170 +1088,170 @@ internal unsafe partial class Module1
 		return k;
 	}
 
-	internal static unsafe int arz(COutjoin* i)
+	internal static unsafe int COutjoin_position(COutjoin* i)
 	{
 		return TA_position(*((int*)i + 1));
 	}
 
-	internal static unsafe byte asa(COutjoin* i, ushort pos)
+	internal static unsafe byte COutjoin_testa_cursor(COutjoin* i, ushort pos)
 	{
 		return TA_testa_cursor(*((int*)i + 1), pos);
 	}
 
-	internal static unsafe ushort asb(COutjoin* i)
+	internal static unsafe ushort COutjoin_aktuell_ordning(COutjoin* i)
 	{
 		return TA_aktuell_ordning(*((int*)i + 1));
 	}
 
-	internal static unsafe sbyte* asc(COutjoin* i)
+	internal static unsafe sbyte* COutjoin_tabnamn(COutjoin* i)
 	{
 		return TA_tabnamn(*((int*)i + 1));
 	}
 
-	internal static unsafe ushort asd(COutjoin* i)
+	internal static unsafe ushort COutjoin_antal_index(COutjoin* i)
 	{
 		return TA_antal_index(*((int*)i + 1));
 	}
 
-	internal static unsafe ushort ase(COutjoin* i, ushort index)
+	internal static unsafe ushort COutjoin_nyckel_storlek(COutjoin* i, ushort index)
 	{
 		return TA_nyckel_storlek(*((int*)i + 1), index);
 	}
 
-	internal static unsafe sbyte* asf(COutjoin* i, ushort index)
+	internal static unsafe sbyte* COutjoin_index_namn(COutjoin* i, ushort index)
 	{
 		return TA_index_namn(*((int*)i + 1), index);
 	}
 
-	internal static unsafe ushort asg(COutjoin* k, ushort index, ushort i)
+	internal static unsafe ushort COutjoin_index_konv(COutjoin* k, ushort index, ushort i)
 	{
 		return TA_index_konv(*((int*)k + 1), index, i);
 	}
 
-	internal static unsafe ushort ash(COutjoin* k, ushort index, ushort i)
+	internal static unsafe ushort COutjoin_index_felt(COutjoin* k, ushort index, ushort i)
 	{
 		return TA_index_felt(*((int*)k + 1), index, i);
 	}
 
-	internal static unsafe byte asi(COutjoin* i, ushort index)
+	internal static unsafe byte COutjoin_index_unikt(COutjoin* i, ushort index)
 	{
 		return TA_index_unikt(*((int*)i + 1), index);
 	}
 
-	internal static unsafe ushort asj(COutjoin* i, ushort index)
+	internal static unsafe ushort COutjoin_index_djup(COutjoin* i, ushort index)
 	{
 		return TA_index_djup(*((int*)i + 1), index);
 	}
 
-	internal static unsafe TA_STATUS asp(COutjoin* i, ushort lastyp)
+	internal static unsafe TA_STATUS COutjoin_las_tab(COutjoin* i, ushort lastyp)
 	{
 		return TA_las_tab(*((int*)i + 1), lastyp);
 	}
 
-	internal static unsafe void asv(COutjoin* i)
+	internal static unsafe void COutjoin_load_image(COutjoin* i)
 	{
 		TA_load_image(*((int*)i + 1));
 	}
 
-	internal static unsafe void asw(COutjoin* i)
+	internal static unsafe void COutjoin_release_image(COutjoin* i)
 	{
 		TA_release_image(*((int*)i + 1));
 	}
 
-	internal static unsafe void asx(COutjoin* i)
+	internal static unsafe void COutjoin_avsluta_ensamrett_fanemej(COutjoin* i)
 	{
 		TA_avsluta_ensamrett_fanemej(*((int*)i + 1));
 	}
 
-	internal static unsafe void asy(COutjoin* i)
+	internal static unsafe void COutjoin_starta_ensamrett_fanemej(COutjoin* i)
 	{
 		TA_starta_ensamrett_fanemej(*((int*)i + 1));
 	}
 
-	internal static unsafe TA_STATUS asz(COutjoin* i)
+	internal static unsafe TA_STATUS COutjoin_las_upp_ny_post(COutjoin* i)
 	{
 		return TA_las_upp_ny_post(*((int*)i + 1));
 	}
 
-	internal static unsafe TA_STATUS ata(COutjoin* i)
+	internal static unsafe TA_STATUS COutjoin_las_ny_post(COutjoin* i)
 	{
 		return TA_las_ny_post(*((int*)i + 1));
 	}
 
-	internal static unsafe TA_STATUS atb(COutjoin* i)
+	internal static unsafe TA_STATUS COutjoin_las_upp_post(COutjoin* i)
 	{
 		return TA_las_upp_post(*((int*)i + 1));
 	}
 
-	internal static unsafe TA_STATUS atc(COutjoin* i)
+	internal static unsafe TA_STATUS COutjoin_avbryt_trans(COutjoin* i)
 	{
 		return TA_avbryt_trans(*((int*)i + 1));
 	}
 
-	internal static unsafe sbyte* atd(COutjoin* i)
+	internal static unsafe sbyte* COutjoin_laskonflikt(COutjoin* i)
 	{
 		return TA_laskonflikt(*((int*)i + 1));
 	}
 
-	internal static unsafe ushort ate(COutjoin* i)
+	internal static unsafe ushort COutjoin_hemta_behorighet(COutjoin* i)
 	{
 		return TA_hemta_behorighet(*((int*)i + 1));
 	}
 
-	internal static unsafe ushort atf(COutjoin* i)
+	internal static unsafe ushort COutjoin_hemta_optioner(COutjoin* i)
 	{
 		return TA_hemta_optioner(*((int*)i + 1));
 	}
 
-	internal static unsafe ushort atg(COutjoin* i)
+	internal static unsafe ushort COutjoin_dublettindex(COutjoin* i)
 	{
 		return TA_dublettindex(*((int*)i + 1));
 	}
 
-	internal static unsafe int ath(COutjoin* i)
+	internal static unsafe int COutjoin_versionsnr(COutjoin* i)
 	{
 		return TA_versionsnr(*((int*)i + 1));
 	}
 
-	internal static unsafe void ati(COutjoin* i, uint* posp1, uint* posp2)
+	internal static unsafe void COutjoin_berakna_position(COutjoin* i, uint* posp1, uint* posp2)
 	{
 		TA_BeraknaPosition(*((int*)i + 1), posp1, posp2);
 	}
 
-	internal static unsafe void atj(COutjoin* i, uint pos)
+	internal static unsafe void COutjoin_sett_position(COutjoin* i, uint pos)
 	{
 		TA_SettPosition(*((int*)i + 1), pos);
 	}
 
-	internal static unsafe TA_STATUS atk(COutjoin* i)
+	internal static unsafe TA_STATUS COutjoin_las_upp_tab(COutjoin* i)
 	{
 		return TA_las_upp_tab(*((int*)i + 1));
 	}
 
-	internal static unsafe TA_STATUS atl(COutjoin* i, ushort lastyp)
+	internal static unsafe TA_STATUS COutjoin_las_post(COutjoin* i, ushort lastyp)
 	{
 		return TA_las_post(*((int*)i + 1), lastyp);
 	}
 
-	internal static unsafe void atm(COutjoin* i, int version)
+	internal static unsafe void COutjoin_sett_versionsnr(COutjoin* i, int version)
 	{
 		TA_sett_versionsnr(*((int*)i + 1), version);
 	}
 
-	internal static unsafe void atn(COutjoin* i, ushort index)
+	internal static unsafe void COutjoin_byt_ordning(COutjoin* i, ushort index)
 	{
 		TA_byt_ordning(*((int*)i + 1), index);
 	}
 
-	internal static unsafe uint ato(COutjoin* i)
+	internal static unsafe uint COutjoin_hemta_unik_postreferens(COutjoin* i)
 	{
 		return TA_HemtaUnikPostreferens(*((int*)i + 1));
 	}
 
-	internal static unsafe CTabellFelt* atq(CFendafenTabell* i, CTabellFelt* k, ushort feltnr)
+	internal static unsafe CTabellFelt* CFendafenTabell_hemta_felt(CFendafenTabell* i, CTabellFelt* k, ushort feltnr)
 	{
-		awg(k);
-		awh(k, i, feltnr);
+		CTabellFelt_konstruktor(k);
+		CTabellFelt_initiera(k, i, feltnr);
 		return k;
 	}
 
@@ -1262,8 +1262,8 @@ internal unsafe partial class Module1
 
 	internal static unsafe void CFendafenTabell_sett_cursor(CFendafenTabell* i, ushort pos)
 	{
-		// avu runs before the cursor moves.
-		avu(i);
+		// CFendafenTabell_skapa_urval runs before the cursor moves.
+		CFendafenTabell_skapa_urval(i);
 		TA_sett_cursor(*((int*)i + 1), pos);
 	}
 

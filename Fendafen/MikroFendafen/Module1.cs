@@ -7,7 +7,7 @@ namespace MikroFendafen
 	internal partial class Module1
 	{
 		/// <summary>
-		/// Raises the calling thread's last Win32 error as an HRESULT through abm; error codes
+		/// Raises the calling thread's last Win32 error as an HRESULT through ThrowHResult; error codes
 		/// above zero are wrapped into the Win32 facility.
 		/// </summary>
 		internal static void ThrowLastWin32Error()
@@ -25,7 +25,7 @@ namespace MikroFendafen
 				// unchanged.
 				hresult = ((error & 65535u) | 2147942400u);
 			}
-			Module1.abm((int)hresult);
+			Module1.ThrowHResult((int)hresult);
 		}
 
 		internal unsafe static void delete(void* pointer, void* place, c.__clr_placement_new_t tag)
@@ -41,15 +41,15 @@ namespace MikroFendafen
 		internal unsafe static ATL.aj* CopyConstructString(ATL.aj* self, ATL.aj* strSrc)
 		{
 			// The string data header sits 16 bytes before the character pointer, so the source
-			// buffer is shared through zz and the new string points just past that header again.
-			ATL.CStringData* data = Module1.zz((ATL.CStringData*)(*(int*)strSrc - 16));
+			// buffer is shared through CloneStringData and the new string points just past that header again.
+			ATL.CStringData* data = Module1.CloneStringData((ATL.CStringData*)(*(int*)strSrc - 16));
 			*(int*)self = (int)data + 16;
 			return self;
 		}
 
 		internal unsafe static void DestroyString(ATL.aj* self)
 		{
-			Module1.aax((ATL.ak*)self);
+			Module1.ReleaseString((ATL.ak*)self);
 		}
 
 		internal unsafe static void* HeapAllocate(ATL.CWin32Heap* self, uint nBytes)
@@ -100,7 +100,7 @@ namespace MikroFendafen
 
 		internal unsafe static void RunStaticInitializer()
 		{
-			Module1.aaw();
+			Module1.GetStringManager();
 		}
 
 		internal unsafe static ATL.ATLSTRINGRESOURCEIMAGE* FindStringResourceImage(HINSTANCE__* hInstance, uint id)
@@ -115,7 +115,7 @@ namespace MikroFendafen
 			}
 			else
 			{
-				result = Module1.aaz(hInstance, resource, id);
+				result = Module1.GetStringResourceImage(hInstance, resource, id);
 			}
 			return result;
 		}
@@ -130,10 +130,10 @@ namespace MikroFendafen
 			if (pv != null && ((int)pv & -65536) == 0)
 			{
 				id = (ushort)(int)pv;
-				HINSTANCE__* instance = Module1.aay(id, 0);
+				HINSTANCE__* instance = Module1.FindStringResourceInstance(id, 0);
 				if (instance != null)
 				{
-					Module1.abb(self, instance, id);
+					Module1.LoadStringResource(self, instance, id);
 				}
 				result = true;
 			}
@@ -143,7 +143,7 @@ namespace MikroFendafen
 		internal static void ThrowOutOfMemory()
 		{
 			// Reports out of memory as the E_OUTOFMEMORY HRESULT.
-			Module1.abm(-2147024882);
+			Module1.ThrowHResult(-2147024882);
 		}
 
 		internal unsafe static void PrepareWriteSlow(ATL.ak* self, int nLength)
@@ -161,11 +161,11 @@ namespace MikroFendafen
 				wantedLength = currentLength;
 			}
 			nLength = wantedLength;
-			// A buffer shared by more than one string is copied out through abe before any write,
+			// A buffer shared by more than one string is copied out through ForkString before any write,
 			// so other holders never see the change.
 			if ((*(int*)((IntPtr)data + 12) > 1 ? 1 : 0) != 0)
 			{
-				Module1.abe(self, nLength);
+				Module1.ForkString(self, nLength);
 			}
 			else
 			{
@@ -193,7 +193,7 @@ namespace MikroFendafen
 					{
 						newLength = nLength;
 					}
-					Module1.abg(self, newLength);
+					Module1.ReallocateString(self, newLength);
 				}
 			}
 		}
@@ -203,7 +203,7 @@ namespace MikroFendafen
 			if (nLength < 0)
 			{
 				// A negative length is rejected as E_INVALIDARG before any header is read.
-				Module1.abm(-2147024809);
+				Module1.ThrowHResult(-2147024809);
 			}
 			ATL.CStringData* data = (ATL.CStringData*)(*(int*)self - 16);
 			// The fast path needs both reference count <= 1 and capacity >= nLength; OR of the two
@@ -278,7 +278,7 @@ namespace MikroFendafen
 				}
 				length = (int)(end - pszSrc);
 			}
-			Module1.abn((ATL.ak*)self, pszSrc, length);
+			Module1.SetString((ATL.ak*)self, pszSrc, length);
 			return self;
 		}
 
@@ -400,10 +400,10 @@ namespace MikroFendafen
 		internal unsafe static std.bh* AllocateNodesBh(std.bf* self, uint _Count)
 		{
 			// 178956970 is the largest count whose 24-byte node size still fits in 32 bits; above
-			// it adh raises.
+			// it ThrowBadArrayNewLength raises.
 			if (_Count > 178956970U)
 			{
-				Module1.adh();
+				Module1.ThrowBadArrayNewLength();
 			}
 			uint size = _Count * 24U;
 			void* memory;
@@ -428,7 +428,7 @@ namespace MikroFendafen
 		{
 			if (_Count > 178956970U)
 			{
-				Module1.adh();
+				Module1.ThrowBadArrayNewLength();
 			}
 			uint size = _Count * 24U;
 			void* memory;
@@ -487,7 +487,7 @@ namespace MikroFendafen
 			void* result;
 			if (blockSize <= _Bytes)
 			{
-				Module1.adh();
+				Module1.ThrowBadArrayNewLength();
 			}
 			uint raw = (uint)Module1.@new(blockSize);
 			if (raw != 0U)
@@ -508,7 +508,7 @@ namespace MikroFendafen
 
 		internal unsafe static void DestroyErrorMessage(Felhantering.CErrorMessage* self)
 		{
-			Module1.aax((ATL.ak*)self);
+			Module1.ReleaseString((ATL.ak*)self);
 		}
 
 		internal unsafe static void ClearTreeAy(std.ay* self)
@@ -620,26 +620,26 @@ namespace MikroFendafen
 
 		internal unsafe static void ClearCache(CBlockFil* self)
 		{
-			Module1.adj((BlockCache*)((IntPtr)((void*)self) + 4));
+			Module1.ClearBlockCache((BlockCache*)((IntPtr)((void*)self) + 4));
 		}
 
 		internal unsafe static void ReleaseCacheBlock(CBlockFil* self, ushort blockNumber)
 		{
-			Module1.adl((BlockCache*)((IntPtr)((void*)self) + 4), blockNumber);
+			Module1.ReleaseBlockInCache((BlockCache*)((IntPtr)((void*)self) + 4), blockNumber);
 		}
 
 		internal unsafe static void FlushBuffer(CBlockFil* self, void* buffer)
 		{
 			// Cache entries are keyed on the block start, two bytes before the payload; after
 			// writing, the byte at offset 8 of the entry is cleared.
-			buffert_info* info = Module1.adm((BlockCache*)((IntPtr)((void*)self) + 4), (void*)((IntPtr)buffer - 2));
-			Module1.agv(self, *(ushort*)info, (void*)((IntPtr)((void*)info) + 12));
+			buffert_info* info = Module1.FindCacheEntry((BlockCache*)((IntPtr)((void*)self) + 4), (void*)((IntPtr)buffer - 2));
+			Module1.WriteBlock(self, *(ushort*)info, (void*)((IntPtr)((void*)info) + 12));
 			*(sbyte*)((IntPtr)((void*)info) + 8) = 0;
 		}
 
 		internal unsafe static void PushBack(std.dc* self, ushort* _Val)
 		{
-			Module1.afi(self, _Val);
+			Module1.EmplaceBack(self, _Val);
 		}
 
 		internal unsafe static void ClearVector(std.dc* self)
@@ -682,10 +682,10 @@ namespace MikroFendafen
 
 		internal unsafe static ushort* AllocateUShorts(std.dd* self, uint _Count)
 		{
-			// Counts above 2^31 - 1 would overflow the 2-byte size and are rejected by adh.
+			// Counts above 2^31 - 1 would overflow the 2-byte size and are rejected by ThrowBadArrayNewLength.
 			if (_Count > 2147483647U)
 			{
-				Module1.adh();
+				Module1.ThrowBadArrayNewLength();
 			}
 			uint size = _Count * 2U;
 			void* memory;
@@ -756,7 +756,7 @@ namespace MikroFendafen
 				}
 				length = (int)(end - pszSrc);
 			}
-			Module1.agp((ATL.ak*)self, pszSrc, length);
+			Module1.SetStringFrom((ATL.ak*)self, pszSrc, length);
 			return self;
 		}
 
@@ -798,19 +798,19 @@ namespace MikroFendafen
 				Module1.ClearTreeBp((std.bp*)self);
 				Module1.SwapTreesBp((std.bp*)self, (std.bp*)other);
 			}
-			Module1.aje((ATL.ak*)((IntPtr)((void*)self) + 8), (ATL.ak*)((IntPtr)((void*)other) + 8));
+			Module1.AssignString((ATL.ak*)((IntPtr)((void*)self) + 8), (ATL.ak*)((IntPtr)((void*)other) + 8));
 			return self;
 		}
 
 		internal unsafe static void DestroyOpenFilesException(COpenFilesException* self)
 		{
-			Module1.aax((ATL.ak*)self);
+			Module1.ReleaseString((ATL.ak*)self);
 		}
 
 		[SpecialName]
 		internal unsafe static COpenFilesException* CopyOpenFilesException(COpenFilesException* self, COpenFilesException* other)
 		{
-			ATL.CStringData* data = Module1.zz((ATL.CStringData*)(*(int*)other - 16));
+			ATL.CStringData* data = Module1.CloneStringData((ATL.CStringData*)(*(int*)other - 16));
 			*(int*)self = (int)data + 16;
 			return self;
 		}
@@ -878,7 +878,7 @@ namespace MikroFendafen
 			// the same reason.
 			if (_Count > 134217727U)
 			{
-				Module1.adh();
+				Module1.ThrowBadArrayNewLength();
 			}
 			uint size = _Count * 32U;
 			void* memory;
@@ -901,7 +901,7 @@ namespace MikroFendafen
 		{
 			if (_Count > 153391689U)
 			{
-				Module1.adh();
+				Module1.ThrowBadArrayNewLength();
 			}
 			uint size = _Count * 28U;
 			void* memory;
@@ -976,7 +976,7 @@ namespace MikroFendafen
 			if (psz == null)
 			{
 				// A null comparand raises E_FAIL rather than comparing against empty.
-				Module1.abm(-2147467259);
+				Module1.ThrowHResult(-2147467259);
 			}
 			return Module1._mbscmp((byte*)(*(int*)self), (byte*)psz);
 		}
